@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CustomLuaClass]
+public class UIRectWrap
+{
+}

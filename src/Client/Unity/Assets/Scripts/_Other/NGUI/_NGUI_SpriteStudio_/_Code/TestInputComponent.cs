@@ -1,0 +1,11 @@
+using UnityEngine;
+using SLua;
+using GameKit;
+
+
+
+public class TestInputComponent : MonoBehaviour
+{
+	
+
+}

@@ -1,0 +1,9 @@
+using SLua;
+
+[CustomLuaClass]
+public enum AudioLayerType
+{
+	BGM = 0,
+	SE,
+	Voice,
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+using SLua;
+
+[CustomLuaClass]
+public enum BasicTipWindowType
+{
+	Ok,
+	Retry_Ignore,
+	Relogin_QuitApp,
+	Retry_QuitApp,
+    Ok_Cancel
+}

@@ -1,0 +1,4 @@
+namespace Uween
+{
+	public delegate void Callback();
+}
