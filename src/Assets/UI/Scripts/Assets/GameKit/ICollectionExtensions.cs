@@ -130,7 +130,7 @@ namespace GameKit
 		/// indexによって順番のキーを取り出す
 		/// </summary>
 		/// <param name="index">index.(0 start)</param>
-		public static string GetKeyByIndex<T>(this IDictionary dictionary, int index)
+		public static string GetKeyByIndex(this IDictionary dictionary, int index)
 		{
 			if(dictionary != null)
 			{

@@ -1,0 +1,45 @@
+// Part of the UnityEngine stand-in: an RGBA color with byte channels.
+using System;
+
+namespace UnityEngine
+{
+    public struct Color32 : IEquatable<Color32>
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static implicit operator Color32(Color c)
+        {
+            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+        }
+
+        public static implicit operator Color(Color32 c)
+        {
+            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        }
+
+        static byte ToByte(float f)
+        {
+            return (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
+        }
+
+        public bool Equals(Color32 other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
+        public override bool Equals(object obj) { return obj is Color32 c && Equals(c); }
+        public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
+
+        public override string ToString()
+        {
+            return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
+        }
+    }
+}
