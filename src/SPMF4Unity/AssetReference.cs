@@ -832,6 +832,9 @@ public class AssetReference
             case AssetResourceType.AudioOggArchive:
                 extName = ".bytes";
                 break;
+            case AssetResourceType.FontTTF:
+                extName = ".ttf";
+                break;
             default:
                 extName = ".bytes";
                 break;

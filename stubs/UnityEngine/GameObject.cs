@@ -17,6 +17,7 @@ namespace UnityEngine
 
         internal readonly List<Component> components = new List<Component>();
         bool activeSelfValue = true;
+        bool isAsset;
         internal bool activeState;
         Transform transformValue;
 
@@ -76,10 +77,18 @@ namespace UnityEngine
             }
         }
 
+        // A prefab asset (and what is parented under it) stays out of the scene: found by no search, never awoken.
+        internal void MarkAsset()
+        {
+            isAsset = true;
+            activeState = false;
+            all.Remove(this);
+        }
+
         // Sends Awake, OnEnable and OnDisable where the hierarchy's activation changed.
         internal void UpdateActiveState()
         {
-            bool now = activeInHierarchy;
+            bool now = activeInHierarchy && !transformValue.root.gameObject.isAsset;
             if (now != activeState)
             {
                 activeState = now;

@@ -65,6 +65,7 @@ namespace UnityEngine
                     }
                 }
             }
+            Input.EndFrame();
         }
 
         // Sends a message to every active script; with startedOnly, to those whose Start has run.

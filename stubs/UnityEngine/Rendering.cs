@@ -14,6 +14,7 @@ namespace UnityEngine
     public class Material : Object
     {
         public Shader shader;
+        public Texture mainTexture;
 
         public Material(Shader shader)
         {

@@ -79,7 +79,10 @@ public class LuaBehaviour : MonoBehaviour
     {
         if (luaClassIntance[funcName] != null)
         {
-            return (luaClassIntance[funcName] as LuaFunction).call(luaClassIntance, args);
+            object[] selfAndArgs = new object[args.Length + 1];
+            selfAndArgs[0] = luaClassIntance;
+            args.CopyTo(selfAndArgs, 1);
+            return (luaClassIntance[funcName] as LuaFunction).call(selfAndArgs);
         }
         return null;
     }

@@ -228,7 +228,7 @@ public sealed class AssetManager {
             _TmpResourceNames.Clear();
         }
 
-        if (level >= GCLevel.GC) {
+        if (level >= GCLevel.Medium) {
             UIDrawCall.CompactInactive();
             ArrayPool.FlushObjectPool();
             UIDrawCall.ReleaseInactive();
@@ -236,7 +236,7 @@ public sealed class AssetManager {
             LuaInterface.LuaDLL.lua_gc(AppMain.LuaServer.luaState.L, LuaInterface.LuaGCOptions.LUA_GCCOLLECT, 0);
         }
 		
-        if (level >= GCLevel.GC_UnloadUnused) {
+        if (level >= GCLevel.Heavy) {
             _UnloadAssetAsyncOperation = Resources.UnloadUnusedAssets();
         }
     }

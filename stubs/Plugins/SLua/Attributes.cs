@@ -1,14 +1,18 @@
-// SLua stand-in: the attributes that mark classes and members for Lua, in the global namespace as the project uses them.
+// SLua stand-in (written from the project's calls): the attributes the scripts and binders use.
 using System;
 
+// In the global namespace: 13 files use [CustomLuaClass] without `using SLua`.
+[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface)]
 public class CustomLuaClassAttribute : Attribute
 {
 }
 
+[AttributeUsage(AttributeTargets.All)]
 public class DoNotToLuaAttribute : Attribute
 {
 }
 
+[AttributeUsage(AttributeTargets.Class)]
 public class LuaBinderAttribute : Attribute
 {
     public int order;
@@ -19,6 +23,13 @@ public class LuaBinderAttribute : Attribute
     }
 }
 
-namespace SLua
+namespace LuaInterface
 {
+    [AttributeUsage(AttributeTargets.Method)]
+    public class MonoPInvokeCallbackAttribute : Attribute
+    {
+        public MonoPInvokeCallbackAttribute(Type type)
+        {
+        }
+    }
 }

@@ -117,9 +117,9 @@ public class BasicTipWindow : MonoBehaviour
         {
             LabelTitle.text = title;
         }
-        if (windowType == BasicTipWindowType.Retry)
+        if (windowType == BasicTipWindowType.Ok)
         {
-            this.SetButtonText(this.BtnOK, okLabel);
+            this.SetButtonText(this.BtnConfirm, string.IsNullOrEmpty(okLabel) ? BootStringTable.Get("BtnOk") : okLabel);
             BtnOK.SetActive(false);
             BtnCancel.SetActive(false);
             BtnConfirm.SetActive(true);

@@ -113,6 +113,7 @@ public class Superpowered
 			{
 				AudioManager.StopByLayer(audioLayer);
 			}
+			audioItem.key = key; audioItem.layer = audioLayer; _AudioClips[assetName] = audioItem;
 			SPA_AudioItem_Play(audioItem.id, volume * AudioManager.Instance.GetCurrentVolume(audioLayer), 0);			
 			return audioItem.id;
 		}
@@ -127,6 +128,7 @@ public class Superpowered
 			{
 				AudioManager.StopByLayer(audioLayer);
 			}
+			audioItem.key = key; audioItem.layer = audioLayer; _AudioClips[assetName] = audioItem;
 			SPA_AudioItem_Play(audioItem.id, volume * AudioManager.Instance.GetCurrentVolume(audioLayer), -1);
 			return audioItem.id;
 		}

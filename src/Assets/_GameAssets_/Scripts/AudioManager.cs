@@ -263,7 +263,7 @@ public class AudioManager
             }
         }
 
-        return Superpowered.GetAudioTime(audioSourceId);
+        return Superpowered.GetAudioVolume(audioSourceId);
     }
 
     public static float GetAudioTime(int audioSourceId)
@@ -290,7 +290,7 @@ public class AudioManager
             }
         }
 
-        return Superpowered.GetAudioTime(audioSourceId);
+        return Superpowered.GetAudioLength(audioSourceId);
     }
 
     public static float GetAudioClipLength(AssetReference assetRef, string assetName)

@@ -61,9 +61,8 @@ public class GameWindow
 
 	public int GetObjectHandle(GameObject obj)
 	{
-		int handle = -1;
-		_GameObjectHandleMap.TryGetValue(obj, out handle);
-		return handle;
+		int handle;
+		return _GameObjectHandleMap.TryGetValue(obj, out handle) ? handle : -1;
 	}
 
 	public void RemoveGameObjectHandles(int handle)
