@@ -16,10 +16,17 @@ namespace UnityEngine
         public Shader shader;
         public Texture mainTexture;
 
+        readonly System.Collections.Generic.Dictionary<string, Vector4> vectors = new System.Collections.Generic.Dictionary<string, Vector4>();
+
         public Material(Shader shader)
         {
             this.shader = shader;
             name = shader != null ? shader.name : "";
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            vectors[name] = value;
         }
     }
 

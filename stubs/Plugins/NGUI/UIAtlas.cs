@@ -7,10 +7,13 @@ public class UIAtlas : MonoBehaviour
 
 public class UIFont : MonoBehaviour
 {
+    public Font dynamicFont;
 }
 
 public class UIDrawCall : MonoBehaviour
 {
+    public Material dynamicMaterial;
+
     // Nothing is drawn, so there are no draw calls to free.
     public static void ReleaseInactive()
     {

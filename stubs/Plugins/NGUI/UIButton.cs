@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class UIWidgetContainer : MonoBehaviour
 {
+    // [mod] The container's value as one number (a progress bar's or slider's value), for tweens and Lua.
+    public virtual float valueF { get; set; }
 }
 
 public class UIButtonColor : UIWidgetContainer

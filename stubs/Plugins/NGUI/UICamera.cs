@@ -199,7 +199,7 @@ public class UICamera : MonoBehaviour
         {
             GameObject go = hit.collider.gameObject;
             UIWidget w = go.GetComponent<UIWidget>();
-            if (w != null && !w.isVisible)
+            if (w != null && (!w.isVisible || (w.inputEventFilter != null && !w.inputEventFilter(pos))))
             {
                 continue;
             }

@@ -6,6 +6,10 @@ public class UIPanel : UIRect
     [SerializeField] float mAlpha = 1f;
     [SerializeField] int mDepth;
 
+    // [mod]
+    public GameWindow GameWindow;
+    public int sortingOrder;
+
     public override float alpha
     {
         get { return mAlpha; }
@@ -16,6 +20,23 @@ public class UIPanel : UIRect
     {
         get { return mDepth; }
         set { mDepth = value; }
+    }
+
+    // Without clipping a panel shows the whole screen, in the UI root's units around its centre.
+    public override Vector3[] localCorners
+    {
+        get
+        {
+            UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
+            float h = root != null ? root.activeHeight : Screen.height;
+            float w = h * Screen.width / Screen.height;
+            return new[] { new Vector3(-w / 2, -h / 2), new Vector3(-w / 2, h / 2), new Vector3(w / 2, h / 2), new Vector3(w / 2, -h / 2) };
+        }
+    }
+
+    // [mod] Widgets changed their draw order; nothing is drawn, so there is nothing to rebuild.
+    public void OnRenderIDDirty(int renderID)
+    {
     }
 
     // [mod] Puts the panel above every other panel below the topmost band.

@@ -10,6 +10,9 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract int depth { get; set; }
 
+    // Corners in the rect's own space: bottom-left, top-left, top-right, bottom-right.
+    public abstract Vector3[] localCorners { get; }
+
     // The nearest rect above this object.
     public UIRect parent
     {
@@ -38,6 +41,59 @@ public abstract class UIRect : MonoBehaviour
     public void MoveToUnderTopmost(int depthUnderTopmost)
     {
         depth = TopmostDepth - depthUnderTopmost;
+    }
+
+    // [mod]
+    public void MoveTopMost(int depthInTopMostGroup)
+    {
+        depth = TopmostDepth + depthInTopMostGroup;
+    }
+
+    // [mod] Above (or below) the rects it is drawn among, below the topmost band.
+    public void MoveToFront()
+    {
+        int top = 0;
+        foreach (UIRect r in Peers())
+        {
+            top = Mathf.Max(top, r.depth);
+        }
+        depth = top + 1;
+    }
+
+    public void MoveToBottom()
+    {
+        int bottom = 0;
+        foreach (UIRect r in Peers())
+        {
+            bottom = Mathf.Min(bottom, r.depth);
+        }
+        depth = bottom - 1;
+    }
+
+    // [mod] The widgets below this one take the depths after its own, in the order of the tree.
+    public void AutoDepthChild()
+    {
+        int next = depth;
+        foreach (UIWidget w in GetComponentsInChildren<UIWidget>(true))
+        {
+            if (w != this)
+            {
+                w.depth = ++next;
+            }
+        }
+    }
+
+    // The other rects of this kind drawn with this one (the panels, or the widgets of its panel), outside the topmost band.
+    System.Collections.Generic.IEnumerable<UIRect> Peers()
+    {
+        UIPanel panel = this is UIWidget ? ((UIWidget)this).panel : null;
+        foreach (UIRect r in this is UIPanel ? (UIRect[])FindObjectsOfType<UIPanel>() : (panel != null ? panel.GetComponentsInChildren<UIWidget>() : new UIWidget[0]))
+        {
+            if (r != this && r.depth < TopmostDepth / 2 && r.depth > -TopmostDepth / 2)
+            {
+                yield return r;
+            }
+        }
     }
 
     // [mod] Called by the GameWindow this rect registered with when the window is destroyed.

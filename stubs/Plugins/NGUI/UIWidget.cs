@@ -78,6 +78,51 @@ public class UIWidget : UIRect
         mWidth = w;
         mHeight = h;
     }
+
+    // [mod] When set, a touch reaches the widget only where the filter answers true.
+    public System.Func<Vector2, bool> inputEventFilter;
+
+    public int minWidth
+    {
+        get { return 2; }
+    }
+
+    public int minHeight
+    {
+        get { return 2; }
+    }
+
+    public override Vector3[] localCorners
+    {
+        get
+        {
+            // The pivot's place in the rectangle: 0, 0.5 or 1 across (left to right) and up (bottom to top).
+            int i = (int)mPivot;
+            float x0 = -(i % 3) * 0.5f * mWidth;
+            float y0 = -(1f - i / 3 * 0.5f) * mHeight;
+            float x1 = x0 + mWidth;
+            float y1 = y0 + mHeight;
+            return new[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
+        }
+    }
+
+    // The box collider takes the widget's rectangle.
+    public void ResizeCollider()
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box != null)
+        {
+            Vector3[] c = localCorners;
+            box.center = (c[0] + c[2]) * 0.5f;
+            box.size = new Vector3(mWidth, mHeight, 0f);
+        }
+    }
+
+    public virtual void MakePixelPerfect()
+    {
+        Vector3 pos = transform.localPosition;
+        transform.localPosition = new Vector3(Mathf.Round(pos.x), Mathf.Round(pos.y), Mathf.Round(pos.z));
+    }
 }
 
 public class UIBasicSprite : UIWidget
@@ -129,6 +174,44 @@ public class UISprite : UIBasicSprite
 public class UITexture : UIBasicSprite
 {
     public Texture mainTexture;
+    // [mod]
+    public bool useCustomDrawingDimensions;
+    Material mRuntimeMaterial;
+
+    // [mod] The widget's own copy of its material, made when first asked for.
+    public Material runtimeMaterial
+    {
+        get
+        {
+            if (mRuntimeMaterial == null)
+            {
+                mRuntimeMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
+                mRuntimeMaterial.mainTexture = mainTexture;
+            }
+            return mRuntimeMaterial;
+        }
+    }
+
+    // Nothing is drawn, so no draw call holds the widget.
+    public UIDrawCall drawCall
+    {
+        get { return null; }
+    }
+
+    // [mod]
+    public void SetTexture(AssetReference assetRef, string name, AssetResourceType resType)
+    {
+        mainTexture = assetRef.LoadFromAssetBundle(name, resType) as Texture;
+    }
+
+    public override void MakePixelPerfect()
+    {
+        if (mainTexture != null)
+        {
+            SetDimensions(mainTexture.width, mainTexture.height);
+        }
+        base.MakePixelPerfect();
+    }
 }
 
 public static class NGUIText
