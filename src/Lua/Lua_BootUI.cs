@@ -16,3 +16,19 @@ public class Lua_BootStringTable : LuaObject
 		reflectClass(l, typeof(BootStringTable));
 	}
 }
+
+public class Lua_BasicTipWindowWrap : LuaObject
+{
+	static public void reg(IntPtr l)
+	{
+		reflectClass(l, typeof(BasicTipWindowWrap));
+	}
+}
+
+public class Lua_GameLocalizationWrap : LuaObject
+{
+	static public void reg(IntPtr l)
+	{
+		reflectClass(l, typeof(GameLocalizationWrap));
+	}
+}

@@ -1,10 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Reflection;
 using System.Text;
 using GameKit;
 using SLua;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class NguiTests
 {
@@ -46,6 +50,28 @@ public class NguiTests
         Input.FeedMouse(new Vector2(x, y), 0, true);
         Input.FeedMouse(new Vector2(x, y), 0, false);
         PlayerLoop.Step();
+    }
+
+    // The boot scene's UI with AppMain started on it; its GameInit is not active yet, so nothing is fetched.
+    static GameObject MakeTipUI()
+    {
+        GameObject root = MakeUI();
+        GameObject init = Child(root, "GameInit");
+        init.SetActive(false);
+        AppMain.InitializeApp(init.AddComponent<GameInit>());
+        Assert.Same(root, AppMain.Instance.UIRoot.gameObject);
+        return root;
+    }
+
+    static void DropTipUI(GameObject root)
+    {
+        Object.DestroyImmediate(root);
+        Object.DestroyImmediate(AppMain.Instance.InstancePoolRoot);
+    }
+
+    static Transform Part(BasicTipWindow win, string path)
+    {
+        return win.transform.Find(path);
     }
 
     public class Recorder : MonoBehaviour
@@ -213,5 +239,99 @@ public class NguiTests
         Assert.Equal(new object[] { 3.0, 2.0, 4.0 }, r);
         svr.luaState.Close();
         Object.DestroyImmediate(label.gameObject);
+    }
+
+    [Theory]
+    [InlineData(BasicTipWindowType.Ok, "BtnConfirm", "确定", null)]
+    [InlineData(BasicTipWindowType.Retry_Ignore, "BtnOK", "重试", "忽略")]
+    [InlineData(BasicTipWindowType.Relogin_QuitApp, "BtnOK", "重新登录", "退出游戏")]
+    [InlineData(BasicTipWindowType.Ok_Cancel, "BtnOK", "确定", "取消")]
+    public void TipDialogShowsItsTypesButtonsAndAClickOnOkRunsTheActionAndCloses(BasicTipWindowType type, string ok, string okText, string cancelText)
+    {
+        GameObject root = MakeTipUI();
+        int okRuns = 0;
+        BasicTipWindow win = BasicTipWindow.ShowDialog(type, "Lost", "Error", null, null, () => okRuns++, null);
+        Assert.Equal("Lost", Part(win, "LabelContent").GetComponent<UILabel>().text);
+        Assert.Equal("Error", Part(win, "LabelTitle").GetComponent<UILabel>().text);
+        Assert.Equal(okText, Part(win, ok + "/Label").GetComponent<UILabel>().text);
+        Assert.Equal(ok == "BtnConfirm", Part(win, "BtnConfirm").gameObject.activeSelf);
+        Assert.Equal(cancelText != null, Part(win, "BtnCancel").gameObject.activeSelf);
+        if (cancelText != null)
+        {
+            Assert.Equal(cancelText, Part(win, "BtnCancel/Label").GetComponent<UILabel>().text);
+        }
+
+        Click(640f, 500f);
+        Assert.Equal(0, okRuns);
+        Click(ok == "BtnConfirm" ? 640f : 490f, 220f);
+        Assert.Equal(1, okRuns);
+        Assert.True(win == null);
+        Assert.False(BasicTipWindow.hasAnyOpenDialog);
+        DropTipUI(root);
+    }
+
+    [Fact]
+    public void LuaShowsATipDialogWhoseCancelRunsTheLuaFunction()
+    {
+        GameObject root = MakeTipUI();
+        LuaSvr svr = new LuaSvr();
+        Lua_BasicTipWindowWrap.reg(svr.luaState.L);
+        Lua_BasicTipWindowType.reg(svr.luaState.L);
+        svr.luaState.doString("BasicTipWindowWrap.Show(BasicTipWindowType.Ok_Cancel, 'Buy?', 'Shop', 'Yes', 'No', " +
+            "function() answer = 'yes' end, function() answer = 'no' end)");
+        BasicTipWindow win = root.GetComponentInChildren<BasicTipWindow>();
+        Assert.Equal("No", Part(win, "BtnCancel/Label").GetComponent<UILabel>().text);
+        Click(790f, 220f);
+        Assert.Equal("no", svr.luaState.doString("return answer"));
+        Assert.True(win == null);
+        svr.luaState.Close();
+        DropTipUI(root);
+    }
+
+    [Fact]
+    public void TheCoroutineDialogReportsTheOkClick()
+    {
+        GameObject root = MakeTipUI();
+        int h = BasicTipWindow.TryShowCoroutineDialog(BasicTipWindowType.Retry_QuitApp, BasicTipWindow.GetWWWErrorTip("404 Not Found"));
+        Assert.Equal(-1, BasicTipWindow.TryShowCoroutineDialog(BasicTipWindowType.Ok, "second"));
+        Assert.False(BasicTipWindow.IsOkClicked(h));
+        Click(490f, 220f);
+        Assert.True(BasicTipWindow.IsOkClicked(h));
+        Assert.False(BasicTipWindow.IsCancelClicked(h));
+        Assert.True(BasicTipWindow.hasAnyOpenDialog);
+        BasicTipWindow.HideDialog(ref h);
+        Assert.Equal(-1, h);
+        Assert.False(BasicTipWindow.hasAnyOpenDialog);
+        DropTipUI(root);
+    }
+
+    [Fact]
+    public void LuaLoadsALanguageFromABundleSelectsItAndGetsItsTexts()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "ngui-lang-" + Environment.ProcessId + ".unity3d");
+        using (var zip = new ZipArchive(File.Create(file), ZipArchiveMode.Create))
+        using (var w = new StreamWriter(zip.CreateEntry("Assets/LiveData/lang/de/de.bytes").Open()))
+        {
+            w.Write("Start = Los\\ngeht's");
+        }
+        LuaSvr svr = new LuaSvr();
+        Lua_GameLocalizationWrap.reg(svr.luaState.L);
+        LuaFunction load = (LuaFunction)svr.luaState.doString("return function(r) GameLocalizationWrap.LoadLanguage('de', r, 'de') " +
+            "GameLocalizationWrap.SelectLanguage('de') return GameLocalizationWrap.Get('Start'), GameLocalizationWrap.Get('Stop') end");
+        AssetReference bundle = new AssetReference("lang/de", AssetResourceType.Unknown, new Uri(file).AbsoluteUri);
+        bundle.StartWWW();
+        object[] texts = null;
+        GameObject holder = new GameObject("Loader");
+        holder.AddComponent<Recorder>().StartCoroutine(AssetReference.CoroutineLoadAssetBundle(bundle, BasicTipWindowType.Ok,
+            new AssetLoadContext(), (r, c) => texts = (object[])load.call(r)));
+        for (DateTime end = DateTime.Now.AddSeconds(5); texts == null && DateTime.Now < end; System.Threading.Thread.Sleep(1))
+        {
+            PlayerLoop.Step();
+        }
+        Assert.Equal(new object[] { "Los\ngeht's", "miss Stop" }, texts);
+        Assert.True(GameLocalizationWrap.LoadEnded);
+        svr.luaState.Close();
+        Object.DestroyImmediate(holder);
+        File.Delete(file);
     }
 }

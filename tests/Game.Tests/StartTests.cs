@@ -35,8 +35,8 @@ public class StartTests
         return listener;
     }
 
-    // The boot scene with its Lua bundle in the app's own folder; runs frames until done or 10 s.
-    static GameInit Boot(string serverVersion, Func<bool> done)
+    // The boot scene with its Lua bundle in the app's own folder; runs frames until this boot's AppMain is done or 10 s.
+    internal static GameInit Boot(string serverVersion, Func<bool> done)
     {
         string root = Path.Combine(Path.GetTempPath(), "start-tests-" + Environment.ProcessId);
         Environment.SetEnvironmentVariable("GAME_STREAMING_ASSETS_PATH", Path.Combine(root, "app"));
@@ -61,7 +61,7 @@ public class StartTests
             init.PreloaderWindow = new GameObject("PreloaderWindow");
             new GameObject("Bg").AddComponent<UITexture>().transform.parent = init.PreloaderWindow.transform;
             go.SetActive(true);
-            for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(5))
+            for (DateTime end = DateTime.Now.AddSeconds(10); !(AppMain.Instance != null && AppMain.Instance.AppHolder == init && done()) && DateTime.Now < end; Thread.Sleep(5))
             {
                 PlayerLoop.Step();
             }
