@@ -69,7 +69,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
     static void Bundle(string file, params (string name, byte[] data)[] entries)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+        using (ZipArchive zip = ZipFile.Open(file + ".tmp", ZipArchiveMode.Create))
         {
             foreach (var e in entries)
             {
@@ -79,6 +79,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
                 }
             }
         }
+        File.Move(file + ".tmp", file, true);
     }
 
     static (string, byte[]) Entry(string bundle, string name, string text)

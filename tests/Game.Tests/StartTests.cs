@@ -8,8 +8,13 @@ using SLua;
 using UnityEngine;
 using Xunit;
 
-public class StartTests
+public class StartTests : IDisposable
 {
+    public void Dispose()
+    {
+        WindowsTests.ClearScene();
+    }
+
     const string MainLua = "function Get_LuaApp() return { Start = function(self) started = true end, Update = function(self) frames = (frames or 0) + 1 end } end";
 
     // The game server: app_info.jsp with the given client version, and an empty resource version list.

@@ -67,7 +67,7 @@ public class WindowsTests : IDisposable
     }
 
     // The boot scene (an earlier boot's too) and the objects the tests make; the app's services stay, as they do in the game.
-    static void ClearScene()
+    internal static void ClearScene()
     {
         foreach (string name in new[] { "UI Root", "GameInit", "PreloaderWindow", "Chained", "Message" })
         {
