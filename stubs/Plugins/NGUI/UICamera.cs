@@ -114,6 +114,7 @@ public class UICamera : MonoBehaviour
     void Process(int id, Vector2 pos, bool pressedNow, bool releasedNow)
     {
         MouseOrTouch t = GetTouch(id);
+        GameObject last = t.current;
         t.delta = pos - t.pos;
         t.pos = pos;
         t.current = Raycast(pos);
@@ -144,6 +145,10 @@ public class UICamera : MonoBehaviour
             }
             if (t.dragStarted)
             {
+                if (t.current != last)
+                {
+                    Notify(t.current, "OnDragOver", t.pressed);
+                }
                 Notify(t.pressed, "OnDrag", t.delta);
             }
         }
