@@ -76,9 +76,10 @@ namespace UnityEngine
             position = 0f;
         }
 
+        // The output of a source with no sound data: a flat signal at its volume while it plays.
         public void GetOutputData(float[] samples, int channel)
         {
-            Array.Clear(samples, 0, samples.Length);
+            Array.Fill(samples, isPlaying ? volume : 0f);
         }
     }
 

@@ -21,6 +21,7 @@ public class UICamera : MonoBehaviour
     public static MouseOrTouch currentTouch;
     public static int currentTouchID = -100;
     public static Vector2 lastTouchPosition;
+    public static Camera currentCamera;
     public static GameObject hoveredObject;
     public static GameObject selectedObject;
 
@@ -120,6 +121,7 @@ public class UICamera : MonoBehaviour
         t.current = Raycast(pos);
         currentTouch = t;
         currentTouchID = id;
+        currentCamera = GetComponent<Camera>();
         lastTouchPosition = pos;
         if (pressedNow)
         {
