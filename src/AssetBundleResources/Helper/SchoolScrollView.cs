@@ -33,6 +33,7 @@ public class SchoolScrollView : UIScrollView
         Vector3 vMax = this.bounds.max;
         vMax.x = right;
         temp_bounds.max = vMax;
+        this.mBounds = temp_bounds;
     }
 
     public void SetBoundsHeight(float top, float bottom)
@@ -44,6 +45,7 @@ public class SchoolScrollView : UIScrollView
         Vector3 vMax = this.bounds.max;
         vMax.y = top;
         temp_bounds.max = vMax;
+        this.mBounds = temp_bounds;
     }
 
     bool mSchoolCalculateBounds;

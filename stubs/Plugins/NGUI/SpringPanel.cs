@@ -34,13 +34,8 @@ public class SpringPanel : MonoBehaviour
             mScroll = GetComponent<UIScrollView>();
         }
         Vector3 pos = transform.localPosition;
-        Vector3 next = Vector3.Lerp(pos, target, 1f - (float)System.Math.Exp(-strength * Time.unscaledDeltaTime));
-        Vector3 left = target - next;
-        bool done = left.x * left.x + left.y * left.y + left.z * left.z < 0.01f;
-        if (done)
-        {
-            next = target;
-        }
+        bool done;
+        Vector3 next = Step(pos, target, strength, out done);
         if (mScroll != null)
         {
             mScroll.MoveRelative(next - pos);
@@ -61,5 +56,14 @@ public class SpringPanel : MonoBehaviour
                 mScroll.onStoppedMoving();
             }
         }
+    }
+
+    // One frame of a spring: part of the way to the target, or the target itself when close.
+    internal static Vector3 Step(Vector3 from, Vector3 to, float strength, out bool done)
+    {
+        Vector3 next = Vector3.Lerp(from, to, 1f - (float)System.Math.Exp(-strength * Time.unscaledDeltaTime));
+        Vector3 left = to - next;
+        done = left.x * left.x + left.y * left.y + left.z * left.z < 0.01f;
+        return done ? to : next;
     }
 }

@@ -6,7 +6,7 @@ using GameKit;
 public class Pager : MonoBehaviour
 {
 	[SerializeField]
-	private UILabel currentPageLabel;
+	private LocalizedLabel currentPageLabel;
 
 	[SerializeField]
 	private UILabel totalPageLabel;

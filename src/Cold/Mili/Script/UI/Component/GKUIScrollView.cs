@@ -142,7 +142,7 @@ namespace GameKit
 				return null;
 			}
 
-			LuaTable result = new LuaTable(new SLua.LuaState());
+			LuaTable result = new LuaTable(AppMain.LuaServer.luaState);
 			for (int i = 0; i < selectedDataList.Count; i++)
 			{
 				result[i] = selectedDataList[i];
