@@ -66,7 +66,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
         Assert.True(until());
     }
 
-    static void Bundle(string file, params (string name, byte[] data)[] entries)
+    internal static void Bundle(string file, params (string name, byte[] data)[] entries)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         using (ZipArchive zip = ZipFile.Open(file + ".tmp", ZipArchiveMode.Create))
@@ -82,7 +82,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
         File.Move(file + ".tmp", file, true);
     }
 
-    static (string, byte[]) Entry(string bundle, string name, string text)
+    internal static (string, byte[]) Entry(string bundle, string name, string text)
     {
         return ("Assets/LiveData/" + bundle + "/" + name, Encoding.UTF8.GetBytes(text));
     }

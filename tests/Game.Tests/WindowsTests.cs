@@ -26,25 +26,7 @@ public class WindowsTests : IDisposable
     // a bundle "ui/testwindow" holding the window prefab in the app's own folder, and this part's binders in its Lua.
     public WindowsTests()
     {
-        ClearScene();
-        init = StartTests.Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
-        Screen.width = 1280;
-        Screen.height = 720;
-        Camera cam = AppMain.Instance.UIRoot.transform.Find("Camera").GetComponent<Camera>();
-        cam.orthographic = true;
-        cam.orthographicSize = 1f;
-        cam.nearClipPlane = -10f;
-        cam.farClipPlane = 10f;
-        cam.gameObject.AddComponent<UICamera>();
-        string dir = Path.Combine(Application.streamingAssetsPath, "unity", "ui");
-        Directory.CreateDirectory(dir);
-        using (ZipArchive zip = new ZipArchive(File.Create(Path.Combine(dir, "testwindow.unity3d")), ZipArchiveMode.Create))
-        using (Stream s = zip.CreateEntry("Assets/LiveData/ui/testwindow/TestWindow.prefab").Open())
-        {
-            byte[] json = Encoding.UTF8.GetBytes(WindowPrefab);
-            s.Write(json, 0, json.Length);
-        }
-        lua = AppMain.LuaServer.luaState;
+        lua = Boot("ui/testwindow", "TestWindow", WindowPrefab, out init);
         IntPtr l = lua.L;
         Lua_UIControlWrap.reg(l);
         Lua_GameWindowWrap.reg(l);
@@ -57,6 +39,30 @@ public class WindowsTests : IDisposable
         Lua_UICameraWrap.reg(l);
         Lua_ActionChain.reg(l);
         PlayerLoop.Step();
+    }
+
+    // Boots the app, sets up its UI camera and writes the bundle (e.g. "ui/testwindow") with the window prefab; answers the app's Lua.
+    internal static LuaState Boot(string bundle, string prefabName, string prefab, out GameInit init)
+    {
+        ClearScene();
+        init = StartTests.Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
+        Screen.width = 1280;
+        Screen.height = 720;
+        Camera cam = AppMain.Instance.UIRoot.transform.Find("Camera").GetComponent<Camera>();
+        cam.orthographic = true;
+        cam.orthographicSize = 1f;
+        cam.nearClipPlane = -10f;
+        cam.farClipPlane = 10f;
+        cam.gameObject.AddComponent<UICamera>();
+        string dir = Path.Combine(Application.streamingAssetsPath, "unity", Path.GetDirectoryName(bundle));
+        Directory.CreateDirectory(dir);
+        using (ZipArchive zip = new ZipArchive(File.Create(Path.Combine(dir, Path.GetFileName(bundle) + ".unity3d")), ZipArchiveMode.Create))
+        using (Stream s = zip.CreateEntry("Assets/LiveData/" + bundle + "/" + prefabName + ".prefab").Open())
+        {
+            byte[] json = Encoding.UTF8.GetBytes(prefab);
+            s.Write(json, 0, json.Length);
+        }
+        return AppMain.LuaServer.luaState;
     }
 
     public void Dispose()
@@ -81,18 +87,29 @@ public class WindowsTests : IDisposable
     // Lua opens the window; frames run until it is shown and the input block of its loading is over.
     void OpenWindow()
     {
-        Lua(@"log = {}
+        OpenWindow(lua, "ui/testwindow", "TestWindow");
+        Lua("ok = GameWindowWrap.GetControlByKey(wnd, 'ok')");
+    }
+
+    internal static void OpenWindow(LuaState lua, string bundle, string prefabName)
+    {
+        lua.doString(@"log = {}
             Win = {}
             function Win:__OnNativeShow(h) table.insert(log, 'show ' .. h) end
-            wnd = GameWindowWrap.AsyncShowWindow('ui/testwindow', 'TestWindow', Win, false)");
-        Frames();
-        Lua("ok = GameWindowWrap.GetControlByKey(wnd, 'ok') log = {}");
+            wnd = GameWindowWrap.AsyncShowWindow('" + bundle + "', '" + prefabName + @"', Win, false)");
+        Frames(lua);
+        lua.doString("log = {}");
+    }
+
+    void Frames()
+    {
+        Frames(lua);
     }
 
     // Frames (and time for the bundle's read) until the window shows, then until the input block of its loading is over.
-    void Frames()
+    internal static void Frames(LuaState lua)
     {
-        for (int i = 0; i < 1000 && Lua("return log[1]") == null; i++)
+        for (int i = 0; i < 1000 && lua.doString("return log[1]") == null; i++)
         {
             PlayerLoop.Step();
             Thread.Sleep(1);

@@ -84,7 +84,7 @@ public class UIButtonWrap : UIWidgetContainerWrap {
             return false;
         }
 
-        return btn.enabled;
+        return btn.isEnabled;
     }
 
     public static UIButtonColor.State GetState(int wndHandle, int ctrlHandle) {

@@ -3,8 +3,21 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
+    public enum Clipping
+    {
+        None,
+        TextureMask,
+        SoftClip,
+        ConstrainButDontClip,
+    }
+
     [SerializeField] float mAlpha = 1f;
     [SerializeField] int mDepth;
+    [SerializeField] Clipping mClipping = Clipping.None;
+    [SerializeField] Vector4 mClipRange;
+    [SerializeField] Vector2 mClipOffset;
+    UIWidget mFloatWidget;
+    Vector3 mFloatPosition;
 
     // [mod]
     public GameWindow GameWindow;
@@ -22,15 +35,86 @@ public class UIPanel : UIRect
         set { mDepth = value; }
     }
 
-    // Without clipping a panel shows the whole screen, in the UI root's units around its centre.
+    public Clipping clipping
+    {
+        get { return mClipping; }
+        set { mClipping = value; }
+    }
+
+    // The clipped area before the offset: centre x, y and size z, w.
+    public Vector4 baseClipRegion
+    {
+        get { return mClipRange; }
+        set { mClipRange = value; }
+    }
+
+    // How far the clipped area has moved; scroll views move the panel one way and the offset the other. The float widget moves with it.
+    public Vector2 clipOffset
+    {
+        get { return mClipOffset; }
+        set
+        {
+            mClipOffset = value;
+            if (mFloatWidget != null)
+            {
+                mFloatWidget.transform.position = transform.TransformPoint(mFloatPosition + (Vector3)mClipOffset);
+            }
+        }
+    }
+
+    // The clipped area with its offset, or the whole screen without clipping.
+    public Vector4 finalClipRegion
+    {
+        get
+        {
+            if (mClipping == Clipping.None)
+            {
+                Vector2 size = GetViewSize();
+                return new Vector4(0f, 0f, size.x, size.y);
+            }
+            return new Vector4(mClipRange.x + mClipOffset.x, mClipRange.y + mClipOffset.y, mClipRange.z, mClipRange.w);
+        }
+    }
+
+    public float width
+    {
+        get { return GetViewSize().x; }
+    }
+
+    public float height
+    {
+        get { return GetViewSize().y; }
+    }
+
+    // The size of the clipped area, or of the screen in the UI root's units without clipping.
+    public Vector2 GetViewSize()
+    {
+        if (mClipping != Clipping.None)
+        {
+            return new Vector2(mClipRange.z, mClipRange.w);
+        }
+        UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
+        float h = root != null ? root.activeHeight : Screen.height;
+        return new Vector2(h * Screen.width / Screen.height, h);
+    }
+
     public override Vector3[] localCorners
     {
         get
         {
-            UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
-            float h = root != null ? root.activeHeight : Screen.height;
-            float w = h * Screen.width / Screen.height;
-            return new[] { new Vector3(-w / 2, -h / 2), new Vector3(-w / 2, h / 2), new Vector3(w / 2, h / 2), new Vector3(w / 2, -h / 2) };
+            Vector4 r = finalClipRegion;
+            float x0 = r.x - r.z / 2, x1 = r.x + r.z / 2, y0 = r.y - r.w / 2, y1 = r.y + r.w / 2;
+            return new[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
+        }
+    }
+
+    // [mod] The widget stays where it is in the clipped view while the clip offset changes.
+    public void SetFloatWidget(UIWidget widget)
+    {
+        mFloatWidget = widget;
+        if (widget != null)
+        {
+            mFloatPosition = transform.InverseTransformPoint(widget.transform.position) - (Vector3)mClipOffset;
         }
     }
 

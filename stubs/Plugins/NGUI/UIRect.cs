@@ -37,6 +37,11 @@ public abstract class UIRect : MonoBehaviour
     {
     }
 
+    // Rects have no anchors here, so there is nothing to follow.
+    public void UpdateAnchors()
+    {
+    }
+
     // [mod]
     public void MoveToUnderTopmost(int depthUnderTopmost)
     {

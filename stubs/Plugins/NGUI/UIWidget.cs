@@ -169,11 +169,18 @@ public class UISprite : UIBasicSprite
 {
     public UIAtlas atlas;
     public string spriteName;
+
+    // The atlas's data of the sprite shown, or null.
+    public UISpriteData GetAtlasSprite()
+    {
+        return atlas != null ? atlas.GetSprite(spriteName) : null;
+    }
 }
 
 public class UITexture : UIBasicSprite
 {
     public Texture mainTexture;
+    public Shader shader;
     // [mod]
     public bool useCustomDrawingDimensions;
     Material mRuntimeMaterial;
@@ -202,6 +209,37 @@ public class UITexture : UIBasicSprite
     public void SetTexture(AssetReference assetRef, string name, AssetResourceType resType)
     {
         mainTexture = assetRef.LoadFromAssetBundle(name, resType) as Texture;
+    }
+
+    AssetReference mTextureAssetRef;
+    int mAsyncRequest;
+
+    // [mod] Loads the bundle at path and then shows its texture, keeping the bundle while shown; a later request or a clear wins over a load still running.
+    public void SetTextureAsync(string path, string name, AssetResourceType resType)
+    {
+        int request = ++mAsyncRequest;
+        AssetManager.AsyncLoadAssetBundle(path, delegate(AssetReference assetRef)
+        {
+            if (this != null && request == mAsyncRequest)
+            {
+                AssetManager.UnGrabAsset(ref mTextureAssetRef);
+                assetRef.ManualGrab();
+                mTextureAssetRef = assetRef;
+                mainTexture = assetRef.LoadFromAssetBundle(name, resType) as Texture;
+            }
+        });
+    }
+
+    // [mod] Lets go of the bundle of the last async texture and of any load still running.
+    public void ClearTextureAssetRef()
+    {
+        mAsyncRequest++;
+        AssetManager.UnGrabAsset(ref mTextureAssetRef);
+    }
+
+    void OnDestroy()
+    {
+        ClearTextureAssetRef();
     }
 
     public override void MakePixelPerfect()
@@ -264,6 +302,7 @@ public class UILabel : UIWidget
     [SerializeField] string mText = "";
 
     public int fontSize = 16;
+    public FontStyle fontStyle;
     public Effect effectStyle;
     public Color effectColor = Color.black;
     public bool applyGradient;

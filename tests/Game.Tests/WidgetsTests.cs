@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using SLua;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class WidgetsTests : IDisposable
+{
+    const string WindowPrefab = @"{ ""name"": ""WidgetsWindow"", ""components"": [ { ""type"": ""UIPanel"" } ], ""children"": [
+        { ""name"": ""WindowAtlas"", ""components"": [ { ""type"": ""UIAtlas"", ""spriteList"": [ { ""name"": ""star"", ""width"": 40, ""height"": 30 } ] } ] },
+        { ""name"": ""Sprite"", ""components"": [ { ""type"": ""UISprite"" } ] },
+        { ""name"": ""Tex"", ""components"": [ { ""type"": ""UITexture"" } ] },
+        { ""name"": ""Button"", ""components"": [ { ""type"": ""UISprite"", ""spriteName"": ""up"" }, { ""type"": ""UIButton"" },
+            { ""type"": ""BoxCollider"", ""size"": [ 100, 100, 0 ] } ] },
+        { ""name"": ""Toggle"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 300, 0, 0 ] }, { ""type"": ""UISprite"" },
+            { ""type"": ""UIToggle"", ""activeSprite"": { ""ref"": ""Toggle/Check"" } }, { ""type"": ""BoxCollider"", ""size"": [ 100, 100, 0 ] } ],
+            ""children"": [ { ""name"": ""Check"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
+        { ""name"": ""Input"", ""components"": [ { ""type"": ""UIInput"", ""label"": { ""ref"": ""Input/InputLabel"" }, ""mDefaultText"": ""Name?"" } ],
+            ""children"": [ { ""name"": ""InputLabel"", ""components"": [ { ""type"": ""UILabel"" } ] } ] },
+        { ""name"": ""Clip"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 300, 200 ] } ],
+            ""children"": [ { ""name"": ""Float"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 10, 20, 0 ] }, { ""type"": ""UISprite"" } ] } ] } ] }";
+
+    readonly LuaState lua;
+
+    // The booted app with the window "WidgetsWindow" in the bundle "ui/widgets", a bundle of one texture and one of an atlas prefab, and the binders.
+    public WidgetsTests()
+    {
+        GameInit init;
+        lua = WindowsTests.Boot("ui/widgets", "WidgetsWindow", WindowPrefab, out init);
+        byte[] png = new byte[24];
+        png[19] = 64;
+        png[23] = 32;
+        string dir = Path.Combine(Application.streamingAssetsPath, "unity", "ui");
+        AssetsTests.Bundle(Path.Combine(dir, "widgettex.unity3d"), ("Assets/LiveData/ui/widgettex/pic.png", png));
+        AssetsTests.Bundle(Path.Combine(dir, "widgetatlas.unity3d"), AssetsTests.Entry("ui/widgetatlas", "SwapAtlas.prefab",
+            @"{ ""name"": ""SwapAtlas"", ""components"": [ { ""type"": ""UIAtlas"" } ] }"));
+        IntPtr l = lua.L;
+        Lua_UIControlWrap.reg(l);
+        Lua_GameWindowWrap.reg(l);
+        Lua_UIWidgetWrap.reg(l);
+        Lua_UIWidgetContainerWrap.reg(l);
+        Lua_AssetManager.reg(l);
+        Lua_AssetReference.reg(l);
+        Lua_AssetResourceType.reg(l);
+        Lua_UIButtonColor_State.reg(l);
+        Lua_UIBasicSprite_Type.reg(l);
+        Lua_UIBasicSprite_FillDirection.reg(l);
+        Lua_UIInput_InputType.reg(l);
+        Lua_UIInput_Validation.reg(l);
+        Lua_UISpriteWrap.reg(l);
+        Lua_UITextureWrap.reg(l);
+        Lua_UIAtlasWrap.reg(l);
+        Lua_UIButtonWrap.reg(l);
+        Lua_UIToggleWrap.reg(l);
+        Lua_UIInputWrap.reg(l);
+        Lua_UIPanelWrap.reg(l);
+        PlayerLoop.Step();
+        WindowsTests.OpenWindow(lua, "ui/widgets", "WidgetsWindow");
+        Lua(@"function ctrl(name) return GameWindowWrap.GetControlByKey(wnd, name) end");
+    }
+
+    public void Dispose()
+    {
+        WindowsTests.ClearScene();
+        Object.DestroyImmediate(AppMain.Instance.InstancePoolRoot);
+        PlayerLoop.Step();
+    }
+
+    object Lua(string code)
+    {
+        return lua.doString(code);
+    }
+
+    T Control<T>(string name) where T : Component
+    {
+        return GameWindow.GetWindowControl<T>(Convert.ToInt32(Lua("return wnd")), Convert.ToInt32(Lua("return ctrl('" + name + "')")));
+    }
+
+    // Frames, with time for the bundles' reads, until the Lua condition holds.
+    void FramesUntil(string condition)
+    {
+        for (int i = 0; i < 1000 && !(bool)Lua("return " + condition); i++)
+        {
+            PlayerLoop.Step();
+            System.Threading.Thread.Sleep(1);
+        }
+        Assert.True((bool)Lua("return " + condition));
+    }
+
+    static void Mouse(float x, float y, bool down)
+    {
+        Input.FeedMouse(new Vector2(x, y), 0, down);
+        PlayerLoop.Step();
+    }
+
+    [Fact]
+    public void SpriteNameAtlasFillTypeAndSizeAreSetFromLua()
+    {
+        UIAtlasUtil.AddAtlas(Control<UIAtlas>("WindowAtlas"));
+        var size = (LuaTable)Lua(@"local s = ctrl('Sprite')
+            UISpriteWrap.SetAltas(wnd, s, 'WindowAtlas')
+            UISpriteWrap.SetSpriteNameN(wnd, 'Sprite', 'star')
+            UISpriteWrap.SetGaugeValue(wnd, s, UIBasicSprite.FillDirection.Vertical, 0.25)
+            UISpriteWrap.SetTypeN(wnd, 'Sprite', UIBasicSprite.Type.Filled)
+            UISpriteWrap.ResetSizeN(wnd, 'Sprite')
+            return UISpriteWrap.GetAtlasSize(wnd, s)");
+        UISprite sprite = Control<UISprite>("Sprite");
+        Assert.Equal(new object[] { 40.0, 30.0 }, new[] { size["x"], size["y"] });
+        Assert.Equal("WindowAtlas", sprite.atlas.name);
+        Assert.Equal(new object[] { UIBasicSprite.FillDirection.Vertical, 0.25f, UIBasicSprite.Type.Filled, 40, 30 },
+            new object[] { sprite.fillDirection, sprite.fillAmount, sprite.type, sprite.width, sprite.height });
+        Lua("UISpriteWrap.SetFillAmountN(wnd, 'Sprite', 0.75) UISpriteWrap.SetSpriteName(wnd, ctrl('Sprite'), 'none')");
+        Assert.Equal(0.75f, sprite.fillAmount);
+        Assert.Equal(0.0, ((LuaTable)Lua("return UISpriteWrap.GetAtlasSizeN(wnd, 'Sprite')"))["x"]);
+    }
+
+    [Fact]
+    public void ATextureComesFromABundleAtOnceOrLaterAndIsCleared()
+    {
+        Lua(@"done = false
+            AssetManager.AsyncLoadAssetBundle('ui/widgettex', function(r)
+                UITextureWrap.SetTexture(wnd, ctrl('Tex'), r, 'pic', AssetResourceType.Texture)
+                done = true
+            end)");
+        FramesUntil("done");
+        var size = (LuaTable)Lua("UITextureWrap.ResetSize(wnd, ctrl('Tex')) return UITextureWrap.GetTextureSize(wnd, ctrl('Tex'))");
+        Assert.Equal(new object[] { 64.0, 32.0 }, new[] { size["x"], size["y"] });
+        UITexture tex = Control<UITexture>("Tex");
+        Assert.Equal(new[] { 64, 32 }, new[] { tex.width, tex.height });
+        Lua("UITextureWrap.ClearTexture(wnd, ctrl('Tex'), false) UITextureWrap.SetTextureAsyncN(wnd, 'Tex', 'ui/widgettex', 'pic', AssetResourceType.Texture)");
+        FramesUntil("UITextureWrap.GetTextureSize(wnd, ctrl('Tex')).x == 64");
+        AssetReference bundle = AssetManager.LoadAssetBundle("ui/widgettex");
+        Assert.Equal(1, bundle.RefCount);
+        Lua("UITextureWrap.ClearTextureN(wnd, 'Tex', true)");
+        Assert.Equal(0, bundle.RefCount);
+        Assert.False(tex.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AnAtlasFromABundleGetsTheTextureOfAnotherAndIsKnownByName()
+    {
+        Lua(@"done = false
+            AssetManager.AsyncLoadAssetBundle('ui/widgetatlas', function(atlas)
+                atlas:ManualGrab()
+                AssetManager.AsyncLoadAssetBundle('ui/widgettex', function(tex)
+                    UIAtlasWrap.ReplaceTexture(atlas, tex, 'pic')
+                    done = true
+                end)
+            end)");
+        FramesUntil("done");
+        UIAtlas atlas = UIAtlasUtil.GetAtlas("SwapAtlas");
+        Assert.Equal(64, atlas.texture.width);
+    }
+
+    [Fact]
+    public void AButtonCallsLuaOnClickUntilDisabledAndTakesItsStateColours()
+    {
+        Lua(@"clicks = 0
+            UIButtonWrap.SetOnClickN(wnd, 'Button', function() clicks = clicks + 1 end)
+            UIButtonWrap.SetStateColor(wnd, ctrl('Button'), UIButtonColor.State.Disabled, {x = 1, y = 0, z = 0, w = 1})
+            UIButtonWrap.SetStateSpriteName(wnd, ctrl('Button'), UIButtonColor.State.Disabled, 'off')");
+        Mouse(640f, 360f, true);
+        Mouse(640f, 360f, false);
+        Assert.Equal(new object[] { 1.0, true }, Lua("return clicks, UIButtonWrap.GetEnabledN(wnd, 'Button')"));
+        Lua("UIButtonWrap.SetEnabledN(wnd, 'Button', false)");
+        Mouse(640f, 360f, true);
+        Mouse(640f, 360f, false);
+        Assert.Equal(new object[] { 1.0, false, (double)UIButtonColor.State.Disabled },
+            Lua("return clicks, UIButtonWrap.GetEnabled(wnd, ctrl('Button')), UIButtonWrap.GetState(wnd, ctrl('Button'))"));
+        UISprite sprite = Control<UISprite>("Button");
+        Assert.Equal(new Color(1f, 0f, 0f, 1f), sprite.color);
+        Assert.Equal("off", sprite.spriteName);
+        Lua("UIButtonWrap.SetHierarchyEnabled(wnd, 0, true) UIButtonWrap.ClearOnClicktN(wnd, 'Button')");
+        Mouse(640f, 360f, true);
+        Mouse(640f, 360f, false);
+        Assert.Equal(new object[] { 1.0, true }, Lua("return clicks, UIButtonWrap.GetEnabledN(wnd, 'Button')"));
+        Assert.Equal("up", sprite.spriteName);
+    }
+
+    [Fact]
+    public void AToggleIsSetFromLuaAndFlippedByAClick()
+    {
+        Lua("UIToggleWrap.SetValueN(wnd, 'Toggle', true)");
+        Assert.Equal(1f, Control<UISprite>("Toggle/Check").alpha);
+        Mouse(940f, 360f, true);
+        Mouse(940f, 360f, false);
+        Assert.Equal(false, Lua("return UIToggleWrap.GetValue(wnd, ctrl('Toggle'))"));
+        Assert.Equal(0f, Control<UISprite>("Toggle/Check").alpha);
+    }
+
+    [Fact]
+    public void AnInputTakesItsTextValidatedShowsItsDefaultTextSelectsAndSubmits()
+    {
+        UILabel label = Control<UILabel>("Input/InputLabel");
+        Lua(@"input = ctrl('Input')
+            log = {}
+            UIInputWrap.AddOnChange(wnd, input, function(v) table.insert(log, 'change ' .. v) end)
+            UIInputWrap.AddOnSubmit(wnd, input, function(v) table.insert(log, 'submit ' .. v) end)
+            UIInputWrap.SetDefaultText(wnd, input, 'Your age')");
+        Assert.Equal("Your age", label.text);
+        Lua(@"UIInputWrap.SetValidation(wnd, input, UIInput.Validation.Integer)
+            UIInputWrap.SetCharacterLimit(wnd, input, 3)
+            UIInputWrap.SetValue(wnd, input, '-1x2345')");
+        Assert.Equal(new object[] { "-12", "-12", "12" }, Lua("return UIInputWrap.GetValue(wnd, input), UIInputWrap.GetValue(wnd, input), UIInputWrap.Validate(wnd, input, '1a2')"));
+        Lua(@"UIInputWrap.SetValidation(wnd, input, UIInput.Validation.None)
+            UIInputWrap.SetRegexValue(wnd, input, '[a-c]')
+            UIInputWrap.SetInputType(wnd, input, UIInput.InputType.Password)
+            UIInputWrap.SetValue(wnd, input, 'abxc')
+            UIInputWrap.SetSelected(wnd, input, true)
+            UIInputWrap.SetSelectionStart(wnd, input, 1)");
+        Assert.Equal("***", label.text);
+        Assert.Equal(new object[] { true, 3.0, 1.0, 3.0 }, Lua(@"return UIInputWrap.IsSelected(wnd, input), UIInputWrap.GetCursorPosition(wnd, input),
+            UIInputWrap.GetSelectionStart(wnd, input), UIInputWrap.GetSelectionEnd(wnd, input)"));
+        Input.FeedKey(KeyCode.Return);
+        PlayerLoop.Step();
+        Assert.Equal("change -12,change abc,submit abc", Lua("return table.concat(log, ',')"));
+    }
+
+    [Fact]
+    public void APanelsClipOffsetMovesWhileItsFloatWidgetStaysInView()
+    {
+        Lua(@"clip = ctrl('Clip')
+            UIPanelWrap.SetFloatWidget(wnd, clip, wnd, ctrl('Clip/Float'))
+            UIPanelWrap.SetClipOffseteN(wnd, 'Clip', {x = 0, y = -50})");
+        var offset = (LuaTable)Lua("return UIPanelWrap.GetClipOffsetN(wnd, 'Clip')");
+        Assert.Equal(new object[] { 0.0, -50.0 }, new[] { offset["x"], offset["y"] });
+        Assert.Equal(new object[] { 300.0, 200.0 }, Lua("return UIPanelWrap.GetWidth(wnd, clip), UIPanelWrap.GetHeight(wnd, clip)"));
+        Assert.Equal(new Vector3(10f, -30f, 0f), Control<UISprite>("Clip/Float").transform.localPosition);
+    }
+}
