@@ -23,7 +23,7 @@ public class SlideInFunction : MonoBehaviour
     public void In(TweenType tweenType, Action completion)
     {
         this.gameObject.SetActive(true); 
-        var actionChainManager = ActionChainManager.Create(this.gameObject);
+        var actionChainManager = ActionChain.Create(this.gameObject);
         actionChainManager.Add(()=>{
             switch(TweenTypeValue){
             case TweenType.SlideInFromLeft: 
@@ -49,7 +49,7 @@ public class SlideInFunction : MonoBehaviour
 
     public void Out(Action completion)
     {
-        var actionChainManager = ActionChainManager.Create(this.gameObject);
+        var actionChainManager = ActionChain.Create(this.gameObject);
         actionChainManager.Add(()=>{
             switch(TweenTypeValue){
             case TweenType.SlideInFromLeft: 
