@@ -1,4 +1,5 @@
 // NGUI stand-in: UIWidget and the widgets the game shows (sprites, textures, labels); nothing is drawn.
+using System.Text;
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -314,5 +315,37 @@ public class UILabel : UIWidget
     {
         get { return mText; }
         set { mText = value ?? ""; }
+    }
+
+    // Breaks text into lines of the label's width, a glyph taken as fontSize wide (half that below U+0100);
+    // false when there are more lines than its height holds, final then holding the lines that fit.
+    public bool Wrap(string text, out string final)
+    {
+        StringBuilder lines = new StringBuilder();
+        int count = 1;
+        float x = 0f;
+        foreach (char c in text)
+        {
+            float w = c < '\u0100' ? fontSize / 2f : fontSize;
+            if (c == '\n' || x + w > width && x > 0f)
+            {
+                if ((count + 1) * fontSize > height)
+                {
+                    final = lines.ToString();
+                    return false;
+                }
+                lines.Append('\n');
+                count++;
+                x = 0f;
+                if (c == '\n')
+                {
+                    continue;
+                }
+            }
+            lines.Append(c);
+            x += w;
+        }
+        final = lines.ToString();
+        return true;
     }
 }

@@ -29,7 +29,7 @@ public class ScrollbarSoundFunction : MonoBehaviour
         DateTime now = DateTime.Now; 
         if(scrollbar.barSize > 0.01f && threshold * scrollbar.barSize <= v)
         {
-            if((now - previousSoundTime).Milliseconds > 100)
+            if((now - previousSoundTime).TotalMilliseconds > 100)
             {
                 if(inited == true) {
                     AudioManager.PlaySE(SoundName, false); 

@@ -15,6 +15,7 @@ namespace GameKit
         {
             tmpTime = 0;
             Callback = callback;
+            Interval = intevl;
         }
 
         void Update()

@@ -24,6 +24,7 @@ namespace GameKit
             Doing = true;
             tmpTime = 0;
             Callback = callback;
+            Interval = intevl;
         }
 
         // Update is called once per frame
