@@ -19,7 +19,39 @@ public class WidgetsTests : IDisposable
         { ""name"": ""Input"", ""components"": [ { ""type"": ""UIInput"", ""label"": { ""ref"": ""Input/InputLabel"" }, ""mDefaultText"": ""Name?"" } ],
             ""children"": [ { ""name"": ""InputLabel"", ""components"": [ { ""type"": ""UILabel"" } ] } ] },
         { ""name"": ""Clip"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 300, 200 ] } ],
-            ""children"": [ { ""name"": ""Float"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 10, 20, 0 ] }, { ""type"": ""UISprite"" } ] } ] } ] }";
+            ""children"": [ { ""name"": ""Float"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 10, 20, 0 ] }, { ""type"": ""UISprite"" } ] } ] },
+        { ""name"": ""Lists"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, 3000, 0 ] } ], ""children"": [ " + Lists + " ] } ] }";
+
+    // Scroll views, lists and the other list-like controls, out of the way of the clicks above.
+    const string Clipped = @"{ ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 400, 300 ] }, { ""type"": ""UIScrollView"", ""movement"": ""Vertical"" }";
+    const string Lists = @"
+        { ""name"": ""Scroll"", ""components"": [ " + Clipped + @" ], ""children"": [ { ""name"": ""Content"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 400, ""mHeight"": 600 } ] } ] },
+        { ""name"": ""List"", ""components"": [ " + Clipped + @",
+            { ""type"": ""EX_ScrollViewNormal"", ""mScrollViewItemPrefab"": { ""ref"": ""Lists/Templates/Item"" }, ""GridPrefab"": { ""ref"": ""Lists/Templates/Grid"" } },
+            { ""type"": ""GKUIScrollView"", ""mScrollView"": { ""ref"": ""Lists/List"" }, ""mEx_scrollView"": { ""ref"": ""Lists/List"" } } ] },
+        { ""name"": ""Endless"", ""components"": [ " + Clipped + @",
+            { ""type"": ""EX_ScrollViewEndless"", ""mScrollViewItemPrefab"": { ""ref"": ""Lists/Templates/Item"" }, ""WrapContentPrefab"": { ""ref"": ""Lists/Templates/Wrap"" } },
+            { ""type"": ""GKUIScrollView"", ""mScrollView"": { ""ref"": ""Lists/Endless"" }, ""mEx_scrollView"": { ""ref"": ""Lists/Endless"" } } ] },
+        { ""name"": ""Templates"", ""active"": false, ""children"": [
+            { ""name"": ""Grid"", ""components"": [ { ""type"": ""UIGrid"" } ] },
+            { ""name"": ""Wrap"", ""components"": [ { ""type"": ""UIWrapContent"", ""itemSize"": 60, ""cullContent"": false } ] },
+            { ""name"": ""Item"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 300, ""mHeight"": 60 }, { ""type"": ""ScrollViewItem"" },
+                { ""type"": ""ControllerTable"", ""keys"": [ ""title"", ""btn"" ], ""values"": [ { ""ref"": ""Lists/Templates/Item/Title"" }, { ""ref"": ""Lists/Templates/Item/Btn"" } ] } ],
+                ""children"": [ { ""name"": ""Title"", ""components"": [ { ""type"": ""UILabel"" } ] }, { ""name"": ""Btn"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""UIButton"" } ] } ] } ] },
+        { ""name"": ""Switch"", ""components"": [ { ""type"": ""GKUISwitch"", ""onBackground"": { ""ref"": ""Lists/Switch/On"" }, ""offBackground"": { ""ref"": ""Lists/Switch/Off"" } } ],
+            ""children"": [ { ""name"": ""On"", ""components"": [ { ""type"": ""UISprite"" } ] }, { ""name"": ""Off"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
+        { ""name"": ""Movie"", ""components"": [ { ""type"": ""GKUIMovie"", ""fileName"": ""op.mp4"" } ] },
+        { ""name"": ""Nav"", ""components"": [ { ""type"": ""GKUINavigationGroup"", ""NavigationList"": [ { ""ref"": ""Lists/Nav/N1"" }, { ""ref"": ""Lists/Nav/N2"" } ] } ], ""children"": [
+            { ""name"": ""N1"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""BoxCollider"" }, { ""type"": ""GKUINavigationButton"", ""ID"": 1, ""CanSelected"": true } ] },
+            { ""name"": ""N2"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""BoxCollider"" }, { ""type"": ""GKUINavigationButton"", ""ID"": 2, ""CanSelected"": true } ] } ] },
+        { ""name"": ""Tabs"", ""components"": [ { ""type"": ""GKTabManager"", ""ButtonContainer"": { ""ref"": ""Lists/Tabs/Buttons"" }, ""ContentContainer"": { ""ref"": ""Lists/Tabs/Contents"" },
+            ""TopContainer"": { ""ref"": ""Lists/Tabs/Top"" }, ""BtnNext"": { ""ref"": ""Lists/Tabs/Next"" }, ""BtnPrev"": { ""ref"": ""Lists/Tabs/Prev"" },
+            ""TabButtonList"": [ { ""ref"": ""Lists/Tabs/Buttons/T0"" }, { ""ref"": ""Lists/Tabs/Buttons/T1"" } ],
+            ""TabContentList"": [ { ""ref"": ""Lists/Tabs/Contents/C0"" }, { ""ref"": ""Lists/Tabs/Contents/C1"" } ] } ], ""children"": [
+            { ""name"": ""Buttons"", ""children"": [ { ""name"": ""T0"", ""components"": [ { ""type"": ""UISprite"" } ] }, { ""name"": ""T1"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
+            { ""name"": ""Top"" }, { ""name"": ""Contents"", ""children"": [ { ""name"": ""C0"" }, { ""name"": ""C1"" } ] },
+            { ""name"": ""Next"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""UIButton"" } ] },
+            { ""name"": ""Prev"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""UIButton"" } ] } ] }";
 
     readonly LuaState lua;
 
@@ -55,6 +87,18 @@ public class WidgetsTests : IDisposable
         Lua_UIToggleWrap.reg(l);
         Lua_UIInputWrap.reg(l);
         Lua_UIPanelWrap.reg(l);
+        Lua_UIScrollViewWrap.reg(l);
+        Lua_ScrollViewItem.reg(l);
+        Lua_ScrollViewItemWrap.reg(l);
+        Lua_GKUIScrollViewWrap.reg(l);
+        Lua_GKUIScrollViewEndlessWrap.reg(l);
+        Lua_GameKit_GKUIScrollView.reg(l);
+        Lua_GKUISwitchWrap.reg(l);
+        Lua_GKUIMovieWrap.reg(l);
+        Lua_NavigationButtonType.reg(l);
+        Lua_GKUINavigationWrap.reg(l);
+        Lua_GKUINavigationButtonWrap.reg(l);
+        Lua_GKTabManagerWrap.reg(l);
         PlayerLoop.Step();
         WindowsTests.OpenWindow(lua, "ui/widgets", "WidgetsWindow");
         Lua(@"function ctrl(name) return GameWindowWrap.GetControlByKey(wnd, name) end");
@@ -187,6 +231,12 @@ public class WidgetsTests : IDisposable
         Mouse(940f, 360f, false);
         Assert.Equal(false, Lua("return UIToggleWrap.GetValue(wnd, ctrl('Toggle'))"));
         Assert.Equal(0f, Control<UISprite>("Toggle/Check").alpha);
+        Assert.Equal(new object[] { "false", false }, Lua(@"local sw = ctrl('Lists/Switch')
+            local seen = {}
+            GKUISwitchWrap.Initialize(wnd, sw, function(v) table.insert(seen, tostring(v)) end)
+            GKUISwitchWrap.SetCurrentValue(wnd, sw, false)
+            return table.concat(seen, ','), GKUISwitchWrap.GetCurrentValue(wnd, sw)"));
+        Assert.True(Control<UISprite>("Lists/Switch/Off").gameObject.activeSelf);
     }
 
     [Fact]
@@ -227,5 +277,67 @@ public class WidgetsTests : IDisposable
         Assert.Equal(new object[] { 0.0, -50.0 }, new[] { offset["x"], offset["y"] });
         Assert.Equal(new object[] { 300.0, 200.0 }, Lua("return UIPanelWrap.GetWidth(wnd, clip), UIPanelWrap.GetHeight(wnd, clip)"));
         Assert.Equal(new Vector3(10f, -30f, 0f), Control<UISprite>("Clip/Float").transform.localPosition);
+    }
+
+    [Fact]
+    public void ListItemsAreFilledByKeySelectedRefreshedAndTheirButtonsCallLua()
+    {
+        Lua(@"list = ctrl('Lists/List')
+            log = {}
+            items = {}
+            for id = 1, 3 do
+                local h = GKUIScrollViewWrap.CreateScrollViewItem(wnd, list, id)
+                items[id] = h
+                ScrollViewItemWrap.RegisterInitStateChanged(wnd, h, function(id, inited) table.insert(log, id .. ' ' .. tostring(inited)) end)
+                ScrollViewItemWrap.RegisterLazyInit(wnd, h, function(id) ScrollViewItemWrap.SetText(wnd, h, 'title', 'Item ' .. id) end)
+                ScrollViewItemWrap.RegisterButtonEvent(wnd, h, 'btn', function(id) table.insert(log, 'btn ' .. id) end)
+            end
+            GKUIScrollViewWrap.Initialize(wnd, list, items, 10)
+            ScrollViewItemWrap.SwitchSelected(wnd, items[2])");
+        Assert.Equal(new object[] { 60.0, true, false, true }, Lua(@"return ScrollViewItemWrap.GetItemHeight(wnd, items[1]), ScrollViewItemWrap.IsSelected(wnd, items[2]),
+            ScrollViewItemWrap.IsSelected(wnd, items[1]), GKUIScrollViewWrap.GetScrollViewItemControl(wnd, list, 3) == items[3]"));
+        Assert.Equal("Item 2", GameWindow.GetObject(Convert.ToInt32(Lua("return ScrollViewItemWrap.GetGameObjectHandle(wnd, items[2], 'title')"))).GetComponent<UILabel>().text);
+        Lua("log = {} GKUIScrollViewWrap.RefreshItem(wnd, items[1]) GKUIScrollViewWrap.CancelAllSelected(wnd, list)");
+        GameWindow.GetObject(Convert.ToInt32(Lua("return ScrollViewItemWrap.GetGameObjectHandle(wnd, items[3], 'btn')"))).SendMessage("OnClick");
+        Assert.Equal(new object[] { "1 false,1 true,btn 3", false }, Lua("return table.concat(log, ','), ScrollViewItemWrap.IsSelected(wnd, items[2])"));
+        Lua("GKUIScrollViewWrap.RemoveItem(wnd, list, 3)");
+        PlayerLoop.Step();
+        Assert.Equal(-1.0, Lua("return GKUIScrollViewWrap.GetScrollViewItemControl(wnd, list, 3)"));
+    }
+
+    [Fact]
+    public void AnEndlessListCallsLuaForEveryItemItPlacesWithinItsRange()
+    {
+        Lua(@"endless = ctrl('Lists/Endless')
+            log = {}
+            local items = {}
+            for id = 1, 3 do items[id] = GKUIScrollViewWrap.CreateScrollViewItem(wnd, endless, id) end
+            GKUIScrollViewWrap.Initialize(wnd, endless, items, 0)
+            GKUIScrollViewEndlessWrap.SetInitializeItemCallback(wnd, endless, function(index, real) table.insert(log, index .. ':' .. real) end)");
+        PlayerLoop.Step();
+        Assert.Equal("0:0,1:1,2:2", Lua("return table.concat(log, ',')"));
+        Lua("GKUIScrollViewEndlessWrap.SetMaxIndex(wnd, endless, 1)");
+        Assert.False(GameWindow.GetObject(Convert.ToInt32(Lua("return GKUIScrollViewWrap.GetScrollViewItemControl(wnd, endless, 3)"))).activeSelf);
+    }
+
+    [Fact]
+    public void TabNavigationAndMovieWrappersReachTheirComponents()
+    {
+        Lua(@"log = {}
+            GKTabManagerWrap.SelectN(wnd, 'Lists/Tabs', 1)
+            local nav = ctrl('Lists/Nav')
+            GKUINavigationWrap.RegisterChangedEvent(wnd, nav, function(id) table.insert(log, 'nav ' .. id) end)
+            GKUINavigationWrap.Select(wnd, nav, 2)
+            GKUINavigationButtonWrap.SetOnClickN(wnd, 'Lists/Nav/N2', function() table.insert(log, 'n2') end)
+            GKUINavigationButtonWrap.ChangeDisabledType(wnd, ctrl('Lists/Nav/N1'), NavigationButtonType.SmallRed)
+            GKUINavigationButtonWrap.SetEnabledN(wnd, 'Lists/Nav/N1', false)
+            GKUIMovieWrap.Play(wnd, ctrl('Lists/Movie'), true, function() done = true end)");
+        Assert.False(Control<Transform>("Lists/Tabs/Contents/C0").gameObject.activeSelf);
+        Assert.True(Control<Transform>("Lists/Tabs/Contents/C1").gameObject.activeSelf);
+        Assert.Equal(2.0, Lua("return GKUINavigationWrap.GetSelectedIdN(wnd, 'Lists/Nav')"));
+        Assert.Equal(GKUINavigationButton.GetSpriteName(NavigationButtonType.SmallRed), Control<UISprite>("Lists/Nav/N1").spriteName);
+        Control<Transform>("Lists/Nav/N2").gameObject.SendMessage("OnClick");
+        Assert.Equal("n2", Lua("return table.concat(log, ',')"));
+        FramesUntil("done == true");
     }
 }

@@ -34,8 +34,6 @@ public class GKUIScrollViewEndlessWrap : GKUIScrollViewWrap
                 warpContent.onInitializeItem = (go, itemIndex, realIndex) => {
 
                     luaFunction.call(itemIndex, realIndex);
-
-                    luaFunction.Dispose();
                 };
             }
         }
