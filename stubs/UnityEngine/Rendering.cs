@@ -24,6 +24,22 @@ namespace UnityEngine
             name = shader != null ? shader.name : "";
         }
 
+        // A material written in a prefab.
+        Material()
+        {
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            mainTexture = source.mainTexture;
+            name = source.name;
+            foreach (var pair in source.vectors)
+            {
+                vectors[pair.Key] = pair.Value;
+            }
+        }
+
         public void SetVector(string name, Vector4 value)
         {
             vectors[name] = value;

@@ -85,7 +85,7 @@ public class WindowsTests : IDisposable
     }
 
     // Lua opens the window; frames run until it is shown and the input block of its loading is over.
-    void OpenWindow()
+    internal void OpenWindow()
     {
         OpenWindow(lua, "ui/testwindow", "TestWindow");
         Lua("ok = GameWindowWrap.GetControlByKey(wnd, 'ok')");
@@ -120,7 +120,7 @@ public class WindowsTests : IDisposable
         }
     }
 
-    object Lua(string code)
+    internal object Lua(string code)
     {
         return lua.doString(code);
     }

@@ -43,6 +43,10 @@ public static class Util
 
 	public static void SetSceneLayer(GameObject go, SceneLayerID layer)
 	{
+		if (go == null)
+		{
+			return;
+		}
 		go.layer = (int)layer;
 		foreach (Transform child in go.transform)
 		{

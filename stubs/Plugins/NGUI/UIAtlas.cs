@@ -23,6 +23,7 @@ public class UIFont : MonoBehaviour
 public class UIDrawCall : MonoBehaviour
 {
     public Material dynamicMaterial;
+    public int renderQueue;
 
     // Nothing is drawn, so there are no draw calls to free.
     public static void ReleaseInactive()

@@ -118,9 +118,32 @@ public class UIPanel : UIRect
         }
     }
 
-    // [mod] Widgets changed their draw order; nothing is drawn, so there is nothing to rebuild.
+    // The render queue of render ID 0: NGUI's first transparent queue.
+    const int StartingRenderQueue = 3000;
+
+    bool mRenderIDDirty = true;
+
+    // [mod] Widgets changed their draw order: the panel gives out render IDs and draw calls again at the end of the frame.
     public void OnRenderIDDirty(int renderID)
     {
+        mRenderIDDirty = true;
+    }
+
+    void LateUpdate()
+    {
+        if (!mRenderIDDirty)
+        {
+            return;
+        }
+        mRenderIDDirty = false;
+        SetAndUpdateRenderID(0);
+        foreach (UIWidget w in GetComponentsInChildren<UIWidget>())
+        {
+            if (w.panel == this)
+            {
+                w.UpdateDrawCall(StartingRenderQueue + (int)w.renderID);
+            }
+        }
     }
 
     // [mod] Puts the panel above every other panel below the topmost band.

@@ -105,4 +105,65 @@ public abstract class UIRect : MonoBehaviour
     public virtual void OnGameWindowDestroy()
     {
     }
+
+    // [mod] The render IDs of the rect and of the rects below it, given out by its panel in draw order.
+    protected uint _StartRenderID;
+    protected uint _EndRenderID;
+    GameWindow mRegisteredGameWindow;
+
+    public uint renderID
+    {
+        get { return _StartRenderID; }
+    }
+
+    // A rect that starts changes the draw order of its panel.
+    protected void Start()
+    {
+        UIPanel p = NGUITools.FindInParents<UIPanel>(gameObject);
+        if (p != null)
+        {
+            p.OnRenderIDDirty(0);
+        }
+    }
+
+    // [mod] The active widgets right below this rect (not those of panels below it), by depth.
+    public BetterList<UIRect> SortedChildren
+    {
+        get
+        {
+            BetterList<UIRect> children = new BetterList<UIRect>();
+            foreach (UIWidget w in System.Linq.Enumerable.OrderBy(GetComponentsInChildren<UIWidget>(), w => w.depth))
+            {
+                if (w != this && w.parent == this)
+                {
+                    children.Add(w);
+                }
+            }
+            return children;
+        }
+    }
+
+    // [mod] Takes the render ID given and the next ones for the rects below it; answers the first ID after them.
+    public virtual uint SetAndUpdateRenderID(uint curRenderID)
+    {
+        _StartRenderID = curRenderID++;
+        BetterList<UIRect> children = SortedChildren;
+        for (int i = 0; i < children.size; ++i)
+        {
+            curRenderID = children[i].SetAndUpdateRenderID(curRenderID);
+        }
+        _EndRenderID = curRenderID - 1;
+        return curRenderID;
+    }
+
+    // [mod] Registers the rect, once, with the window of its panel, to hear when the window is destroyed.
+    public void CheckRegisterToGameWindow()
+    {
+        UIPanel p = NGUITools.FindInParents<UIPanel>(gameObject);
+        if (mRegisteredGameWindow == null && p != null && p.GameWindow != null)
+        {
+            mRegisteredGameWindow = p.GameWindow;
+            mRegisteredGameWindow.RegisterDestroyListener(this);
+        }
+    }
 }

@@ -124,6 +124,81 @@ public class UIWidget : UIRect
         Vector3 pos = transform.localPosition;
         transform.localPosition = new Vector3(Mathf.Round(pos.x), Mathf.Round(pos.y), Mathf.Round(pos.z));
     }
+
+    // The draw call the panel gave the widget's geometry; nothing is drawn.
+    UIDrawCall mDrawCall;
+
+    public UIDrawCall drawCall
+    {
+        get { return mDrawCall; }
+    }
+
+    public virtual Material material
+    {
+        get { return null; }
+    }
+
+    // [mod] The largest depth of the widget and the widgets below it.
+    public int MaxDepth
+    {
+        get
+        {
+            int max = mDepth;
+            foreach (UIWidget w in GetComponentsInChildren<UIWidget>())
+            {
+                max = Mathf.Max(max, w.depth);
+            }
+            return max;
+        }
+    }
+
+    // The widget's geometry: vertices with their uvs and colours; a plain widget has none.
+    public virtual void OnFill(BetterList<Vector3> verts, BetterList<Vector2> uvs, BetterList<Color32> cols)
+    {
+    }
+
+    // [mod] Called when the widget's draw call or its render queue changed.
+    public virtual void OnDrawCallChanged()
+    {
+    }
+
+    // After the panel gave out render IDs: a widget with geometry and a material has a draw call in the render queue given.
+    internal void UpdateDrawCall(int renderQueue)
+    {
+        BetterList<Vector3> verts = new BetterList<Vector3>();
+        OnFill(verts, new BetterList<Vector2>(), new BetterList<Color32>());
+        if (verts.size == 0 || material == null)
+        {
+            DestroyDrawCall();
+            return;
+        }
+        if (mDrawCall == null)
+        {
+            mDrawCall = new GameObject("_UIDrawCall [" + material.name + "]").AddComponent<UIDrawCall>();
+            mDrawCall.transform.parent = panel.transform;
+        }
+        else if (mDrawCall.renderQueue == renderQueue)
+        {
+            return;
+        }
+        mDrawCall.renderQueue = renderQueue;
+        OnDrawCallChanged();
+    }
+
+    void DestroyDrawCall()
+    {
+        if (mDrawCall != null)
+        {
+            Destroy(mDrawCall.gameObject);
+            mDrawCall = null;
+        }
+    }
+
+    // [mod] Virtual, so that widgets free their own things too.
+    protected virtual void OnDestroy()
+    {
+        DestroyDrawCall();
+    }
 }
 
 public class UIBasicSprite : UIWidget

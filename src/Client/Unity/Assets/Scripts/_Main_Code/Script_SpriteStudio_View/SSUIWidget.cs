@@ -279,6 +279,8 @@ public class SSUIWidget : UIWidget
 
         CheckRegisterToGameWindow();
 
+        CheckLoadSS();
+
         if (_SSInstance == null)
         {
             _SSInstance = new SSInstance(_DrawMangerView);

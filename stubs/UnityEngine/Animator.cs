@@ -1,0 +1,7 @@
+// UnityEngine stand-in: Animator, the component that plays animation state machines; the scripts only hold one.
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+    }
+}
