@@ -45,7 +45,7 @@ public class NguiTests
         return go.AddComponent<UIButton>();
     }
 
-    static void Click(float x, float y)
+    internal static void Click(float x, float y)
     {
         Input.FeedMouse(new Vector2(x, y), 0, true);
         Input.FeedMouse(new Vector2(x, y), 0, false);

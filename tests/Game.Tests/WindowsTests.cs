@@ -130,7 +130,7 @@ public class WindowsTests : IDisposable
         return GameWindow.GetObject(Convert.ToInt32(Lua("return " + name)));
     }
 
-    static void Mouse(float x, float y, bool down)
+    internal static void Mouse(float x, float y, bool down)
     {
         Input.FeedMouse(new Vector2(x, y), 0, down);
         PlayerLoop.Step();

@@ -108,6 +108,12 @@ public class UIPanel : UIRect
         }
     }
 
+    // The view's corners in world space.
+    public Vector3[] worldCorners
+    {
+        get { return System.Array.ConvertAll(localCorners, transform.TransformPoint); }
+    }
+
     // [mod] The widget stays where it is in the clipped view while the clip offset changes.
     public void SetFloatWidget(UIWidget widget)
     {

@@ -32,6 +32,19 @@ public abstract class UIRect : MonoBehaviour
         }
     }
 
+    // [mod] The rect's size, from its corners.
+    public float GetWidth()
+    {
+        Vector3[] c = localCorners;
+        return c[2].x - c[0].x;
+    }
+
+    public float GetHeight()
+    {
+        Vector3[] c = localCorners;
+        return c[2].y - c[0].y;
+    }
+
     // Parent and panel are looked up when read, so there is nothing cached to refresh.
     public void ParentHasChanged()
     {

@@ -122,7 +122,7 @@ public class UIScrollView : MonoBehaviour
         max = c[2];
     }
 
-    // Moves the panel with its contents; the view stays where it is on the screen.
+    // Moves the panel and its clipping the opposite way, so the contents move under a view that stays put.
     public virtual void MoveRelative(Vector3 relative)
     {
         if (mTrans == null)
@@ -130,6 +130,7 @@ public class UIScrollView : MonoBehaviour
             mTrans = transform;
         }
         mTrans.localPosition += relative;
+        panel.clipOffset -= new Vector2(relative.x, relative.y);
         UpdateScrollbars(false);
     }
 

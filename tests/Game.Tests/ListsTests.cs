@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using SLua;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class ListsTests : IDisposable
+{
+    const string Button = @"{ ""type"": ""UISprite"", ""mWidth"": 100, ""mHeight"": 60 }, { ""type"": ""BoxCollider"", ""size"": [ 100, 60, 0 ] }";
+
+    readonly LuaState lua;
+    readonly GameInit init;
+
+    // The booted app with its UI camera (1280x720 pixels, 1 pixel = 1 unit, the screen's centre at the UI root's origin).
+    public ListsTests()
+    {
+        lua = WindowsTests.Boot("ui/lists", "Lists", @"{ ""name"": ""Lists"" }", out init);
+        PlayerLoop.Step();
+    }
+
+    public void Dispose()
+    {
+        WindowsTests.ClearScene();
+        PlayerLoop.Step();
+    }
+
+    // An instance of the prefab written as JSON under the UI root, on the UI camera's layer, after its first frame.
+    static GameObject Make(string json)
+    {
+        string file = Path.Combine(Application.streamingAssetsPath, "unity", "ui", "liststest.unity3d");
+        AssetsTests.Bundle(file, AssetsTests.Entry("ui/liststest", "Test.prefab", json));
+        AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(File.ReadAllBytes(file));
+        GameObject go = NGUITools.AddChild(AppMain.Instance.UIRoot.gameObject, (GameObject)bundle.LoadAsset("Test"));
+        foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+        {
+            t.gameObject.layer = 26;
+        }
+        PlayerLoop.Step();
+        return go;
+    }
+
+    static GameObject Find(GameObject go, string path)
+    {
+        return go.transform.Find(path).gameObject;
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            PlayerLoop.Step();
+        }
+    }
+
+    [Fact]
+    public void ASwitchSetsAndReportsItsValueAndAClickTurnsIt()
+    {
+        GameObject go = Make(@"{ ""name"": ""Switch"", ""components"": [ " + Button + @",
+            { ""type"": ""GKUISwitch"", ""onBackground"": { ""ref"": ""On"" }, ""offBackground"": { ""ref"": ""Off"" } } ],
+            ""children"": [ { ""name"": ""On"", ""components"": [ { ""type"": ""UISprite"" } ] },
+                { ""name"": ""Off"", ""components"": [ { ""type"": ""UISprite"" } ] } ] }");
+        GKUISwitch sw = go.GetComponent<GKUISwitch>();
+        List<bool> reported = new List<bool>();
+        sw.Initialize(reported.Add);
+        sw.CurrentValue = false;
+        Assert.False(Find(go, "On").activeSelf);
+        Assert.True(Find(go, "Off").activeSelf);
+        NguiTests.Click(640f, 360f);
+        Assert.True(sw.CurrentValue);
+        Assert.True(Find(go, "On").activeSelf);
+        Assert.Equal(new[] { false, true }, reported);
+    }
+
+    [Fact]
+    public void AMovieIsPlayedByTheDeviceOnTheMainThreadAndThenCallsBack()
+    {
+        GKUIMovie movie = Make(@"{ ""name"": ""Movie"", ""components"": [ { ""type"": ""GKUIMovie"", ""fileName"": ""op.mp4"" } ] }").GetComponent<GKUIMovie>();
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        bool done = false;
+        Console.SetOut(output);
+        try
+        {
+            movie.Play(true, () => done = true);
+            Assert.False(done);
+            for (int i = 0; i < 500 && !done; i++)
+            {
+                PlayerLoop.Step();
+                Thread.Sleep(1);
+            }
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.True(done);
+        Assert.Contains("played movie op.mp4 (CancelOnInput, AspectFit)", output.ToString());
+    }
+
+    [Fact]
+    public void ANavigationGroupKeepsOneButtonSelectedAndStylesTheButtonsByType()
+    {
+        string buttons = "";
+        for (int id = 1; id <= 3; id++)
+        {
+            buttons += (id > 1 ? "," : "") + @"{ ""name"": ""B" + id + @""", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ " + (id - 2) * 200 + @", 0, 0 ] },
+                " + Button + @", { ""type"": ""GKUINavigationButton"", ""ID"": " + id + @", ""CanSelected"": true, ""label"": { ""ref"": ""B" + id + @"/Label"" } } ],
+                ""children"": [ { ""name"": ""Label"", ""components"": [ { ""type"": ""UILabel"" } ] } ] }";
+        }
+        GameObject go = Make(@"{ ""name"": ""Nav"", ""components"": [ { ""type"": ""GKUINavigationGroup"",
+            ""NavigationList"": [ { ""ref"": ""B1"" }, { ""ref"": ""B2"" }, { ""ref"": ""B3"" } ] } ], ""children"": [ " + buttons + " ] }");
+        GKUINavigationGroup group = go.GetComponent<GKUINavigationGroup>();
+        group.Callabck = (LuaFunction)lua.doString("picked = {} return function(id) table.insert(picked, id) end");
+        group.Select(2);
+        Assert.Equal(2, group.GetSelectedId());
+        Assert.Equal("9s_btn_square_yellow", Find(go, "B2").GetComponent<UISprite>().spriteName);
+        Assert.Equal(UILabel.Effect.Outline8, Find(go, "B2/Label").GetComponent<UILabel>().effectStyle);
+        Assert.Equal("9s_btn_square_white", Find(go, "B1").GetComponent<UISprite>().spriteName);
+
+        NguiTests.Click(840f, 360f);
+        Assert.Equal(3, group.GetSelectedId());
+        Assert.Equal("9s_btn_square_white", Find(go, "B2").GetComponent<UISprite>().spriteName);
+        Assert.Equal("3", lua.doString("return table.concat(picked, ',')"));
+
+        group.SetEnabled(1, false);
+        Assert.Equal("9s_btn_square_gray", Find(go, "B1").GetComponent<UISprite>().spriteName);
+        NguiTests.Click(440f, 360f);
+        Assert.Equal(3, group.GetSelectedId());
+        Assert.Equal("3", lua.doString("return table.concat(picked, ',')"));
+    }
+
+    [Fact]
+    public void ATabManagerSelectsTabsByButtonByIdAndBySwipe()
+    {
+        string tabs = "", contents = "";
+        for (int i = 0; i < 3; i++)
+        {
+            tabs += (i > 0 ? "," : "") + @"{ ""name"": ""T" + i + @""", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ " + (i - 1) * 200 + @", -200, 0 ] }, " + Button + " ] }";
+            contents += (i > 0 ? "," : "") + @"{ ""name"": ""C" + i + @""", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, 100, 0 ] },
+                { ""type"": ""UISprite"", ""mWidth"": 400, ""mHeight"": 200 }, { ""type"": ""BoxCollider"", ""size"": [ 400, 200, 0 ] }, { ""type"": ""SwipeEventListener"" } ] }";
+        }
+        GameObject go = Make(@"{ ""name"": ""Tabs"", ""components"": [ { ""type"": ""GKTabManager"", ""ButtonContainer"": { ""ref"": ""Buttons"" },
+            ""ContentContainer"": { ""ref"": ""Contents"" }, ""TopContainer"": { ""ref"": ""Top"" }, ""BtnNext"": { ""ref"": ""Next"" }, ""BtnPrev"": { ""ref"": ""Prev"" },
+            ""TabButtonList"": [ { ""ref"": ""Buttons/T0"" }, { ""ref"": ""Buttons/T1"" }, { ""ref"": ""Buttons/T2"" } ],
+            ""TabContentList"": [ { ""ref"": ""Contents/C0"" }, { ""ref"": ""Contents/C1"" }, { ""ref"": ""Contents/C2"" } ] } ],
+            ""children"": [ { ""name"": ""Buttons"", ""children"": [ " + tabs + @" ] }, { ""name"": ""Top"" }, { ""name"": ""Contents"", ""children"": [ " + contents + @" ] },
+                { ""name"": ""Next"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 500, 0, 0 ] }, " + Button + @", { ""type"": ""UIButton"" } ] },
+                { ""name"": ""Prev"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ -500, 0, 0 ] }, " + Button + @", { ""type"": ""UIButton"" } ] } ] }");
+        Transform top = go.transform.Find("Top");
+        Func<int> selected = () => top.childCount == 1 ? top.GetChild(0).name[1] - '0' : -1;
+        Action<int> shown = i =>
+        {
+            Assert.Equal(i, selected());
+            for (int c = 0; c < 3; c++)
+            {
+                Assert.Equal(c == i, Find(go, "Contents/C" + c).activeSelf);
+            }
+        };
+        shown(0);
+        Assert.False(Find(go, "Prev").activeSelf);
+
+        go.GetComponent<GKTabManager>().SelectByButtonId(2);
+        shown(2);
+        Assert.Equal("Buttons", go.transform.Find("Buttons/T0").parent.name);
+
+        NguiTests.Click(640f, 160f);
+        shown(1);
+
+        WindowsTests.Mouse(640f, 460f, true);
+        WindowsTests.Mouse(540f, 460f, false);
+        shown(0);
+
+        NguiTests.Click(1140f, 360f);
+        shown(1);
+    }
+
+    [Fact]
+    public void ASchoolScrollViewKeepsItsBoundsUntilRecalculatedOrSet()
+    {
+        GameObject go = Make(@"{ ""name"": ""School"", ""components"": [ { ""type"": ""UIPanel"" }, { ""type"": ""SchoolScrollView"" } ],
+            ""children"": [ { ""name"": ""Map"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 2000, ""mHeight"": 1000 } ] } ] }");
+        SchoolScrollView view = go.GetComponent<SchoolScrollView>();
+        Assert.Equal(new Vector3(2000f, 1000f, 0f), view.bounds.size);
+
+        Find(go, "Map").GetComponent<UISprite>().width = 3000;
+        view.ResetPosition();
+        Assert.Equal(new Vector3(2000f, 1000f, 0f), view.bounds.size);
+        view.ReCalculateBuounds();
+        Assert.Equal(new Vector3(3000f, 1000f, 0f), view.bounds.size);
+
+        view.SetBoundsWidth(-800f, 900f);
+        view.SetBoundsHeight(300f, -400f);
+        Assert.Equal(new Vector3(-800f, -400f, 0f), view.bounds.min);
+        Assert.Equal(new Vector3(900f, 300f, 0f), view.bounds.max);
+    }
+
+    // A tree node: a 300-wide widget hanging down from its top, clickable.
+    static string Node(string name, string kind, int height, string children)
+    {
+        return @"{ ""name"": """ + name + @""", ""components"": [ { ""type"": ""UISprite"", ""mPivot"": ""Top"", ""mWidth"": 300, ""mHeight"": " + height + @" },
+            { ""type"": ""BoxCollider"", ""center"": [ 0, " + -height / 2 + @", 0 ], ""size"": [ 300, " + height + @", 0 ] }, { ""type"": """ + kind + @""" } ],
+            ""children"": [ " + children + " ] }";
+    }
+
+    [Fact]
+    public void ACustomTreeExpandsAndCollapsesItsNodesAndRelaysTheRest()
+    {
+        string a = Node("A", "GKUICustomTreeNodeExpand", 40, Node("A1", "GKUICustomTreeNode", 30, "") + "," + Node("A2", "GKUICustomTreeNode", 30, ""));
+        string b = Node("B", "GKUICustomTreeNodeSlideIn", 40, Node("B1", "GKUICustomTreeNode", 30, "") + "," + Node("B2", "GKUICustomTreeNode", 30, "")
+            + @", { ""name"": ""Background"", ""components"": [ { ""type"": ""UISprite"", ""mPivot"": ""Top"", ""mWidth"": 300, ""mHeight"": 40 } ] }");
+        GameObject go = Make(@"{ ""name"": ""Tree"", ""components"": [ { ""type"": ""UIWidget"", ""mWidth"": 400, ""mHeight"": 300 }, { ""type"": ""GKUICustomTree"" } ],
+            ""children"": [ { ""name"": ""GKUICustomTreeScrollPanel"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, -150, 400, 300 ] },
+                { ""type"": ""UIScrollView"", ""movement"": ""Vertical"" } ],
+                ""children"": [ { ""name"": ""GKUICustomTreeNodeRoot"", ""components"": [ { ""type"": ""UIWidget"", ""mPivot"": ""Top"" }, { ""type"": ""GKUICustomTreeNodeRoot"" } ],
+                    ""children"": [ " + a + "," + b + "," + Node("C", "GKUICustomTreeNode", 40, "") + " ] } ] } ] }");
+        GKUICustomTree tree = go.GetComponent<GKUICustomTree>();
+        Transform root = go.transform.Find("GKUICustomTreeScrollPanel/GKUICustomTreeNodeRoot");
+        Func<string, float> y = path => root.Find(path).localPosition.y;
+        tree.RebuildTree();
+        Assert.Equal(new[] { -4f, -114f, -156f }, new[] { y("A"), y("B"), y("C") });
+        Assert.False(root.Find("A/A1").gameObject.activeSelf);
+
+        NguiTests.Click(640f, 336f);
+        Frames(40);
+        Assert.True(root.Find("A/A1").gameObject.activeSelf);
+        Assert.Equal(new[] { -44f, -76f, -114f }, new[] { y("A/A1"), y("A/A2"), y("B") });
+        root.Find("A").GetComponent<GKUICustomTreeNode>().SetCollapsed(true, false);
+        Assert.False(root.Find("A/A2").gameObject.activeSelf);
+
+        GKUICustomTreeNode nodeB = root.Find("B").GetComponent<GKUICustomTreeNode>();
+        nodeB.SetCollapsed(false, true);
+        Assert.Equal(420f, root.Find("B/B1").localPosition.x);
+        Frames(60);
+        Assert.Equal(new Vector3(0f, -42f, 0f), root.Find("B/B1").localPosition);
+        Assert.Equal(new[] { -74f, -226f }, new[] { y("B/B2"), y("C") });
+        Assert.Equal(108, root.Find("B/Background").GetComponent<UIWidget>().height);
+        nodeB.SetCollapsed(true, false);
+        Assert.Equal(-156f, y("C"));
+        Assert.Equal(40, root.Find("B/Background").GetComponent<UIWidget>().height);
+    }
+}
