@@ -20,6 +20,9 @@ public class WidgetsTests : IDisposable
             ""children"": [ { ""name"": ""InputLabel"", ""components"": [ { ""type"": ""UILabel"" } ] } ] },
         { ""name"": ""Clip"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 300, 200 ] } ],
             ""children"": [ { ""name"": ""Float"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 10, 20, 0 ] }, { ""type"": ""UISprite"" } ] } ] },
+        { ""name"": ""Title"", ""components"": [ { ""type"": ""UILabel"" } ] },
+        { ""name"": ""Bar"", ""components"": [ { ""type"": ""UIProgressBar"", ""foregroundWidget"": { ""ref"": ""Bar/Fill"" } } ],
+            ""children"": [ { ""name"": ""Fill"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
         { ""name"": ""Lists"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, 3000, 0 ] } ], ""children"": [ " + Lists + " ] } ] }";
 
     // Scroll views, lists and the other list-like controls, out of the way of the clicks above.
@@ -87,6 +90,13 @@ public class WidgetsTests : IDisposable
         Lua_UIToggleWrap.reg(l);
         Lua_UIInputWrap.reg(l);
         Lua_UIPanelWrap.reg(l);
+        Lua_UILabel_Effect.reg(l);
+        Lua_NGUIText_Alignment.reg(l);
+        Lua_UILabelWrap.reg(l);
+        Lua_UIProgressBar.reg(l);
+        Lua_UISlider.reg(l);
+        Lua_UIProgressBarWrap.reg(l);
+        Lua_UISliderWrap.reg(l);
         Lua_UIScrollViewWrap.reg(l);
         Lua_ScrollViewItem.reg(l);
         Lua_ScrollViewItemWrap.reg(l);
@@ -339,5 +349,48 @@ public class WidgetsTests : IDisposable
         Control<Transform>("Lists/Nav/N2").gameObject.SendMessage("OnClick");
         Assert.Equal("n2", Lua("return table.concat(log, ',')"));
         FramesUntil("done == true");
+    }
+
+    [Fact]
+    public void ALabelTakesTextByKeySizeStyleEffectAlignmentAndCountsUpANumber()
+    {
+        Localization.Set("widgets", System.Text.Encoding.UTF8.GetBytes("Hello = Hi there"));
+        Lua(@"local t = ctrl('Title')
+            UILabelWrap.SetFontSizeN(wnd, 'Title', 30)
+            UILabelWrap.SetFontStyle(wnd, t, 1)
+            UILabelWrap.SetFontEffect(wnd, t, UILabel.Effect.Outline, {x = 1, y = 0, z = 0, w = 1})
+            UILabelWrap.SetAlignmentN(wnd, 'Title', NGUIText.Alignment.Right)
+            UILabelWrap.SetWidth(wnd, t, 200)
+            UILabelWrap.SetTextKeyN(wnd, 'Title', 'Hello')");
+        UILabel label = Control<UILabel>("Title");
+        Assert.Equal(new object[] { "Hi there", 30, FontStyle.Bold, UILabel.Effect.Outline, new Color(1f, 0f, 0f, 1f), NGUIText.Alignment.Right, 200 },
+            new object[] { label.text, label.fontSize, label.fontStyle, label.effectStyle, label.effectColor, label.alignment, label.width });
+        Assert.Equal("miss Nope", Lua("UILabelWrap.SetTextKey(wnd, ctrl('Title'), 'Nope') return UILabelWrap.GetText(wnd, ctrl('Title'))"));
+        Assert.Equal("a\nb", Lua(@"UILabelWrap.SetTextN(wnd, 'Title', 'a\\nb') return UILabelWrap.GetText(wnd, ctrl('Title'))"));
+        Lua("done = false UILabelWrap.Anim_TweenLabelIntVal(wnd, ctrl('Title'), '{0} pts', 1, 0, 0, 100, 1, function() done = true end)");
+        PlayerLoop.Step(0.5f);
+        Assert.Equal("50 pts", label.text);
+        FramesUntil("done");
+        Assert.Equal("100 pts", label.text);
+    }
+
+    [Fact]
+    public void ProgressBarsAndSlidersTakeValuesCallLuaOnChangeAndFillByTween()
+    {
+        Lua(@"bar = ctrl('Bar')
+            log = {}
+            UISpriteWrap.SetType(wnd, ctrl('Bar/Fill'), UIBasicSprite.Type.Filled)
+            UIProgressBarWrap.AddOnChange(wnd, bar, function(v) table.insert(log, v) end)
+            UIProgressBarWrap.SetValue(wnd, bar, 0.25)
+            slider = UISliderWrap.CreateAsChild(wnd, 0, 'Made')
+            UIWidgetContainerWrap.Set_ValueF(wnd, slider, 0.5)");
+        Assert.Equal(new object[] { "0.25", 0.25, 0.5 }, Lua("return table.concat(log, ','), UIProgressBarWrap.GetValue(wnd, bar), UIProgressBarWrap.GetValue(wnd, slider)"));
+        Assert.NotNull(Control<UISlider>("Made"));
+        Assert.Equal(0.25f, Control<UISprite>("Bar/Fill").fillAmount);
+        Lua("done = false UIProgressBarWrap.Anim_TweenSlider(wnd, bar, 1, 0, 0, 1, 1, function() done = true end)");
+        PlayerLoop.Step(0.5f);
+        Assert.Equal(0.5f, Control<UISprite>("Bar/Fill").fillAmount, 3);
+        FramesUntil("done");
+        Assert.Equal(1.0, Lua("return UIProgressBarWrap.GetValue(wnd, bar)"));
     }
 }
