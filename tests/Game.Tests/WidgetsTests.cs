@@ -29,6 +29,8 @@ public class WidgetsTests : IDisposable
     const string Clipped = @"{ ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 400, 300 ] }, { ""type"": ""UIScrollView"", ""movement"": ""Vertical"" }";
     const string Lists = @"
         { ""name"": ""Scroll"", ""components"": [ " + Clipped + @" ], ""children"": [ { ""name"": ""Content"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 400, ""mHeight"": 600 } ] } ] },
+        { ""name"": ""School"", ""components"": [ { ""type"": ""UIPanel"" }, { ""type"": ""SchoolScrollView"" } ],
+            ""children"": [ { ""name"": ""Map"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 2000, ""mHeight"": 1000 } ] } ] },
         { ""name"": ""List"", ""components"": [ " + Clipped + @",
             { ""type"": ""EX_ScrollViewNormal"", ""mScrollViewItemPrefab"": { ""ref"": ""Lists/Templates/Item"" }, ""GridPrefab"": { ""ref"": ""Lists/Templates/Grid"" } },
             { ""type"": ""GKUIScrollView"", ""mScrollView"": { ""ref"": ""Lists/List"" }, ""mEx_scrollView"": { ""ref"": ""Lists/List"" } } ] },
@@ -44,6 +46,12 @@ public class WidgetsTests : IDisposable
         { ""name"": ""Switch"", ""components"": [ { ""type"": ""GKUISwitch"", ""onBackground"": { ""ref"": ""Lists/Switch/On"" }, ""offBackground"": { ""ref"": ""Lists/Switch/Off"" } } ],
             ""children"": [ { ""name"": ""On"", ""components"": [ { ""type"": ""UISprite"" } ] }, { ""name"": ""Off"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
         { ""name"": ""Movie"", ""components"": [ { ""type"": ""GKUIMovie"", ""fileName"": ""op.mp4"" } ] },
+        { ""name"": ""Tree"", ""components"": [ { ""type"": ""UIWidget"", ""mWidth"": 400, ""mHeight"": 300 }, { ""type"": ""GKUICustomTree"" } ],
+            ""children"": [ { ""name"": ""GKUICustomTreeScrollPanel"", ""components"": [ " + Clipped + @" ], ""children"": [
+                { ""name"": ""GKUICustomTreeNodeRoot"", ""components"": [ { ""type"": ""UIWidget"", ""mPivot"": ""Top"" }, { ""type"": ""GKUICustomTreeNodeRoot"" } ], ""children"": [
+                    { ""name"": ""A"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""GKUICustomTreeNodeExpand"" } ], ""children"": [
+                        { ""name"": ""A1"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""GKUICustomTreeNode"" } ] } ] },
+                    { ""name"": ""B"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""GKUICustomTreeNode"" } ] } ] } ] } ] },
         { ""name"": ""Nav"", ""components"": [ { ""type"": ""GKUINavigationGroup"", ""NavigationList"": [ { ""ref"": ""Lists/Nav/N1"" }, { ""ref"": ""Lists/Nav/N2"" } ] } ], ""children"": [
             { ""name"": ""N1"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""BoxCollider"" }, { ""type"": ""GKUINavigationButton"", ""ID"": 1, ""CanSelected"": true } ] },
             { ""name"": ""N2"", ""components"": [ { ""type"": ""UISprite"" }, { ""type"": ""BoxCollider"" }, { ""type"": ""GKUINavigationButton"", ""ID"": 2, ""CanSelected"": true } ] } ] },
@@ -109,6 +117,9 @@ public class WidgetsTests : IDisposable
         Lua_GKUINavigationWrap.reg(l);
         Lua_GKUINavigationButtonWrap.reg(l);
         Lua_GKTabManagerWrap.reg(l);
+        Lua_GKUICustomTreeWrap.reg(l);
+        Lua_SchoolScrollViewWrap.reg(l);
+        Lua_GKUICustomTreeNodeWrap.reg(l);
         PlayerLoop.Step();
         WindowsTests.OpenWindow(lua, "ui/widgets", "WidgetsWindow");
         Lua(@"function ctrl(name) return GameWindowWrap.GetControlByKey(wnd, name) end");
@@ -290,6 +301,20 @@ public class WidgetsTests : IDisposable
     }
 
     [Fact]
+    public void AScrollViewMovesFromLuaAndIsBroughtBackWithinItsBounds()
+    {
+        Lua(@"scroll = ctrl('Lists/Scroll')
+            UIScrollViewWrap.MoveRelative(wnd, scroll, {x = 0, y = 500, z = 0})");
+        Transform t = Control<UIScrollView>("Lists/Scroll").transform;
+        Assert.Equal(500f, t.localPosition.y);
+        Assert.Equal(new object[] { true, false }, Lua("return UIScrollViewWrap.RestrictWithinBounds(wnd, scroll, true), UIScrollViewWrap.RestrictWithinBounds(wnd, scroll, true, true, true)"));
+        Assert.Equal(150f, t.localPosition.y);
+        Assert.Equal(-150.0, ((LuaTable)Lua("return UIPanelWrap.GetClipOffset(wnd, UIScrollViewWrap.GetUIPanel(wnd, scroll))"))["y"]);
+        Lua("SchoolScrollViewWrap.SetBoundsWidth(wnd, ctrl('Lists/School'), -800, 900) SchoolScrollViewWrap.SetBoundsHeight(wnd, ctrl('Lists/School'), 300, -400)");
+        Assert.Equal(new Vector3(1700f, 700f, 0f), Control<SchoolScrollView>("Lists/School").bounds.size);
+    }
+
+    [Fact]
     public void ListItemsAreFilledByKeySelectedRefreshedAndTheirButtonsCallLua()
     {
         Lua(@"list = ctrl('Lists/List')
@@ -331,7 +356,7 @@ public class WidgetsTests : IDisposable
     }
 
     [Fact]
-    public void TabNavigationAndMovieWrappersReachTheirComponents()
+    public void TreeTabNavigationAndMovieWrappersReachTheirComponents()
     {
         Lua(@"log = {}
             GKTabManagerWrap.SelectN(wnd, 'Lists/Tabs', 1)
@@ -349,6 +374,16 @@ public class WidgetsTests : IDisposable
         Control<Transform>("Lists/Nav/N2").gameObject.SendMessage("OnClick");
         Assert.Equal("n2", Lua("return table.concat(log, ',')"));
         FramesUntil("done == true");
+        Assert.Equal("GKUICustomTreeNodeRoot", Lua(@"local tree = ctrl('Lists/Tree')
+            GKUICustomTreeWrap.RebuildTree(wnd, tree)
+            local nodes = 'Lists/Tree/GKUICustomTreeScrollPanel/GKUICustomTreeNodeRoot/'
+            GKUICustomTreeNodeWrap.SetCollapsed(wnd, ctrl(nodes .. 'A'), false, false)
+            GKUICustomTreeNodeWrap.RemoveMyself(wnd, ctrl(nodes .. 'B'), false)
+            return GameWindowWrap.GetControlGameObject(GKUICustomTreeWrap.GetRootNode(wnd, tree)).name"));
+        PlayerLoop.Step();
+        Transform root = Control<Transform>("Lists/Tree/GKUICustomTreeScrollPanel/GKUICustomTreeNodeRoot");
+        Assert.True(root.Find("A/A1").gameObject.activeSelf);
+        Assert.Null(root.Find("B"));
     }
 
     [Fact]
