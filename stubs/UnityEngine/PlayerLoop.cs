@@ -12,6 +12,9 @@ namespace UnityEngine
 
         public static bool quitRequested;
 
+        const float FixedDeltaTime = 0.02f;
+        static float fixedTime;
+
         // Runs one frame: Start, Update, coroutines, LateUpdate, then the destroys that are due.
         public static void Step(float deltaTime = 1f / 60f)
         {
@@ -34,6 +37,11 @@ namespace UnityEngine
                         mb.Message("Start", null);
                     }
                 }
+            }
+            // FixedUpdate at the default physics rate, as many times as the frame's time holds.
+            for (fixedTime += Time.deltaTime; fixedTime >= FixedDeltaTime; fixedTime -= FixedDeltaTime)
+            {
+                Send("FixedUpdate", true);
             }
             Send("Update", true);
             foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -125,7 +125,7 @@ public class WindowsTests : IDisposable
         return lua.doString(code);
     }
 
-    GameObject Control(string name)
+    internal GameObject Control(string name)
     {
         return GameWindow.GetObject(Convert.ToInt32(Lua("return " + name)));
     }

@@ -7,6 +7,7 @@ internal class UIAnimTypeHelper {
             case UIAnimType.BlinkLabel: {
                     var blink = go.GetComponent<GameKit.BlinkLabelFunction>();
                     if (blink != null) {
+                        blink.StopAnimating();
                         NGUITools.DestroyImmediate(blink);
                     }
                     break;
