@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using GameKit;
 using SLua;
 using UnityEngine;
 using Xunit;
@@ -240,5 +241,225 @@ public class ListsTests : IDisposable
         nodeB.SetCollapsed(true, false);
         Assert.Equal(-156f, y("C"));
         Assert.Equal(40, root.Find("B/Background").GetComponent<UIWidget>().height);
+    }
+
+    // A list: a 600x200 clipped scroll view ("View") moving horizontally or vertically, run by the EX kind with its fields, with a guide
+    // ("Guide") below; inactive templates: a 200x100 item with a label by key, a grid sorted along x, a wrap content and a guide dot.
+    static GKUIScrollView MakeList(string kind, string fields, string movement = "Horizontal", string viewChildren = "")
+    {
+        GameObject go = Make(@"{ ""name"": ""List"", ""children"": [
+            { ""name"": ""View"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 600, 200 ] },
+                { ""type"": ""UIScrollView"", ""movement"": """ + movement + @""" },
+                { ""type"": """ + kind + @""", ""mScrollViewItemPrefab"": { ""ref"": ""Templates/Item"" }, ""pageGuide"": { ""ref"": ""Guide"" }, ""IsPaging"": true" + fields + @" },
+                { ""type"": ""GameKit.GKUIScrollView"", ""mScrollView"": { ""ref"": ""View"" }, ""mEx_scrollView"": { ""ref"": ""View"" } } ], ""children"": [ " + viewChildren + @" ] },
+            { ""name"": ""Guide"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, -150, 0 ] },
+                { ""type"": ""PageGuide"", ""guidePointPrefab"": { ""ref"": ""Templates/Point"" } } ] },
+            { ""name"": ""Templates"", ""active"": false, ""children"": [
+                { ""name"": ""Item"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 200, ""mHeight"": 100 }, { ""type"": ""BoxCollider"", ""size"": [ 200, 100, 0 ] },
+                    { ""type"": ""UIDragScrollView"" }, { ""type"": ""ScrollViewItem"" }, { ""type"": ""ControllerTable"", ""keys"": [ ""title"" ], ""values"": [ { ""ref"": ""Templates/Item/Title"" } ] } ],
+                    ""children"": [ { ""name"": ""Title"", ""components"": [ { ""type"": ""UILabel"" } ] } ] },
+                { ""name"": ""Grid"", ""components"": [ { ""type"": ""UIGrid"", ""sorting"": ""Horizontal"" } ] },
+                { ""name"": ""Wrap"", ""components"": [ { ""type"": """ + (movement == "Vertical" ? "UIWrapContentCustom" : "UIWrapContent") + @""" } ] },
+                { ""name"": ""Point"", ""components"": [ { ""type"": ""PageGuidePoint"", ""focusPageSprite"": { ""ref"": ""Templates/Point/On"" }, ""unFocusPageSprite"": { ""ref"": ""Templates/Point/Off"" } } ],
+                    ""children"": [ { ""name"": ""On"", ""components"": [ { ""type"": ""UISprite"", ""mWidth"": 10, ""mHeight"": 10 } ] }, { ""name"": ""Off"", ""components"": [ { ""type"": ""UISprite"" } ] } ] } ] } ] }");
+        return Find(go, "View").GetComponent<GKUIScrollView>();
+    }
+
+    // The list filled with items 1..count, 10 apart, after two frames.
+    static List<ScrollViewItem> Fill(GKUIScrollView list, int count)
+    {
+        List<ScrollViewItem> items = new List<ScrollViewItem>();
+        for (int id = 1; id <= count; id++)
+        {
+            items.Add(list.CreateScrollViewItem(id));
+        }
+        list.Initialize(items, 10);
+        Frames(2);
+        return items;
+    }
+
+    // The guide dot that is focused.
+    static int Focused(GKUIScrollView list)
+    {
+        Transform guide = list.transform.parent.Find("Guide");
+        for (int i = 0; i < guide.childCount; i++)
+        {
+            if (guide.GetChild(i).Find("On").gameObject.activeSelf)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    [Fact]
+    public void ANormalListFillsScrollsCentresSelectsAndRemovesItsItems()
+    {
+        GKUIScrollView list = MakeList("EX_ScrollViewNormal", @", ""GridPrefab"": { ""ref"": ""Templates/Grid"" }");
+        List<ScrollViewItem> items = Fill(list, 5);
+        Assert.Equal(new[] { 0f, 210f, 420f, 630f, 840f }, items.ConvertAll(i => i.transform.localPosition.x));
+        Assert.Equal(2, list.CurrentCenterItem.ItemId);
+        Assert.Equal(1, Focused(list));
+
+        list.MoveRelative(new Vector3(-210f, 0f, 0f));
+        Assert.Equal(3, list.CurrentCenterItem.ItemId);
+        Assert.Equal(4, list.GetNextItem().ItemId);
+        Assert.Equal(2, list.GetPreviousItem().ItemId);
+
+        list.SetOnCenterCallback((LuaFunction)lua.doString("centred = {} return function(id) table.insert(centred, id) end"));
+        list.MakeCenter(items[3]);
+        Frames(60);
+        Assert.Equal(4, list.CurrentCenterItem.ItemId);
+        Assert.Equal(4.0, lua.doString("return centred[#centred]"));
+        Assert.Equal(3, Focused(list));
+
+        WindowsTests.Mouse(640f, 360f, true);
+        WindowsTests.Mouse(600f, 360f, true);
+        WindowsTests.Mouse(440f, 360f, true);
+        WindowsTests.Mouse(440f, 360f, false);
+        Frames(60);
+        Assert.Equal(5, list.CurrentCenterItem.ItemId);
+        Assert.Equal(5.0, lua.doString("return centred[#centred]"));
+
+        items[1].IsSelected = true;
+        items[4].SwitchSelected();
+        LuaTable selected = list.GetSelectedData();
+        Assert.Equal(new object[] { 2.0, 5.0 }, new[] { selected[0], selected[1] });
+
+        ScrollViewItem removed = list.RemoveItem(3);
+        Object.Destroy(removed.gameObject);
+        Frames(60);
+        Assert.Equal(new[] { 1, 2, 4, 5 }, list.Items.ConvertAll(i => i.ItemId));
+        Assert.Equal(new[] { 0f, 210f, 420f, 630f }, list.Items.ConvertAll(i => i.transform.localPosition.x));
+    }
+
+    [Fact]
+    public void ANormalListShowsOnePageOfItemsAtATime()
+    {
+        GKUIScrollView list = MakeList("EX_ScrollViewNormal", @", ""GridPrefab"": { ""ref"": ""Templates/Grid"" }, ""pager"": { ""ref"": ""View/Pager"" }",
+            viewChildren: @"{ ""name"": ""Pager"", ""components"": [ { ""type"": ""UILabel"" }, { ""type"": ""LocalizedLabel"" },
+                { ""type"": ""Pager"", ""currentPageLabel"": { ""ref"": ""View/Pager"" }, ""itemCountPerPage"": 2 } ] }");
+        Pager pager = list.transform.Find("Pager").GetComponent<Pager>();
+        List<ScrollViewItem> items = Fill(list, 5);
+        Assert.Equal("1/3", pager.GetComponent<UILabel>().text);
+        pager.GoNextPage();
+        Assert.Equal("2/3", pager.GetComponent<UILabel>().text);
+        Assert.Equal(new[] { false, false, true, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(new[] { 0f, 210f }, new[] { items[2].transform.localPosition.x, items[3].transform.localPosition.x });
+        pager.GoNextPage();
+        pager.GoNextPage();
+        Assert.Equal("3/3", pager.GetComponent<UILabel>().text);
+        Assert.True(items[4].gameObject.activeSelf);
+        pager.GoPreviousPage();
+        Assert.Equal("2/3", pager.GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AnEndlessListPlacesItsItemsInSlotsCullsThoseOutOfViewCentresAndRemoves()
+    {
+        GKUIScrollView list = MakeList("EX_ScrollViewEndless", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }");
+        List<ScrollViewItem> items = Fill(list, 5);
+        Assert.Equal(new[] { 210f, 420f, 630f, 840f, 1050f }, items.ConvertAll(i => i.transform.localPosition.x));
+        Assert.Equal(new[] { true, true, true, false, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(1, list.CurrentCenterItem.ItemId);
+
+        list.MoveRelative(new Vector3(-420f, 0f, 0f));
+        Frames(1);
+        Assert.Equal(3, list.CurrentCenterItem.ItemId);
+        Assert.True(items[4].gameObject.activeSelf);
+
+        list.SetOnCenterCallback((LuaFunction)lua.doString("centred = {} return function(id) table.insert(centred, id) end"));
+        list.MakeCenter(items[4]);
+        Frames(60);
+        Assert.Equal(5, list.CurrentCenterItem.ItemId);
+        Assert.Equal(5.0, lua.doString("return centred[#centred]"));
+        Assert.Equal(4, Focused(list));
+
+        List<ScrollViewItem> removed = list.RemoveItemList(new List<int> { 2 });
+        Object.Destroy(removed[0].gameObject);
+        Assert.Equal(new[] { 1, 3, 4, 5 }, list.Items.ConvertAll(i => i.ItemId));
+        Assert.Equal(new[] { 210f, 420f, 630f, 840f }, list.Items.ConvertAll(i => i.transform.localPosition.x));
+        Assert.Equal(3, ((EX_ScrollViewEndless)list.ExScrollView).WrapContent.maxIndex);
+    }
+
+    [Fact]
+    public void EndlessListsCentreOnlyItemsInTheIndexRangeAndWrapOnlyIntoIt()
+    {
+        GKUIScrollView endless = MakeList("EX_ScrollViewEndless", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }");
+        List<ScrollViewItem> items = Fill(endless, 5);
+        UIWrapContent wrap = ((EX_ScrollViewEndless)endless.ExScrollView).WrapContent;
+        endless.MoveRelative(new Vector3(-850f, 0f, 0f));
+        Assert.Equal(5, endless.CurrentCenterItem.ItemId);
+        wrap.maxIndex = 3;
+        wrap.UnableOverRangeItems();
+        Assert.False(items[4].gameObject.activeSelf);
+        Assert.Equal(4, endless.CurrentCenterItem.ItemId);
+        wrap.minIndex = wrap.maxIndex = 2;
+        Assert.Equal(5, endless.CurrentCenterItem.ItemId);
+
+        GKUIScrollView custom = MakeList("EX_ScrollViewEndlessCustom", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }");
+        Fill(custom, 5);
+        ((EX_ScrollViewEndless)custom.ExScrollView).WrapContent.minIndex = ((EX_ScrollViewEndless)custom.ExScrollView).WrapContent.maxIndex = 2;
+        Assert.Equal(3, custom.CurrentCenterItem.ItemId);
+
+        // Three children re-used over slots 0..5: those left behind jump ahead while their new slot is in range.
+        wrap.minIndex = 0;
+        wrap.maxIndex = 5;
+        endless.Clear();
+        Fill(endless, 3);
+        wrap = ((EX_ScrollViewEndless)endless.ExScrollView).WrapContent;
+        wrap.maxIndex = 5;
+        List<int> shown = new List<int>();
+        wrap.onInitializeItem = (go, wrapIndex, realIndex) => shown.Add(realIndex);
+        for (int i = 0; i < 10; i++)
+        {
+            endless.MoveRelative(new Vector3(-210f, 0f, 0f));
+            Frames(1);
+        }
+        Assert.Equal(new[] { 3, 4, 5 }, shown);
+        Assert.True(endless.ScrollView.restrictWithinPanel);
+    }
+
+    [Fact]
+    public void AVerticalCustomWrapShowsOnlyTheItemsInItsRange()
+    {
+        GKUIScrollView list = MakeList("EX_ScrollViewEndless", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }", "Vertical");
+        List<ScrollViewItem> items = Fill(list, 3);
+        Assert.Equal(new[] { 110f, 220f, 330f }, items.ConvertAll(i => i.transform.localPosition.y));
+        Assert.Equal(new[] { true, false, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        list.MoveRelative(new Vector3(0f, -220f, 0f));
+        Frames(1);
+        Assert.Equal(new[] { true, true, true }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.False(list.ScrollView.restrictWithinPanel);
+
+        UIWrapContent wrap = ((EX_ScrollViewEndless)list.ExScrollView).WrapContent;
+        wrap.maxIndex = 1;
+        wrap.WrapContent();
+        Assert.Equal(new[] { true, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.True(list.ScrollView.restrictWithinPanel);
+    }
+
+    [Fact]
+    public void AReadyMadeListTakesItsLaidOutItemsInOrderAndPagesThroughThem()
+    {
+        string items = "";
+        foreach (int id in new[] { 3, 1, 2 })
+        {
+            items += (id != 3 ? "," : "") + @"{ ""name"": ""I" + id + @""", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ " + (id - 1) * 250 + @", 0, 0 ] },
+                { ""type"": ""UISprite"", ""mWidth"": 200, ""mHeight"": 100 }, { ""type"": ""ScrollViewItem"", ""itemId"": " + id + " } ] }";
+        }
+        GKUIScrollView list = MakeList("EX_ScrollViewReadyMade", @", ""mGrid"": { ""ref"": ""View/Grid"" }",
+            viewChildren: @"{ ""name"": ""Grid"", ""components"": [ { ""type"": ""UIGrid"", ""sorting"": ""Horizontal"", ""cellWidth"": 250 } ], ""children"": [ " + items + " ] }");
+        Assert.Equal(new[] { 1, 2, 3 }, list.Items.ConvertAll(i => i.ItemId));
+        Assert.Equal(1, list.CurrentCenterItem.ItemId);
+        Assert.True(list.HasNextPage());
+        Assert.False(list.HasPreviousPage());
+
+        list.PagingNext();
+        Frames(60);
+        Assert.Equal(2, list.CurrentCenterItem.ItemId);
+        Assert.Equal(1, Focused(list));
+        Assert.Null(list.RemoveItem(2));
+        Assert.Equal(3, list.Items.Count);
     }
 }

@@ -7,7 +7,13 @@ using UnityEngine;
 /// </summary>
 [CustomLuaClass]
 public class ScrollViewItem : MonoBehaviour {
-    public int ItemId { get; set; }
+    [SerializeField]
+    int itemId;
+
+    public int ItemId {
+        get { return itemId; }
+        set { itemId = value; }
+    }
 
     public int WndHandle { get; set; }
 

@@ -65,6 +65,7 @@ public class UIWrapContent : MonoBehaviour
             t.localPosition = mHorizontal ? new Vector3((i + 1) * itemSize, 0f, 0f) : new Vector3(0f, (i + 1) * itemSize, 0f);
             UpdateItem(t, i);
         }
+        mScroll.InvalidateBounds();
     }
 
     protected float Axis(Vector3 v)
