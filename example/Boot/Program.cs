@@ -1,5 +1,5 @@
 // The start: does the Unity player's part. It builds the boot scene, runs frames until Application.Quit or the frame limit,
-// and is the device: each line on standard input is an event (click x y | touch x y | key <KeyCode> | pause | resume | quit).
+// and is the device: each line on standard input is an event (click x y | touch x y | key <KeyCode> | pause | resume | quit | screen).
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -32,6 +32,8 @@ static class Program
             PlayerLoop.Step(1f / 60f);
             Thread.Sleep(16);
         }
+        // The player's process ends with the game, threads the game left running (StoryPreviewMode's listener) too.
+        Environment.Exit(0);
     }
 
     // What the game's scene holds: "UI Root" with its camera, the preloader under it, and the GameInit object.
@@ -65,6 +67,39 @@ static class Program
         GameInit gameInit = gameInitObject.AddComponent<GameInit>();
         gameInit.PreloaderWindow = preloader;
         gameInit.sdkPlatformBridge = gameInitObject.AddComponent<SdkPlatformBridge>();
+        // What a developer ticks in the scene: GAME_STORY_PREVIEW_MODE=1 and GAME_RUN_LUA_TEST_SUITS=1.
+        gameInit.storyPreviewMode = Environment.GetEnvironmentVariable("GAME_STORY_PREVIEW_MODE") == "1";
+        if (Environment.GetEnvironmentVariable("GAME_RUN_LUA_TEST_SUITS") == "1")
+        {
+            gameInitObject.AddComponent<RunLuaTestSuits>();
+        }
+    }
+
+    // What the screen shows: each active widget under UI Root, its kind, a label's text or a sprite's name,
+    // and its rectangle in screen pixels (left bottom right top, y up as in click and touch).
+    static void PrintScreen()
+    {
+        GameObject uiRoot = GameObject.Find("UI Root");
+        Camera camera = uiRoot.GetComponentInChildren<Camera>();
+        foreach (UIWidget widget in uiRoot.GetComponentsInChildren<UIWidget>())
+        {
+            if (!widget.enabled)
+            {
+                continue;
+            }
+            string path = widget.name;
+            for (Transform t = widget.transform.parent; t != null; t = t.parent)
+            {
+                path = t.name + "/" + path;
+            }
+            UILabel label = widget as UILabel;
+            UISprite sprite = widget as UISprite;
+            string shown = label != null ? "\"" + label.text + "\"" : sprite != null ? sprite.spriteName : "-";
+            Vector3[] corners = widget.localCorners;
+            Vector3 a = camera.WorldToScreenPoint(widget.transform.TransformPoint(corners[0]));
+            Vector3 b = camera.WorldToScreenPoint(widget.transform.TransformPoint(corners[2]));
+            Console.WriteLine("{0} {1} {2} [{3:0} {4:0} {5:0} {6:0}]", path, widget.GetType().Name, shown, a.x, a.y, b.x, b.y);
+        }
     }
 
     static void Feed(string[] e)
@@ -96,6 +131,9 @@ static class Program
                 break;
             case "quit":
                 Application.Quit();
+                break;
+            case "screen":
+                PrintScreen();
                 break;
             default:
                 Console.Error.WriteLine("Unknown event: " + string.Join(" ", e));

@@ -39,6 +39,13 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            float unit = 2f * orthographicSize / Screen.height;
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+            return new Vector3(local.x / unit + Screen.width * 0.5f, local.y / unit + Screen.height * 0.5f, local.z);
+        }
+
         public Ray ScreenPointToRay(Vector3 p)
         {
             return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.rotation * Vector3.forward);

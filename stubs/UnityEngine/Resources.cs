@@ -82,6 +82,25 @@ namespace UnityEngine
             }
         }
 
+        // The length of WAV data (whatever the file's extension): its data chunk's bytes over the format's bytes per second; else 0.
+        static float WavSeconds(byte[] data)
+        {
+            int bytesPerSecond = 0;
+            for (int i = 12; data.Length >= 12 && Encoding.ASCII.GetString(data, 0, 4) == "RIFF" && i + 8 <= data.Length; i += 8 + BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(i + 4)))
+            {
+                string chunk = Encoding.ASCII.GetString(data, i, 4);
+                if (chunk == "fmt " && i + 20 <= data.Length)
+                {
+                    bytesPerSecond = BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(i + 16));
+                }
+                else if (chunk == "data" && bytesPerSecond > 0)
+                {
+                    return BinaryPrimitives.ReadInt32LittleEndian(data.AsSpan(i + 4)) / (float)bytesPerSecond;
+                }
+            }
+            return 0f;
+        }
+
         // Makes the asset a file holds, named by the file name without extension.
         internal static Object CreateAsset(string file, byte[] data, Func<string, Type, Object> loadAsset)
         {
@@ -99,6 +118,10 @@ namespace UnityEngine
             else if (type == typeof(TextAsset))
             {
                 asset = new TextAsset(data);
+            }
+            else if (type == typeof(AudioClip))
+            {
+                asset = new AudioClip { length = WavSeconds(data) };
             }
             else
             {

@@ -78,6 +78,21 @@ namespace UnityEngine
             cancel.Cancel();
         }
 
+        // The setting GAME_WWW_HOSTS ("status.example=127.0.0.1:8787,..."): a request to a listed host goes to the address given.
+        static string MapHost(string url)
+        {
+            Uri uri = new Uri(url);
+            foreach (string pair in (Environment.GetEnvironmentVariable("GAME_WWW_HOSTS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] hostAndAddress = pair.Split('=');
+                if (string.Equals(hostAndAddress[0].Trim(), uri.Host, StringComparison.OrdinalIgnoreCase))
+                {
+                    return uri.Scheme + "://" + hostAndAddress[1].Trim() + uri.PathAndQuery;
+                }
+            }
+            return url;
+        }
+
         async Task Fetch()
         {
             try
@@ -95,7 +110,7 @@ namespace UnityEngine
                     }
                     return;
                 }
-                using (HttpResponseMessage response = await http.GetAsync(urlValue, cancel.Token))
+                using (HttpResponseMessage response = await http.GetAsync(MapHost(urlValue), cancel.Token))
                 {
                     if (!response.IsSuccessStatusCode)
                     {

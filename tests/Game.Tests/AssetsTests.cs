@@ -56,7 +56,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
         }
     }
 
-    static void Run(Func<bool> until)
+    internal static void Run(Func<bool> until)
     {
         for (int i = 0; i < 2000 && !until(); i++)
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 public class AudioTests
 {
-    static byte[] Wav(float seconds)
+    internal static byte[] Wav(float seconds)
     {
         int rate = 8000, n = (int)(rate * seconds);
         MemoryStream ms = new MemoryStream();

@@ -41,19 +41,11 @@ public class WindowsTests : IDisposable
         PlayerLoop.Step();
     }
 
-    // Boots the app, sets up its UI camera and writes the bundle (e.g. "ui/testwindow") with the window prefab; answers the app's Lua.
+    // Boots the app (its UI camera comes with the boot scene) and writes the bundle (e.g. "ui/testwindow") with the window prefab; answers the app's Lua.
     internal static LuaState Boot(string bundle, string prefabName, string prefab, out GameInit init)
     {
         ClearScene();
         init = StartTests.Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
-        Screen.width = 1280;
-        Screen.height = 720;
-        Camera cam = AppMain.Instance.UIRoot.transform.Find("Camera").GetComponent<Camera>();
-        cam.orthographic = true;
-        cam.orthographicSize = 1f;
-        cam.nearClipPlane = -10f;
-        cam.farClipPlane = 10f;
-        cam.gameObject.AddComponent<UICamera>();
         string dir = Path.Combine(Application.streamingAssetsPath, "unity", Path.GetDirectoryName(bundle));
         Directory.CreateDirectory(dir);
         using (ZipArchive zip = new ZipArchive(File.Create(Path.Combine(dir, Path.GetFileName(bundle) + ".unity3d")), ZipArchiveMode.Create))

@@ -265,8 +265,8 @@ public class AppMain {
 
             if (maintenance)
             {
-                BasicTipWindow win = BasicTipWindow.ShowDialog(BasicTipWindowType.Ok_Cancel, MiniJSONUtil.GetString(siteResult, "title", "服务器维护中"),
-                                        MiniJSONUtil.GetString(siteResult, "msg", "服务器维护中"), "确定", "重试", () =>
+                BasicTipWindow win = BasicTipWindow.ShowDialog(BasicTipWindowType.Ok_Cancel, MiniJSONUtil.GetString(siteResult, "msg", "服务器维护中"),
+                                        MiniJSONUtil.GetString(siteResult, "title", "服务器维护中"), "确定", "重试", () =>
                                         {
                                             Application.OpenURL(MiniJSONUtil.GetString(siteResult, "okUrl", "http://portal.example/"));
                                         }, () =>

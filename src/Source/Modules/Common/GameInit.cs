@@ -29,7 +29,7 @@ public class GameInit : MonoBehaviour
         {
             Superpowered.OnForegournd();
         }
-        LuaFunction pauseCallback = AppMain.Instance.GetPauseCallback();
+        LuaFunction pauseCallback = AppMain.Instance != null ? AppMain.Instance.GetPauseCallback() : null;
         if (pauseCallback != null)
         {
             pauseCallback.call(paused);
@@ -38,6 +38,9 @@ public class GameInit : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        AppMain.Instance.Destroy();
+        if (AppMain.Instance != null)
+        {
+            AppMain.Instance.Destroy();
+        }
     }
 }

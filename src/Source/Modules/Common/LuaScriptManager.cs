@@ -1,7 +1,7 @@
 using SLua;
 using UnityEngine;
 
-// Starts the Lua server and lets `require` read the Lua sources (TextAssets) of the Lua bundle until ClearLoader.
+// Starts the Lua server and lets `require` and doFile read the Lua sources (TextAssets) of the Lua bundle.
 public class LuaScriptManager
 {
     LuaSvr _LuaSvr;
@@ -15,6 +15,7 @@ public class LuaScriptManager
     public void Init(AssetReference luaRef)
     {
         _LuaRef = luaRef;
+        _LuaRef.ManualGrab();
         LuaState.loaderDelegate = LoadScript;
         _LuaSvr = new LuaSvr();
     }
@@ -25,9 +26,11 @@ public class LuaScriptManager
         return asset == null ? null : asset.bytes;
     }
 
+    // Main has started and AppMain lets go of the bundle (its UnGrab matches Init's grab). The loader keeps the sources
+    // for what Lua requires later (RunLuaTestSuits' Test/TestSuits too): the bundle's loaded objects, found by name, under its own hold.
     public void ClearLoader()
     {
-        LuaState.loaderDelegate = null;
-        _LuaRef = null;
+        _LuaRef.UnloadRawData();
+        _LuaRef.ManualGrab();
     }
 }
