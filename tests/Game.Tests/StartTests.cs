@@ -113,9 +113,13 @@ public class StartTests : IDisposable
         return init;
     }
 
-    static GameInit BootLua()
+    // The booted game's Lua, with the binders of this part's Lua jobs.
+    static LuaState BootLua()
     {
-        return Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
+        Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
+        LuaState lua = AppMain.LuaServer.luaState;
+        Lua_AppMain.reg(lua.L);
+        return lua;
     }
 
     static BasicTipWindow Dialog()
@@ -211,8 +215,7 @@ public class StartTests : IDisposable
     {
         AssetsTests.Bundle(Path.Combine(Root, "app", "unity", "sound", "test.unity3d"), ("Assets/LiveData/sound/test/bgm01.mp3", AudioTests.Wav(2f)),
             ("Assets/LiveData/sound/test/se01.mp3", AudioTests.Wav(0.1f)), ("Assets/LiveData/sound/test/voice01.mp3", AudioTests.Wav(1f)));
-        BootLua();
-        LuaState lua = AppMain.LuaServer.luaState;
+        LuaState lua = BootLua();
         IntPtr l = lua.L;
         Lua_AudioManager.reg(l);
         Lua_AudioLayerType.reg(l);
@@ -244,9 +247,7 @@ public class StartTests : IDisposable
     [Fact]
     public void EscapeCallsTheLuaEscapeCallbackOnceAPress()
     {
-        BootLua();
-        LuaState lua = AppMain.LuaServer.luaState;
-        Lua_AppMain.reg(lua.L);
+        LuaState lua = BootLua();
         lua.doString("escapes = 0 AppMain.Instance:SetEscapeKeyCallback(function() escapes = escapes + 1 end)");
         Input.FeedKey(KeyCode.Escape);
         PlayerLoop.Step();
@@ -259,9 +260,7 @@ public class StartTests : IDisposable
     [Fact]
     public void ShutdownWithoutSdkAsksAndQuits()
     {
-        BootLua();
-        LuaState lua = AppMain.LuaServer.luaState;
-        Lua_AppMain.reg(lua.L);
+        LuaState lua = BootLua();
         lua.doString("AppMain.Instance:Shutdown()");
         Assert.Equal(BootStringTable.Get("BtnQuitApp"), Text(Dialog(), "BtnConfirm/Label"));
         NguiTests.Click(640f, 220f);
@@ -272,8 +271,8 @@ public class StartTests : IDisposable
     [Fact]
     public void TrackerSdkNativeBootStringsAndFontWrappersAnswerLua()
     {
-        GameInit init = BootLua();
-        LuaState lua = AppMain.LuaServer.luaState;
+        LuaState lua = BootLua();
+        GameInit init = (GameInit)AppMain.Instance.AppHolder;
         IntPtr l = lua.L;
         Lua_UserTracker.reg(l);
         Lua_SDKUtilsWrap.reg(l);
@@ -293,11 +292,11 @@ public class StartTests : IDisposable
     [Fact]
     public void RunLuaTestSuitsRunsTestSuitsFromTheLuaBundleOnce()
     {
-        GameInit init = BootLua();
-        RunLuaTestSuits suits = init.gameObject.AddComponent<RunLuaTestSuits>();
+        LuaState lua = BootLua();
+        RunLuaTestSuits suits = AppMain.Instance.AppHolder.gameObject.AddComponent<RunLuaTestSuits>();
         PlayerLoop.Step();
         PlayerLoop.Step();
-        Assert.Equal("ran", AppMain.LuaServer.luaState["suites"]);
+        Assert.Equal("ran", lua["suites"]);
         Assert.True(suits == null);
     }
 
