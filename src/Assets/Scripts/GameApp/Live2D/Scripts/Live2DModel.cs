@@ -57,6 +57,7 @@ public class Live2DModel : MonoBehaviour
 	private List<L2DHitArea> _HitAreas = new List<L2DHitArea>();
 	private bool _EnableHitArea;
 	private L2DHitArea.HitAreaType _LastInputTap = L2DHitArea.HitAreaType.None;
+	private bool _IsRunningMove;
 
 	//--------------------------------------------------------------------------------
 	public Live2DModelUnity RuntimeModel
@@ -275,6 +276,40 @@ public class Live2DModel : MonoBehaviour
 	}
 
 	//--------------------------------------------------------------------------------
+	// iTween moves the object and sends OnTweenComplete with the completion at the end.
+	public void Move(Hashtable iTweenArgs, LuaFunction completion)
+	{
+		StopMove();
+		_IsRunningMove = true;
+		iTween.MoveTo(gameObject, iTweenArgs);
+	}
+
+	//--------------------------------------------------------------------------------
+	private void OnTweenComplete(object completion)
+	{
+		_IsRunningMove = false;
+		LuaFunction func = completion as LuaFunction;
+		if (func != null) {
+			func.call();
+		}
+	}
+
+	//--------------------------------------------------------------------------------
+	public void StopMove()
+	{
+		if (_IsRunningMove) {
+			_IsRunningMove = false;
+			iTween.Stop(gameObject);
+		}
+	}
+
+	//--------------------------------------------------------------------------------
+	public bool IsRunningMove()
+	{
+		return _IsRunningMove;
+	}
+
+	//--------------------------------------------------------------------------------
 	private void Update()
 	{
 		if (_Live2DModel == null) {
@@ -315,6 +350,7 @@ public class Live2DModel : MonoBehaviour
 	//--------------------------------------------------------------------------------
 	public void Clear()
 	{
+		StopMove();
 		foreach (MotionLayer layer in _Layers) {
 			layer.Queue.stopAllMotions();
 			layer.Group = null;

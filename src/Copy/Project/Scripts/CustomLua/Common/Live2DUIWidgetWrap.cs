@@ -24,6 +24,7 @@ public class Live2DUIWidgetWrap : UIWidgetWrap
         {
             GameObject obj = new GameObject( ctrlName );
             obj.transform.parent = parentObject.transform;
+            obj.layer = parentObject.layer;
             obj.AddComponent<Live2DUIWidget>();
             
             return wnd.AddObject( obj );
