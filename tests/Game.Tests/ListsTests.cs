@@ -292,6 +292,16 @@ public class ListsTests : IDisposable
         return -1;
     }
 
+    // Centres the list on the item: after the spring it is the centre item, reported to a Lua callback.
+    void CentreOn(GKUIScrollView list, ScrollViewItem item)
+    {
+        list.SetOnCenterCallback((LuaFunction)lua.doString("centred = {} return function(id) table.insert(centred, id) end"));
+        list.MakeCenter(item);
+        Frames(60);
+        Assert.Equal(item.ItemId, list.CurrentCenterItem.ItemId);
+        Assert.Equal((double)item.ItemId, lua.doString("return centred[#centred]"));
+    }
+
     [Fact]
     public void ANormalListFillsScrollsCentresSelectsAndRemovesItsItems()
     {
@@ -306,11 +316,7 @@ public class ListsTests : IDisposable
         Assert.Equal(4, list.GetNextItem().ItemId);
         Assert.Equal(2, list.GetPreviousItem().ItemId);
 
-        list.SetOnCenterCallback((LuaFunction)lua.doString("centred = {} return function(id) table.insert(centred, id) end"));
-        list.MakeCenter(items[3]);
-        Frames(60);
-        Assert.Equal(4, list.CurrentCenterItem.ItemId);
-        Assert.Equal(4.0, lua.doString("return centred[#centred]"));
+        CentreOn(list, items[3]);
         Assert.Equal(3, Focused(list));
 
         WindowsTests.Mouse(640f, 360f, true);
@@ -368,11 +374,7 @@ public class ListsTests : IDisposable
         Assert.Equal(3, list.CurrentCenterItem.ItemId);
         Assert.True(items[4].gameObject.activeSelf);
 
-        list.SetOnCenterCallback((LuaFunction)lua.doString("centred = {} return function(id) table.insert(centred, id) end"));
-        list.MakeCenter(items[4]);
-        Frames(60);
-        Assert.Equal(5, list.CurrentCenterItem.ItemId);
-        Assert.Equal(5.0, lua.doString("return centred[#centred]"));
+        CentreOn(list, items[4]);
         Assert.Equal(4, Focused(list));
 
         List<ScrollViewItem> removed = list.RemoveItemList(new List<int> { 2 });

@@ -158,20 +158,14 @@ public class ScrollViewItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// textureKey 是 "资源包路径/贴图名"，资源包加载完后设置
+    /// textureKey 是 "资源包路径/贴图名"，异步加载
     /// </summary>
     public void SetTexture(string key, string textureKey, AssetResourceType resType) {
         UITexture texture = GetTableValue<UITexture>(key);
         int slash = textureKey.LastIndexOf('/');
-        if (texture == null || slash < 0) {
-            return;
+        if (texture != null && slash >= 0) {
+            texture.SetTextureAsync(textureKey.Substring(0, slash), textureKey.Substring(slash + 1), resType);
         }
-        string name = textureKey.Substring(slash + 1);
-        AssetManager.AsyncLoadAssetBundle(textureKey.Substring(0, slash), delegate(AssetReference assetRef) {
-            if (texture != null) {
-                texture.SetTexture(assetRef, name, resType);
-            }
-        });
     }
 
     public void SetButtionEnabled(string key, bool enabled) {
