@@ -39,6 +39,11 @@ public class TweensTests : IDisposable
         Lua_RigidBody2D.reg(l);
         Lua_MathWrap.reg(l);
         Lua_TaskChain.reg(l);
+        Lua_UILabelWrap.reg(l);
+        Lua_Tween.reg(l);
+        Lua_TweenVec1.reg(l);
+        Lua_GameKit_TweenA.reg(l);
+        Lua_GameKit_TweenC.reg(l);
         windows.OpenWindow();
         Lua("title = GameWindowWrap.GetControlByKey(wnd, 'Title') log = {} function done(name) return function() table.insert(log, name) end end");
     }
@@ -186,12 +191,13 @@ public class TweensTests : IDisposable
             UITweenWrap.AddFillAmount(wnd, ok, 1, 0, E, done('fill'))
             UIControlWrap.BindBehavour(wnd, title, 'UIButton')
             UITweenWrap.AddValueF(wnd, title, 1, 8, E, done('valueF'))
-            UITweenWrap.AddCA(wnd, title, 1, {x = 0, y = 0, z = 0, w = 0}, E, done('ca'))");
+            UITweenWrap.AddCA(wnd, title, 1, {x = 0, y = 0, z = 0, w = 0}, E, done('ca'))
+            UILabelWrap.Anim_TweenLabelIntVal(wnd, title, '{0} pts', 1, 0, 0, 100, E, done('n'))");
         PlayerLoop.Step(0.25f);
         Lua(@"for _, kind in ipairs({ 'BlinkLabel', 'BlinkSprite', 'ShakeOnce', 'ShakeUpDown', 'CallBackInterval', 'UTweenA', 'UTweenC', 'UTweenX', 'UTweenFillAmount' }) do
                 UITweenWrap.Stop(wnd, ok, UIAnimType[kind])
             end
-            for _, kind in ipairs({ 'BlinkLabel', 'UTweenValF', 'UTweenCA' }) do
+            for _, kind in ipairs({ 'BlinkLabel', 'UTweenValF', 'UTweenCA', 'UTweenLabelIntValue' }) do
                 UITweenWrap.Stop(wnd, title, UIAnimType[kind])
             end
 ");
@@ -282,10 +288,8 @@ public class TweensTests : IDisposable
         OpenWindow();
         UILabel label = windows.Control("title").GetComponent<UILabel>();
         label.width = 1000;
-        ((LuaFunction)Lua(@"return function(effect)
-                caption = effect
-                caption:Initialize('Hey', done('start'), function(text) table.insert(log, text) end, done('end'), 0.1)
-            end")).call(new LabelEffectOneByOne(label));
+        Lua(@"caption = UILabelWrap.AddLabelEffectOneByOne(wnd, title)
+            caption:Initialize('Hey', done('start'), function(text) table.insert(log, text) end, done('end'), 0.1)");
         Assert.Equal(true, Lua("return caption:IsCaptioning()"));
         for (int i = 0; i < 3; i++)
         {
@@ -501,5 +505,24 @@ public class TweensTests : IDisposable
         scroll.value = 0.2f;
         PlayerLoop.Step();
         Assert.True(AudioManager.Instance.IsPlaying(AudioLayerType.SE, "se_scroll"));
+    }
+
+    [Fact]
+    public void TheTweenBindersLetLuaStartDelaySkipAndReadTweens()
+    {
+        OpenWindow();
+        GameObject ok = windows.Control("ok");
+        object[] read = (object[])((LuaFunction)Lua(@"return function(go)
+                tween = GameKit.TweenA.Add(go, 1, 0)
+                tween:From(0.5)
+                tween.DelayTime = 0.5
+                local c = GameKit.TweenC.Add(go, 1, 0, 0, 0)
+                c:Skip()
+                return tween.value, tween.from, tween.to, tween.Duration, c.IsComplete
+            end")).call(ok);
+        Assert.Equal(new object[] { 0.5, 0.5, 0.0, 1.0, true }, read);
+        PlayerLoop.Step(0.75f);
+        Assert.Equal(new object[] { 0.25, 0.375, false }, Lua("return tween.Position, tween.value, tween.IsComplete"));
+        Assert.Equal(new Color(0f, 0f, 0f, 0.375f), ok.GetComponent<UISprite>().color);
     }
 }

@@ -22,6 +22,12 @@ namespace SLua
             LuaState.printHandler = message => Debug.Log(message);
         }
 
+        // An engine object goes as itself (not through its conversion to bool).
+        public static void pushValue(IntPtr l, UnityEngine.Object o)
+        {
+            pushVar(l, o);
+        }
+
         static void addValueType(Type t, string[] fields, Func<float[], object> make, Func<object, float[]> parts)
         {
             string tag = t.FullName;
