@@ -313,9 +313,10 @@ public class UITexture : UIBasicSprite
         AssetManager.UnGrabAsset(ref mTextureAssetRef);
     }
 
-    void OnDestroy()
+    protected override void OnDestroy()
     {
         ClearTextureAssetRef();
+        base.OnDestroy();
     }
 
     public override void MakePixelPerfect()
