@@ -525,4 +525,18 @@ public class TweensTests : IDisposable
         Assert.Equal(new object[] { 0.25, 0.375, false }, Lua("return tween.Position, tween.value, tween.IsComplete"));
         Assert.Equal(new Color(0f, 0f, 0f, 0.375f), ok.GetComponent<UISprite>().color);
     }
+
+    [Fact]
+    public void SkipAllEndsEveryTweenOfAControlAtOnce()
+    {
+        OpenWindow();
+        Lua(@"UITweenWrap.AddX(wnd, ok, 2, 100, UTweenEaseType.SineInOut, done('x'))
+            UITweenWrap.AddSAll2(wnd, ok, 2, 3, UTweenEaseType.BounceOut, done('s'))
+            UITweenWrap.AddNull(wnd, ok, 2, done('null'))
+            UITweenWrap.SkipAll(wnd, ok)");
+        GameObject ok = windows.Control("ok");
+        Assert.Equal(new Vector3(100f, 0f, 0f), ok.transform.localPosition);
+        Assert.Equal(new Vector3(3f, 3f, 1f), ok.transform.localScale);
+        Assert.Equal("x,s,null", Log());
+    }
 }
