@@ -246,9 +246,6 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
         Bundle(AssetManager.persistDir + "replace/cfg.unity3d", Entry("replace/cfg", "cfg.bytes", "{\"a\":[1,2.5],\"b\":{\"c\":true}}"));
         Bundle(AssetManager.persistDir + "replace/code.unity3d", Entry("replace/code", "code.bytes", "return 6 * 7"));
         SLua.LuaState lua = AppMain.LuaServer.luaState;
-        Lua_AssetResourceType.reg(lua.L);
-        Lua_AssetManager.reg(lua.L);
-        Lua_AssetReference.reg(lua.L);
 
         object got = lua.doString(@"
             local cfg = AssetManager.LoadAssetBundleFromReplace('cfg', AssetResourceType.TextAsset):LoadJsonAsLuaObject('')

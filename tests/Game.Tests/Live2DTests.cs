@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Live2D avatars driven from Lua in the booted app (WindowsTests' set-up: its window, camera and binders), on a model
+// Live2D avatars driven from Lua in the booted app (WindowsTests' set-up: its window and camera), on a model
 // bundle "live2d/hiyori" (the model, its texture and a voice) and a motion bundle "live2d/hiyori_motion" in the app's folder.
 public class Live2DTests : IDisposable
 {
@@ -25,7 +25,7 @@ draw D_REF.BODY 400 480 880 480 880 1280 400 1280";
 
     readonly WindowsTests windows = new WindowsTests();
 
-    // Registers this part's binders; Lua makes `avatar` with its model (0.5 units a canvas width) and motions, and waits for both.
+    // Lua makes `avatar` with its model (0.5 units a canvas width) and motions, and waits for both.
     public Live2DTests()
     {
         byte[] png = new byte[24];
@@ -39,14 +39,6 @@ draw D_REF.BODY 400 480 880 480 880 1280 400 1280";
             AssetsTests.Entry("live2d/hiyori_motion", "idle_exit.bytes", "$fps=10\nPARAM_ARM=0.2,0.2,0.2"),
             AssetsTests.Entry("live2d/hiyori_motion", "wave.bytes", "$fps=10\nPARAM_ARM=0.8,0.8,0.8,0.8"),
             AssetsTests.Entry("live2d/hiyori_motion", "blink.bytes", "$fps=10\nPARAM_BLINK=1,0,1,0,1"));
-        IntPtr l = AppMain.LuaServer.luaState.L;
-        Lua_AssetManager.reg(l);
-        Lua_Live2DAvatar.reg(l);
-        Lua_Live2DService.reg(l);
-        Lua_Live2DAnimator.reg(l);
-        Lua_L2DHitArea.reg(l);
-        Lua_L2DHitArea_HitAreaType.reg(l);
-        Lua_Live2DUIWidgetWrap.reg(l);
         Lua(@"avatar = Live2DAvatar()
             avatar:SetModelScaleAndPosition(0.5, 0, 0, 0)
             avatar:AsyncLoadModel('live2d/hiyori')

@@ -223,12 +223,6 @@ public class NguiTests
     public void LuaReachesLabelsEnumsAndBootStringsThroughTheBinders()
     {
         LuaSvr svr = new LuaSvr();
-        System.IntPtr l = svr.luaState.L;
-        Lua_UILabel.reg(l);
-        Lua_UILabel_Effect.reg(l);
-        Lua_NGUIText_Alignment.reg(l);
-        Lua_BasicTipWindowType.reg(l);
-        Lua_BootStringTable.reg(l);
         UILabel label = new GameObject("Label").AddComponent<UILabel>();
         LuaFunction f = (LuaFunction)svr.luaState.doString(
             "return function(l) l.text = BootStringTable.Get('BtnRetry') l.width = 300 " +
@@ -275,8 +269,6 @@ public class NguiTests
     {
         GameObject root = MakeTipUI();
         LuaSvr svr = new LuaSvr();
-        Lua_BasicTipWindowWrap.reg(svr.luaState.L);
-        Lua_BasicTipWindowType.reg(svr.luaState.L);
         svr.luaState.doString("BasicTipWindowWrap.Show(BasicTipWindowType.Ok_Cancel, 'Buy?', 'Shop', 'Yes', 'No', " +
             "function() answer = 'yes' end, function() answer = 'no' end)");
         BasicTipWindow win = root.GetComponentInChildren<BasicTipWindow>();
@@ -315,7 +307,6 @@ public class NguiTests
             w.Write("Start = Los\\ngeht's");
         }
         LuaSvr svr = new LuaSvr();
-        Lua_GameLocalizationWrap.reg(svr.luaState.L);
         LuaFunction load = (LuaFunction)svr.luaState.doString("return function(r) GameLocalizationWrap.LoadLanguage('de', r, 'de') " +
             "GameLocalizationWrap.SelectLanguage('de') return GameLocalizationWrap.Get('Start'), GameLocalizationWrap.Get('Stop') end");
         AssetReference bundle = new AssetReference("lang/de", AssetResourceType.Unknown, new Uri(file).AbsoluteUri);

@@ -37,21 +37,10 @@ public class SLuaTests
         }
     }
 
-    static LuaSvr start()
-    {
-        var svr = new LuaSvr();
-        IntPtr l = svr.luaState.L;
-        Lua_SchoolBgLayer.reg(l);
-        Lua_SchoolNpcType.reg(l);
-        Lua_SchoolObstacleType.reg(l);
-        Lua_SchoolSceneNodeType.reg(l);
-        return svr;
-    }
-
     [Fact]
     public void LuaReadsTheSchoolEnumsThroughTheirBinders()
     {
-        LuaSvr svr = start();
+        LuaSvr svr = new LuaSvr();
         var values = (object[])svr.luaState.doString(
             "return SchoolBgLayer.Foregound, SchoolNpcType.Animation, SchoolObstacleType.Circle, SchoolSceneNodeType.NPC");
         Assert.Equal(new object[] { 5.0, 3.0, 2.0, 2.0 }, values);
@@ -62,7 +51,7 @@ public class SLuaTests
     [Fact]
     public void LuaExtensionsReadTypedValuesAndDefaults()
     {
-        LuaSvr svr = start();
+        LuaSvr svr = new LuaSvr();
         var t = (LuaTable)svr.luaState.doString("return { n = 42, s = 'text', b = true, f = 1.5, big = 9000000000 }");
         Assert.Equal(42, t.GetInt("n"));
         Assert.Equal("text", t.GetString("s"));
@@ -79,7 +68,7 @@ public class SLuaTests
     [Fact]
     public void AnExceptionInABoundMethodIsALuaErrorThatPcallCatches()
     {
-        LuaSvr svr = start();
+        LuaSvr svr = new LuaSvr();
         Lua_Thrower.reg(svr.luaState.L);
         var result = (object[])svr.luaState.doString(
             "local ok, err = pcall(Thrower.Check, 3) return ok, err, Thrower.Check(-4)");

@@ -31,10 +31,6 @@ public class SpriteStudioTests : IDisposable
         AssetsTests.Bundle(Path.Combine(Application.streamingAssetsPath, "unity", "ss", "testss.unity3d"),
             AssetsTests.Entry("ss/testss", "TestSS.prefab", SSPrefab), AssetsTests.Entry("ss/testss", "SSWindow.prefab", SSWindow),
             Png("body"), Png("body2"), Png("body3"));
-        IntPtr l = AppMain.LuaServer.luaState.L;
-        Lua_SSUIWidgetWrap.reg(l);
-        Lua_AssetManager.reg(l);
-        Lua_AssetReference.reg(l);
         windows.OpenWindow();
         Lua("AssetManager.AsyncLoadAssetBundle('ss/testss', function(r) r:ManualGrab() ref = r end)");
         Until("return ref ~= nil");

@@ -26,7 +26,7 @@ public class StartTests : IDisposable
         }
     }
 
-    const string MainLua = @"function Get_LuaApp() return { Start = function(self) started = true end,
+    const string MainLua = @"function Get_LuaApp() return { Start = function(self) started = true bgm = AudioManager.GetVolume(AudioLayerType.BGM) end,
         Update = function(self) frames = (frames or 0) + 1 end, RunPreviewCommand = function(self, cmd) command = cmd end } end";
 
     static int FreePort()
@@ -113,13 +113,11 @@ public class StartTests : IDisposable
         return init;
     }
 
-    // The booted game's Lua, with the binders of this part's Lua jobs.
+    // The booted game's Lua.
     static LuaState BootLua()
     {
         Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null);
-        LuaState lua = AppMain.LuaServer.luaState;
-        Lua_AppMain.reg(lua.L);
-        return lua;
+        return AppMain.LuaServer.luaState;
     }
 
     static BasicTipWindow Dialog()
@@ -150,12 +148,12 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void BootFetchesTheConfigStartsLuaMainAndRunsItEachFrame()
+    public void BootFetchesTheConfigStartsLuaMainWhichReachesCSharpAndRunsItEachFrame()
     {
         GameInit init = Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null && AppMain.LuaServer.luaState["frames"] != null);
         LuaState lua = AppMain.LuaServer.luaState;
         Assert.Equal(true, lua["started"]);
-        Lua_AppMain.reg(lua.L);
+        Assert.Equal((double)AudioManager.GetVolume(AudioLayerType.BGM), lua["bgm"]);
         lua.doString("AppMain.Instance:SetPauseCallback(function(paused) pausedState = paused end)");
         PlayerLoop.Send("OnApplicationPause", true);
         Assert.Equal(true, lua["pausedState"]);
@@ -216,11 +214,6 @@ public class StartTests : IDisposable
         AssetsTests.Bundle(Path.Combine(Root, "app", "unity", "sound", "test.unity3d"), ("Assets/LiveData/sound/test/bgm01.mp3", AudioTests.Wav(2f)),
             ("Assets/LiveData/sound/test/se01.mp3", AudioTests.Wav(0.1f)), ("Assets/LiveData/sound/test/voice01.mp3", AudioTests.Wav(1f)));
         LuaState lua = BootLua();
-        IntPtr l = lua.L;
-        Lua_AudioManager.reg(l);
-        Lua_AudioLayerType.reg(l);
-        Lua_AssetManager.reg(l);
-        Lua_AssetReference.reg(l);
         lua.doString("AssetManager.AsyncLoadAssetBundle('sound/test', function(r) r:ManualGrab() snd = r end)");
         AssetsTests.Run(() => lua["snd"] != null);
         Assert.Equal(new object[] { 2.0, true, 0.5 }, lua.doString(@"
@@ -273,14 +266,6 @@ public class StartTests : IDisposable
     {
         LuaState lua = BootLua();
         GameInit init = (GameInit)AppMain.Instance.AppHolder;
-        IntPtr l = lua.L;
-        Lua_UserTracker.reg(l);
-        Lua_SDKUtilsWrap.reg(l);
-        Lua_NativeUtilsWrap.reg(l);
-        Lua_BootStringTable.reg(l);
-        Lua_FontWrap.reg(l);
-        Lua_AssetManager.reg(l);
-        Lua_AssetResourceType.reg(l);
         init.SystemFont = null;
         object[] answers = (object[])lua.doString(@"UserTracker.UserPerformance(70)
             FontWrap.ReplaceSystemFont(AssetManager.LoadAssetBundleFromReplace('MRazor_HKS_Xbold', AssetResourceType.FontTTF), '')

@@ -26,24 +26,10 @@ public class TweensTests : IDisposable
         PlayerLoop.Step();
     }
 
-    // The booted app with the windows part's test window open (wnd; its sprite button ok, its label title) and this part's binders in its Lua.
+    // The booted app with the windows part's test window open (wnd; its sprite button ok, its label title).
     void OpenWindow()
     {
         windows = new WindowsTests();
-        IntPtr l = AppMain.LuaServer.luaState.L;
-        Lua_UITweenWrap.reg(l);
-        Lua_UTweenEaseType.reg(l);
-        Lua_UIAnimType.reg(l);
-        Lua_iTween_EaseType.reg(l);
-        Lua_LabelEffectOneByOne.reg(l);
-        Lua_RigidBody2D.reg(l);
-        Lua_MathWrap.reg(l);
-        Lua_TaskChain.reg(l);
-        Lua_UILabelWrap.reg(l);
-        Lua_Tween.reg(l);
-        Lua_TweenVec1.reg(l);
-        Lua_GameKit_TweenA.reg(l);
-        Lua_GameKit_TweenC.reg(l);
         windows.OpenWindow();
         Lua("title = GameWindowWrap.GetControlByKey(wnd, 'Title') log = {} function done(name) return function() table.insert(log, name) end end");
     }

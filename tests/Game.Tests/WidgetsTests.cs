@@ -66,7 +66,7 @@ public class WidgetsTests : IDisposable
 
     readonly LuaState lua;
 
-    // The booted app with the window "WidgetsWindow" in the bundle "ui/widgets", a bundle of one texture and one of an atlas prefab, and the binders.
+    // The booted app with the window "WidgetsWindow" in the bundle "ui/widgets", a bundle of one texture and one of an atlas prefab.
     public WidgetsTests()
     {
         GameInit init;
@@ -78,48 +78,6 @@ public class WidgetsTests : IDisposable
         AssetsTests.Bundle(Path.Combine(dir, "widgettex.unity3d"), ("Assets/LiveData/ui/widgettex/pic.png", png));
         AssetsTests.Bundle(Path.Combine(dir, "widgetatlas.unity3d"), AssetsTests.Entry("ui/widgetatlas", "SwapAtlas.prefab",
             @"{ ""name"": ""SwapAtlas"", ""components"": [ { ""type"": ""UIAtlas"" } ] }"));
-        IntPtr l = lua.L;
-        Lua_UIControlWrap.reg(l);
-        Lua_GameWindowWrap.reg(l);
-        Lua_UIWidgetWrap.reg(l);
-        Lua_UIWidgetContainerWrap.reg(l);
-        Lua_AssetManager.reg(l);
-        Lua_AssetReference.reg(l);
-        Lua_AssetResourceType.reg(l);
-        Lua_UIButtonColor_State.reg(l);
-        Lua_UIBasicSprite_Type.reg(l);
-        Lua_UIBasicSprite_FillDirection.reg(l);
-        Lua_UIInput_InputType.reg(l);
-        Lua_UIInput_Validation.reg(l);
-        Lua_UISpriteWrap.reg(l);
-        Lua_UITextureWrap.reg(l);
-        Lua_UIAtlasWrap.reg(l);
-        Lua_UIButtonWrap.reg(l);
-        Lua_UIToggleWrap.reg(l);
-        Lua_UIInputWrap.reg(l);
-        Lua_UIPanelWrap.reg(l);
-        Lua_UILabel_Effect.reg(l);
-        Lua_NGUIText_Alignment.reg(l);
-        Lua_UILabelWrap.reg(l);
-        Lua_UIProgressBar.reg(l);
-        Lua_UISlider.reg(l);
-        Lua_UIProgressBarWrap.reg(l);
-        Lua_UISliderWrap.reg(l);
-        Lua_UIScrollViewWrap.reg(l);
-        Lua_ScrollViewItem.reg(l);
-        Lua_ScrollViewItemWrap.reg(l);
-        Lua_GKUIScrollViewWrap.reg(l);
-        Lua_GKUIScrollViewEndlessWrap.reg(l);
-        Lua_GameKit_GKUIScrollView.reg(l);
-        Lua_GKUISwitchWrap.reg(l);
-        Lua_GKUIMovieWrap.reg(l);
-        Lua_NavigationButtonType.reg(l);
-        Lua_GKUINavigationWrap.reg(l);
-        Lua_GKUINavigationButtonWrap.reg(l);
-        Lua_GKTabManagerWrap.reg(l);
-        Lua_GKUICustomTreeWrap.reg(l);
-        Lua_SchoolScrollViewWrap.reg(l);
-        Lua_GKUICustomTreeNodeWrap.reg(l);
         PlayerLoop.Step();
         WindowsTests.OpenWindow(lua, "ui/widgets", "WidgetsWindow");
         Lua(@"function ctrl(name) return GameWindowWrap.GetControlByKey(wnd, name) end");

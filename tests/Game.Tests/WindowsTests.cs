@@ -23,21 +23,10 @@ public class WindowsTests : IDisposable
     readonly LuaState lua;
 
     // The booted app with its UI camera seeing 1280x720 pixels (1 pixel = 1 unit, the screen's centre at the origin),
-    // a bundle "ui/testwindow" holding the window prefab in the app's own folder, and this part's binders in its Lua.
+    // a bundle "ui/testwindow" holding the window prefab in the app's own folder.
     public WindowsTests()
     {
         lua = Boot("ui/testwindow", "TestWindow", WindowPrefab, out init);
-        IntPtr l = lua.L;
-        Lua_UIControlWrap.reg(l);
-        Lua_GameWindowWrap.reg(l);
-        Lua_UIWidgetWrap.reg(l);
-        Lua_ColliderWrap.reg(l);
-        Lua_UIColliderWrap.reg(l);
-        Lua_UIRigidBody2DWrap.reg(l);
-        Lua_UIMonoBehaviour.reg(l);
-        Lua_TimerWrap.reg(l);
-        Lua_UICameraWrap.reg(l);
-        Lua_ActionChain.reg(l);
         PlayerLoop.Step();
     }
 
