@@ -464,4 +464,19 @@ public class ListsTests : IDisposable
         Assert.Null(list.RemoveItem(2));
         Assert.Equal(3, list.Items.Count);
     }
+
+    [Fact]
+    public void ACarouselPagesOnEvery3Point5SecondsUntilPaused()
+    {
+        GKUIScrollView list = MakeList("EX_ScrollViewNormal", @", ""GridPrefab"": { ""ref"": ""Templates/Grid"" }");
+        Fill(list, 5);
+        AutoScrollFunction auto = list.gameObject.AddComponent<AutoScrollFunction>();
+        Frames(200);
+        Assert.Equal(2, list.CurrentCenterItem.ItemId);
+        Frames(80);
+        Assert.Equal(3, list.CurrentCenterItem.ItemId);
+        auto.PauseAutoScroll(true);
+        Frames(300);
+        Assert.Equal(3, list.CurrentCenterItem.ItemId);
+    }
 }

@@ -17,7 +17,6 @@ public class UIProgressBar : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public UIWidget foregroundWidget;
     public UIWidget backgroundWidget;
-    public Transform thumb;
     public FillDirection fillDirection = FillDirection.LeftToRight;
     public int numberOfSteps;
 

@@ -86,11 +86,6 @@ public class UIScrollView : MonoBehaviour
         get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
     }
 
-    public bool isDragging
-    {
-        get { return mPressed && mDragStarted; }
-    }
-
     void Awake()
     {
         mTrans = transform;
