@@ -525,4 +525,24 @@ public class TweensTests : IDisposable
         Assert.Equal(new Vector3(3f, 3f, 1f), ok.transform.localScale);
         Assert.Equal("x,s,null", Log());
     }
+
+    [Fact]
+    public void ADroppedItemAsksTheLuaOfTheSurfaceUnderItWhetherItIsTaken()
+    {
+        OpenWindow();
+        GameObject ok = windows.Control("ok");
+        ok.AddComponent<EX_DragDropItem>().DataKey = "apple";
+        Lua(@"Bin = { SetGameObject = function() end, SetBehaviour = function() end }
+            function Bin:OnDragDropEnd(go, key) table.insert(log, go.name .. ' ' .. key) return false end
+            UIControlWrap.SetPositionScalar(wnd, title, -300, 0, 0)
+            UIControlWrap.BindLuaBehavour(wnd, title, Bin, 'Bin')");
+        windows.Control("title").AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
+        WindowsTests.Mouse(640f, 360f, true);
+        WindowsTests.Mouse(540f, 360f, true);
+        WindowsTests.Mouse(340f, 360f, true);
+        Assert.Equal(-300f, ok.transform.localPosition.x, 3);
+        WindowsTests.Mouse(340f, 360f, false);
+        Assert.Equal("BtnOK apple", Log());
+        Assert.Equal("Buttons", ok.transform.parent.name);
+    }
 }

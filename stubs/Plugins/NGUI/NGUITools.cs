@@ -55,4 +55,18 @@ public static class NGUITools
         }
         return null;
     }
+
+    public static T FindInParents<T>(Transform trans) where T : Component
+    {
+        return FindInParents<T>(trans == null ? null : trans.gameObject);
+    }
+
+    // Tells the widgets and panels on and under go that their parent changed.
+    public static void MarkParentAsChanged(GameObject go)
+    {
+        foreach (UIRect rect in go.GetComponentsInChildren<UIRect>())
+        {
+            rect.ParentHasChanged();
+        }
+    }
 }
