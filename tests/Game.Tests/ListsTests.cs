@@ -330,7 +330,7 @@ public class ListsTests : IDisposable
         items[1].IsSelected = true;
         items[4].SwitchSelected();
         LuaTable selected = list.GetSelectedData();
-        Assert.Equal(new object[] { 2.0, 5.0 }, new[] { selected[0], selected[1] });
+        Assert.Equal("2,5", ((LuaFunction)lua.doString("return function(t) return t[0] .. ',' .. t[1] end")).call(selected));
 
         ScrollViewItem removed = list.RemoveItem(3);
         Object.Destroy(removed.gameObject);
