@@ -365,8 +365,8 @@ public class UIScrollView : MonoBehaviour
     public void Drag()
     {
         UICamera.MouseOrTouch t = UICamera.currentTouch;
-        UICamera uiCam = FindObjectOfType<UICamera>();
-        if (!mPressed || t == null || uiCam == null || transform.parent == null)
+        Camera cam = UICamera.currentCamera;
+        if (!mPressed || t == null || cam == null || transform.parent == null)
         {
             return;
         }
@@ -378,7 +378,6 @@ public class UIScrollView : MonoBehaviour
                 onDragStarted();
             }
         }
-        Camera cam = uiCam.GetComponent<Camera>();
         Transform parent = transform.parent;
         Vector3 d = parent.InverseTransformPoint(cam.ScreenToWorldPoint(t.pos)) - parent.InverseTransformPoint(cam.ScreenToWorldPoint(t.pos - t.delta));
         d.z = 0f;

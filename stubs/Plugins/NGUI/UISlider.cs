@@ -20,12 +20,11 @@ public class UISlider : UIProgressBar
     void SetByTouch()
     {
         UIWidget w = backgroundWidget != null ? backgroundWidget : foregroundWidget;
-        UICamera uiCam = FindObjectOfType<UICamera>();
-        if (w == null || uiCam == null || UICamera.currentTouch == null)
+        if (w == null || UICamera.currentCamera == null || UICamera.currentTouch == null)
         {
             return;
         }
-        Vector3 world = uiCam.GetComponent<Camera>().ScreenToWorldPoint(UICamera.currentTouch.pos);
+        Vector3 world = UICamera.currentCamera.ScreenToWorldPoint(UICamera.currentTouch.pos);
         Vector3 local = w.transform.InverseTransformPoint(world);
         Vector3[] c = w.localCorners;
         float v = isHorizontal ? (local.x - c[0].x) / (c[2].x - c[0].x) : (local.y - c[0].y) / (c[2].y - c[0].y);
