@@ -337,20 +337,30 @@ public class TweensTests : IDisposable
     }
 
     [Fact]
-    public void SlideInComesFromBelowIntoPlaceThenCallsBack()
+    public void SlideInComesFromItsSideIntoPlaceThenCallsBackAndOutGoesBackThatWay()
     {
         GameObject panel = Instantiate(@"{ ""name"": ""Panel"", ""components"": [ { ""type"": ""SlideInFunction"" } ] }");
         Assert.False(panel.activeSelf);
         panel.transform.localPosition = new Vector3(10f, 20f, 0f);
         bool came = false;
-        panel.GetComponent<SlideInFunction>().In(SlideInFunction.TweenType.SlideInFromBottom, () => came = true);
+        panel.GetComponent<SlideInFunction>().In(SlideInFunction.TweenType.SlideInFromLeft, () => came = true);
         PlayerLoop.Step(0.15f);
-        Assert.Equal(new Vector3(5f, -340f, 0f), panel.transform.localPosition);
+        Assert.Equal(new Vector3(-345f, 10f, 0f), panel.transform.localPosition);
         Assert.False(came);
         PlayerLoop.Step(0.15f);
         PlayerLoop.Step(0.05f);
         Assert.Equal(new Vector3(10f, 20f, 0f), panel.transform.localPosition);
         Assert.True(came);
+        bool gone = false;
+        panel.GetComponent<SlideInFunction>().Out(() => gone = true);
+        PlayerLoop.Step(0.3f);
+        PlayerLoop.Step(0.05f);
+        Assert.Equal(new Vector3(-700f, 0f, 0f), panel.transform.localPosition);
+        Assert.True(gone);
+        GameObject top = Instantiate(@"{ ""name"": ""Top"", ""components"": [ { ""type"": ""SlideInFunction"" } ] }");
+        top.GetComponent<SlideInFunction>().In(SlideInFunction.TweenType.SlideInFromTop, null);
+        PlayerLoop.Step(0.15f);
+        Assert.Equal(new Vector3(0f, 350f, 0f), top.transform.localPosition);
     }
 
     [Fact]

@@ -23,6 +23,7 @@ public class SlideInFunction : MonoBehaviour
     public void In(TweenType tweenType, Action completion)
     {
         this.gameObject.SetActive(true); 
+        TweenTypeValue = tweenType;
         var actionChainManager = ActionChain.Create(this.gameObject);
         actionChainManager.Add(()=>{
             switch(TweenTypeValue){
