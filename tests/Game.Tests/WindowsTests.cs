@@ -192,7 +192,7 @@ public class WindowsTests : IDisposable
             other = GameWindowWrap.CloneWidget(wnd, ok, GameWindowWrap.GetControlByKey(wnd, 'Buttons'))
             UIControlWrap.SetPositionScalar(wnd, other, -100, 0, 0)
             UIControlWrap.AddOnDragHover(wnd, other, function(x, y) table.insert(log, 'dragover ' .. x .. ' ' .. y) end)
-            UIControlWrap.AddOnHover(wnd, ok, function(x, y, over) table.insert(log, 'hover ' .. tostring(over)) end)
+            UIControlWrap.AddOnHover(wnd, ok, function(x, y, over) table.insert(log, 'hover ' .. tostring(over) .. ' ' .. x) end)
             UIControlWrap.AddOnPress(wnd, ok, function(x, y, down) table.insert(log, 'press ' .. tostring(down) .. ' ' .. x) end)
             UIControlWrap.AddOnClick(wnd, ok, function(x, y) table.insert(log, 'click ' .. x .. ' ' .. y) end)
             UIControlWrap.AddOnDrag(wnd, ok, function(x, y, dx, dy) table.insert(log, 'drag ' .. dx) end)
@@ -204,7 +204,7 @@ public class WindowsTests : IDisposable
         Mouse(580f, 360f, true);
         Mouse(580f, 360f, false);
         Mouse(100f, 100f, false);
-        Assert.Equal("hover true,press true 600,press false 600,click 600 350,press true 680,dragover 580 360,drag -100,press false 580,left,hover false",
+        Assert.Equal("hover true 600,press true 600,press false 600,click 600 350,press true 680,dragover 580 360,drag -100,press false 580,left,hover false 100",
             Lua("return table.concat(log, ',')"));
     }
 

@@ -104,6 +104,7 @@ public class UICamera : MonoBehaviour
         GameObject over = Raycast(Input.mousePosition);
         if (mouse.pressed == null && over != hoveredObject)
         {
+            lastTouchPosition = Input.mousePosition;
             Notify(hoveredObject, "OnHover", false);
             hoveredObject = over;
             Notify(hoveredObject, "OnHover", true);
