@@ -20,7 +20,8 @@ public class WidgetsTests : IDisposable
             ""children"": [ { ""name"": ""InputLabel"", ""components"": [ { ""type"": ""UILabel"" } ] } ] },
         { ""name"": ""Clip"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 300, 200 ] } ],
             ""children"": [ { ""name"": ""Float"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 10, 20, 0 ] }, { ""type"": ""UISprite"" } ] } ] },
-        { ""name"": ""Title"", ""components"": [ { ""type"": ""UILabel"" } ] },
+        { ""name"": ""WindowFont"", ""components"": [ { ""type"": ""UIFont"" } ] },
+        { ""name"": ""Title"", ""components"": [ { ""type"": ""UILabel"", ""bitmapFont"": { ""ref"": ""WindowFont"" } } ] },
         { ""name"": ""Bar"", ""components"": [ { ""type"": ""UIProgressBar"", ""foregroundWidget"": { ""ref"": ""Bar/Fill"" } } ],
             ""children"": [ { ""name"": ""Fill"", ""components"": [ { ""type"": ""UISprite"" } ] } ] },
         { ""name"": ""Lists"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, 3000, 0 ] } ], ""children"": [ " + Lists + " ] } ] }";
@@ -360,6 +361,8 @@ public class WidgetsTests : IDisposable
             new object[] { label.text, label.fontSize, label.fontStyle, label.effectStyle, label.effectColor, label.alignment, label.width });
         Assert.Equal("miss Nope", Lua("UILabelWrap.SetTextKey(wnd, ctrl('Title'), 'Nope') return UILabelWrap.GetText(wnd, ctrl('Title'))"));
         Assert.Equal("a\nb", Lua(@"UILabelWrap.SetTextN(wnd, 'Title', 'a\\nb') return UILabelWrap.GetText(wnd, ctrl('Title'))"));
+        Assert.Equal("MRazor_HKS_Xbold", Lua(@"FontWrap.ReplaceGameObjectFont(wnd, ctrl('WindowFont'), AssetManager.LoadAssetBundleFromReplace('MRazor_HKS_Xbold', AssetResourceType.FontTTF), '')
+            return GameWindowWrap.GetControlGameObject(ctrl('Title')):GetComponent('UILabel').trueTypeFont.name"));
         Lua("done = false UILabelWrap.Anim_TweenLabelIntVal(wnd, ctrl('Title'), '{0} pts', 1, 0, 0, 100, 1, function() done = true end)");
         PlayerLoop.Step(0.5f);
         Assert.Equal("50 pts", label.text);

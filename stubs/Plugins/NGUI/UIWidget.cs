@@ -377,6 +377,8 @@ public class UILabel : UIWidget
     public static bool NeedConvertToTW;
 
     [SerializeField] string mText = "";
+    [SerializeField] UIFont mFont;
+    [SerializeField] Font mTrueTypeFont;
 
     public int fontSize = 16;
     public FontStyle fontStyle;
@@ -391,6 +393,20 @@ public class UILabel : UIWidget
     {
         get { return mText; }
         set { mText = value ?? ""; }
+    }
+
+    // The UIFont the label names.
+    public UIFont bitmapFont
+    {
+        get { return mFont; }
+        set { mFont = value; }
+    }
+
+    // The label's own font, or else its UIFont's dynamic font.
+    public Font trueTypeFont
+    {
+        get { return mTrueTypeFont != null ? mTrueTypeFont : mFont != null ? mFont.dynamicFont : null; }
+        set { mTrueTypeFont = value; }
     }
 
     // Breaks text into lines of the label's width, a glyph taken as fontSize wide (half that below U+0100);
