@@ -366,12 +366,13 @@ public class ListsTests : IDisposable
         GKUIScrollView list = MakeList("EX_ScrollViewEndless", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }");
         List<ScrollViewItem> items = Fill(list, 5);
         Assert.Equal(new[] { 210f, 420f, 630f, 840f, 1050f }, items.ConvertAll(i => i.transform.localPosition.x));
-        Assert.Equal(new[] { true, true, true, false, false }, items.ConvertAll(i => i.gameObject.activeSelf));
-        Assert.Equal(1, list.CurrentCenterItem.ItemId);
+        Assert.Equal(110f, list.ScrollView.panel.localCorners[0].x, 3);
+        Assert.Equal(new[] { true, true, true, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(2, list.CurrentCenterItem.ItemId);
 
         list.MoveRelative(new Vector3(-420f, 0f, 0f));
         Frames(1);
-        Assert.Equal(3, list.CurrentCenterItem.ItemId);
+        Assert.Equal(4, list.CurrentCenterItem.ItemId);
         Assert.True(items[4].gameObject.activeSelf);
 
         CentreOn(list, items[4]);
@@ -428,16 +429,17 @@ public class ListsTests : IDisposable
         GKUIScrollView list = MakeList("EX_ScrollViewEndless", @", ""WrapContentPrefab"": { ""ref"": ""Templates/Wrap"" }", "Vertical");
         List<ScrollViewItem> items = Fill(list, 3);
         Assert.Equal(new[] { 110f, 220f, 330f }, items.ConvertAll(i => i.transform.localPosition.y));
-        Assert.Equal(new[] { true, false, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(60f, list.ScrollView.panel.localCorners[0].y, 3);
+        Assert.Equal(new[] { true, true, true }, items.ConvertAll(i => i.gameObject.activeSelf));
         list.MoveRelative(new Vector3(0f, -220f, 0f));
         Frames(1);
-        Assert.Equal(new[] { true, true, true }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(new[] { false, true, true }, items.ConvertAll(i => i.gameObject.activeSelf));
         Assert.False(list.ScrollView.restrictWithinPanel);
 
         UIWrapContent wrap = ((EX_ScrollViewEndless)list.ExScrollView).WrapContent;
         wrap.maxIndex = 1;
         wrap.WrapContent();
-        Assert.Equal(new[] { true, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
+        Assert.Equal(new[] { false, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
         Assert.True(list.ScrollView.restrictWithinPanel);
     }
 

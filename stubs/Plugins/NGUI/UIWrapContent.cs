@@ -21,9 +21,14 @@ public class UIWrapContent : MonoBehaviour
     protected List<Transform> mChildren = new List<Transform>();
     Vector3 mPanelPos;
 
+    // The children go to their slots, and the view to the first slots: the left end, or the bottom end, since indices grow along the axis.
     protected virtual void Start()
     {
         SortBasedOnScrollMovement();
+        if (mScroll != null)
+        {
+            mScroll.SetDragAmount(0f, mHorizontal ? 0f : 1f, true);
+        }
         WrapContent();
     }
 
