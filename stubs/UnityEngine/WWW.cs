@@ -110,6 +110,12 @@ namespace UnityEngine
                     }
                     return;
                 }
+                // A device without network (Application.internetReachability) reaches no host.
+                if (Application.internetReachability == NetworkReachability.NotReachable)
+                {
+                    errorText = "Cannot connect to destination host";
+                    return;
+                }
                 using (HttpResponseMessage response = await http.GetAsync(MapHost(urlValue), cancel.Token))
                 {
                     if (!response.IsSuccessStatusCode)

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using SLua;
 using UnityEngine;
@@ -20,6 +21,7 @@ public class StartTests : IDisposable
     {
         WindowsTests.ClearScene();
         Environment.SetEnvironmentVariable("GAME_WWW_HOSTS", null);
+        Environment.SetEnvironmentVariable("GAME_NETWORK_REACHABILITY", null);
         if (File.Exists(StatusFile))
         {
             File.Delete(StatusFile);
@@ -82,7 +84,7 @@ public class StartTests : IDisposable
 
     // The boot scene as the game's (UI Root with its UI camera seeing 1280x720 pixels, the preloader, GameInit) with the Lua
     // bundle in the app's own folder and no bundle loaded yet, on the given portal; runs frames until this boot's AppMain is there and done, or 10 s.
-    static GameInit Start(string portal, bool storyPreviewMode, Func<bool> done)
+    static GameInit Start(string portal, bool storyPreviewMode, Func<bool> done, string suitsEntry = "Test/TestSuits.bytes")
     {
         WindowsTests.ClearScene();
         AssetManager.ShutDown();
@@ -90,7 +92,7 @@ public class StartTests : IDisposable
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA_PATH", Path.Combine(Root, "data"));
         Environment.SetEnvironmentVariable("GAME_PORTAL_URL", portal);
         AssetsTests.Bundle(Path.Combine(Root, "app", "unity", "lua", "lua.unity3d"),
-            AssetsTests.Entry("lua/Lua", "Main.bytes", MainLua), AssetsTests.Entry("lua/Lua", "Test/TestSuits.bytes", "suites = 'ran'"));
+            AssetsTests.Entry("lua/Lua", "Main.bytes", MainLua), AssetsTests.Entry("lua/Lua", suitsEntry, "suites = suites and error('suite failed') or 'ran'"));
         Camera cam = new GameObject("Camera").AddComponent<Camera>();
         cam.transform.parent = new GameObject("UI Root").AddComponent<UIRoot>().transform;
         cam.orthographic = true;
@@ -130,12 +132,14 @@ public class StartTests : IDisposable
         return win.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    // What the game writes to the console (Debug.Log, the game server's requests) while the action runs.
+    // What the game writes to the console (Debug.Log and LogError, the game server's requests) while the action runs.
     static string Console(Action action)
     {
         TextWriter console = System.Console.Out;
+        TextWriter errors = System.Console.Error;
         var written = new StringWriter();
         System.Console.SetOut(written);
+        System.Console.SetError(written);
         try
         {
             action();
@@ -143,6 +147,7 @@ public class StartTests : IDisposable
         finally
         {
             System.Console.SetOut(console);
+            System.Console.SetError(errors);
         }
         return written.ToString();
     }
@@ -193,7 +198,7 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void WithTheServerDownTheNetworkDialogComesUpAndItsButtonGoesOnToMainOnceTheServerIsUp()
+    public void WithTheServerDownOrNoNetworkTheNetworkDialogComesUpAndItsButtonGoesOnToMainOnceBothAreUp()
     {
         Environment.SetEnvironmentVariable("GAME_WWW_HOSTS", "status.example=" + new Uri(Server()).Authority);
         int port = FreePort();
@@ -203,6 +208,12 @@ public class StartTests : IDisposable
 
         Config(Path.Combine(Root, "later"), url, NativeUtils.BundleVersion());
         Serve(Path.Combine(Root, "later"), port);
+        Environment.SetEnvironmentVariable("GAME_NETWORK_REACHABILITY", "NotReachable");
+        BasicTipWindow first = Dialog();
+        NguiTests.Click(640f, 220f);
+        AssetsTests.Run(() => Dialog() != null && Dialog() != first);
+        Assert.Equal(0, SDKUtilsWrap.GetNetWorkType());
+        Environment.SetEnvironmentVariable("GAME_NETWORK_REACHABILITY", null);
         NguiTests.Click(640f, 220f);
         AssetsTests.Run(() => AppMain.LuaServer != null);
         Assert.Equal(true, AppMain.LuaServer.luaState["started"]);
@@ -275,7 +286,7 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void RunLuaTestSuitsRunsTestSuitsFromTheLuaBundleOnce()
+    public void RunLuaTestSuitsRunsTestSuitsFromTheLuaBundleOnceAndLogsASuiteThatFailsOrIsMissingOnce()
     {
         LuaState lua = BootLua();
         RunLuaTestSuits suits = AppMain.Instance.AppHolder.gameObject.AddComponent<RunLuaTestSuits>();
@@ -283,6 +294,18 @@ public class StartTests : IDisposable
         PlayerLoop.Step();
         Assert.Equal("ran", lua["suites"]);
         Assert.True(suits == null);
+
+        // Run again the suite fails (suites is set); then a Lua bundle without one. Each is logged once and goes.
+        string log = Console(() =>
+        {
+            suits = AppMain.Instance.AppHolder.gameObject.AddComponent<RunLuaTestSuits>();
+            AssetsTests.Run(() => suits == null);
+            Start(Server(), false, () => AppMain.LuaServer != null, "Test/Other.bytes");
+            suits = AppMain.Instance.AppHolder.gameObject.AddComponent<RunLuaTestSuits>();
+            AssetsTests.Run(() => suits == null);
+        });
+        Assert.Single(Regex.Matches(log, "suite failed"));
+        Assert.Single(Regex.Matches(log, "cannot find lua file Test/TestSuits"));
     }
 
     [Fact]

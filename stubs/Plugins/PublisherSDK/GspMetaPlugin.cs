@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Net.NetworkInformation;
+using UnityEngine;
 
 public static class GspMetaPlugin
 {
@@ -86,7 +87,7 @@ public static class GspMetaPlugin
 
     public static int getNetWorkType()
     {
-        return NetworkInterface.GetIsNetworkAvailable() ? 1 : 0;
+        return Application.internetReachability != NetworkReachability.NotReachable && NetworkInterface.GetIsNetworkAvailable() ? 1 : 0;
     }
 
     public static int getBattery()
