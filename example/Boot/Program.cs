@@ -1,5 +1,5 @@
 // The start: does the Unity player's part. It builds the boot scene, runs frames until Application.Quit or the frame limit,
-// and is the device: each line on standard input is an event (click x y | touch x y | key <KeyCode> | pause | resume | quit | screen).
+// and is the device: each line on standard input is an event (click x y | touch x y | drag x1 y1 x2 y2 | key <KeyCode> | pause | resume | quit | screen).
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -121,6 +121,19 @@ static class Program
                 Input.FeedTouch(0, touch, TouchPhase.Began);
                 PlayerLoop.Step(1f / 60f);
                 Input.FeedTouch(0, touch, TouchPhase.Ended);
+                break;
+            case "drag":
+                // A finger goes down at the first point, moves to the second over 10 frames and lifts there.
+                Vector2 from = new Vector2(float.Parse(e[1]), float.Parse(e[2]));
+                Vector2 to = new Vector2(float.Parse(e[3]), float.Parse(e[4]));
+                Input.FeedTouch(0, from, TouchPhase.Began);
+                for (int i = 1; i <= 10; i++)
+                {
+                    PlayerLoop.Step(1f / 60f);
+                    Input.FeedTouch(0, from + (to - from) * (i / 10f), TouchPhase.Moved);
+                }
+                PlayerLoop.Step(1f / 60f);
+                Input.FeedTouch(0, to, TouchPhase.Ended);
                 break;
             case "key":
                 Input.FeedKey(Enum.Parse<KeyCode>(e[1], true));

@@ -170,8 +170,7 @@ public class ListsTests : IDisposable
         NguiTests.Click(640f, 160f);
         shown(1);
 
-        WindowsTests.Mouse(640f, 460f, true);
-        WindowsTests.Mouse(540f, 460f, false);
+        WindowsTests.Drag(640f, 460f, 540f, 460f);
         shown(0);
 
         NguiTests.Click(1140f, 360f);
@@ -319,10 +318,7 @@ public class ListsTests : IDisposable
         CentreOn(list, items[3]);
         Assert.Equal(3, Focused(list));
 
-        WindowsTests.Mouse(640f, 360f, true);
-        WindowsTests.Mouse(600f, 360f, true);
-        WindowsTests.Mouse(440f, 360f, true);
-        WindowsTests.Mouse(440f, 360f, false);
+        WindowsTests.Drag(640f, 360f, 440f, 360f);
         Frames(60);
         Assert.Equal(5, list.CurrentCenterItem.ItemId);
         Assert.Equal(5.0, lua.doString("return centred[#centred]"));

@@ -543,16 +543,14 @@ public class TweensTests : IDisposable
         GameObject ok = windows.Control("ok");
         ok.AddComponent<EX_DragDropItem>().DataKey = "apple";
         Lua(@"Bin = { SetGameObject = function() end, SetBehaviour = function() end }
-            function Bin:OnDragDropEnd(go, key) table.insert(log, go.name .. ' ' .. key) return false end
-            UIControlWrap.SetPositionScalar(wnd, title, -300, 0, 0)
+            function Bin:OnDragDropEnd(go, key) table.insert(log, go.name .. ' ' .. key .. ' ' .. go.transform.localPosition.x) return false end
+            UIControlWrap.SetPositionScalar(wnd, title, -500, 0, 0)
             UIControlWrap.BindLuaBehavour(wnd, title, Bin, 'Bin')");
         windows.Control("title").AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
-        WindowsTests.Mouse(640f, 360f, true);
-        WindowsTests.Mouse(540f, 360f, true);
-        WindowsTests.Mouse(340f, 360f, true);
-        Assert.Equal(-300f, ok.transform.localPosition.x, 3);
-        WindowsTests.Mouse(340f, 360f, false);
-        Assert.Equal("BtnOK apple", Log());
+        ok.transform.parent.gameObject.AddComponent<UIGrid>();
+        WindowsTests.Drag(640f, 360f, 140f, 360f);
+        Assert.Equal("BtnOK apple -500", Log());
         Assert.Equal("Buttons", ok.transform.parent.name);
+        Assert.Equal(0f, ok.transform.localPosition.x, 3);
     }
 }

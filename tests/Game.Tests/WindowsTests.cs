@@ -117,6 +117,22 @@ public class WindowsTests : IDisposable
         PlayerLoop.Step();
     }
 
+    // A finger drags as example/Boot's drag event does: down at the first point, moved to the second over 10 frames, lifted there.
+    internal static void Drag(float x1, float y1, float x2, float y2)
+    {
+        Vector2 from = new Vector2(x1, y1);
+        Vector2 to = new Vector2(x2, y2);
+        Input.FeedTouch(0, from, TouchPhase.Began);
+        for (int i = 1; i <= 10; i++)
+        {
+            PlayerLoop.Step();
+            Input.FeedTouch(0, from + (to - from) * (i / 10f), TouchPhase.Moved);
+        }
+        PlayerLoop.Step();
+        Input.FeedTouch(0, to, TouchPhase.Ended);
+        PlayerLoop.Step();
+    }
+
     [Fact]
     public void AWindowFromABundleIsShownHiddenShownAgainAndClosedWithItsLuaCallbacks()
     {
@@ -200,12 +216,12 @@ public class WindowsTests : IDisposable
         Mouse(600f, 350f, false);
         Mouse(600f, 350f, true);
         Mouse(600f, 350f, false);
-        Mouse(680f, 360f, true);
-        Mouse(580f, 360f, true);
-        Mouse(580f, 360f, false);
+        Drag(680f, 360f, 580f, 360f);
         Mouse(100f, 100f, false);
-        Assert.Equal("hover true 600,press true 600,press false 600,click 600 350,press true 680,dragover 580 360,drag -100,press false 580,left,hover false 100",
+        Assert.Equal("hover true 600,press true 600,press false 600,click 600 350,press true 680,drag -10,drag -10,drag -10,drag -10,drag -10,dragover 580 360,drag -10,press false 580,left,hover false 100",
             Lua("return table.concat(log, ',')"));
+        Drag(600f, 360f, 700f, 360f);
+        Assert.Equal("right", Lua("return log[#log]"));
     }
 
     [Fact]
