@@ -24,8 +24,9 @@ static class Program
         BuildScene();
         for (int frame = 0; frame < limit && !PlayerLoop.quitRequested; frame++)
         {
+            // One event a frame, so that a touch's end is seen before the next touch begins.
             string line;
-            while (events.TryDequeue(out line))
+            if (events.TryDequeue(out line))
             {
                 Feed(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
             }
