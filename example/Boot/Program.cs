@@ -103,7 +103,7 @@ static class Program
         }
     }
 
-    static void Feed(string[] e)
+    internal static void Feed(string[] e)
     {
         if (e.Length == 0)
         {

@@ -117,19 +117,10 @@ public class WindowsTests : IDisposable
         PlayerLoop.Step();
     }
 
-    // A finger drags as example/Boot's drag event does: down at the first point, moved to the second over 10 frames, lifted there.
+    // A finger drags through example/Boot's drag event: down at the first point, moved to the second over 10 frames, lifted there.
     internal static void Drag(float x1, float y1, float x2, float y2)
     {
-        Vector2 from = new Vector2(x1, y1);
-        Vector2 to = new Vector2(x2, y2);
-        Input.FeedTouch(0, from, TouchPhase.Began);
-        for (int i = 1; i <= 10; i++)
-        {
-            PlayerLoop.Step();
-            Input.FeedTouch(0, from + (to - from) * (i / 10f), TouchPhase.Moved);
-        }
-        PlayerLoop.Step();
-        Input.FeedTouch(0, to, TouchPhase.Ended);
+        Program.Feed(new[] { "drag", x1.ToString(), y1.ToString(), x2.ToString(), y2.ToString() });
         PlayerLoop.Step();
     }
 
