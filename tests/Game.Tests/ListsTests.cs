@@ -171,10 +171,12 @@ public class ListsTests : IDisposable
         shown(1);
 
         WindowsTests.Drag(640f, 460f, 540f, 460f);
-        shown(0);
+        shown(2);
+        WindowsTests.Drag(540f, 460f, 640f, 460f);
+        shown(1);
 
         NguiTests.Click(1140f, 360f);
-        shown(1);
+        shown(2);
     }
 
     [Fact]
@@ -244,12 +246,12 @@ public class ListsTests : IDisposable
 
     // A list: a 600x200 clipped scroll view ("View") moving horizontally or vertically, run by the EX kind with its fields, with a guide
     // ("Guide") below; inactive templates: a 200x100 item with a label by key, a grid sorted along x, a wrap content and a guide dot.
-    static GKUIScrollView MakeList(string kind, string fields, string movement = "Horizontal", string viewChildren = "")
+    static GKUIScrollView MakeList(string kind, string fields, string movement = "Horizontal", string viewChildren = "", string paging = "true")
     {
         GameObject go = Make(@"{ ""name"": ""List"", ""children"": [
             { ""name"": ""View"", ""components"": [ { ""type"": ""UIPanel"", ""mClipping"": ""SoftClip"", ""mClipRange"": [ 0, 0, 600, 200 ] },
                 { ""type"": ""UIScrollView"", ""movement"": """ + movement + @""" },
-                { ""type"": """ + kind + @""", ""mScrollViewItemPrefab"": { ""ref"": ""Templates/Item"" }, ""pageGuide"": { ""ref"": ""Guide"" }, ""IsPaging"": true" + fields + @" },
+                { ""type"": """ + kind + @""", ""mScrollViewItemPrefab"": { ""ref"": ""Templates/Item"" }, ""pageGuide"": { ""ref"": ""Guide"" }, ""IsPaging"": " + paging + fields + @" },
                 { ""type"": ""GameKit.GKUIScrollView"", ""mScrollView"": { ""ref"": ""View"" }, ""mEx_scrollView"": { ""ref"": ""View"" } } ], ""children"": [ " + viewChildren + @" ] },
             { ""name"": ""Guide"", ""components"": [ { ""type"": ""Transform"", ""localPosition"": [ 0, -150, 0 ] },
                 { ""type"": ""PageGuide"", ""guidePointPrefab"": { ""ref"": ""Templates/Point"" } } ] },
@@ -333,6 +335,16 @@ public class ListsTests : IDisposable
         Frames(60);
         Assert.Equal(new[] { 1, 2, 4, 5 }, list.Items.ConvertAll(i => i.ItemId));
         Assert.Equal(new[] { 0f, 210f, 420f, 630f }, list.Items.ConvertAll(i => i.transform.localPosition.x));
+
+        Object.Destroy(list.transform.parent.gameObject);
+        GKUIScrollView plain = MakeList("EX_ScrollViewNormal", @", ""GridPrefab"": { ""ref"": ""Templates/Grid"" }", paging: "false");
+        Fill(plain, 5);
+        Object.Destroy(plain.RemoveItem(3).gameObject);
+        Frames(60);
+        WindowsTests.Drag(640f, 360f, 240f, 360f);
+        Frames(60);
+        // Sprung back past the right end, the last item's right edge is the view's right edge.
+        Assert.Equal(plain.GetComponent<UIPanel>().clipOffset.x + 300f, plain.transform.InverseTransformPoint(plain.Items[3].transform.position).x + 100f, 3);
     }
 
     [Fact]

@@ -544,12 +544,12 @@ public class TweensTests : IDisposable
         ok.AddComponent<EX_DragDropItem>().DataKey = "apple";
         Lua(@"Bin = { SetGameObject = function() end, SetBehaviour = function() end }
             function Bin:OnDragDropEnd(go, key) table.insert(log, go.name .. ' ' .. key .. ' ' .. go.transform.localPosition.x) return false end
-            UIControlWrap.SetPositionScalar(wnd, title, -500, 0, 0)
+            UIControlWrap.SetPositionScalar(wnd, title, -200, 0, 0)
             UIControlWrap.BindLuaBehavour(wnd, title, Bin, 'Bin')");
         windows.Control("title").AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
         ok.transform.parent.gameObject.AddComponent<UIGrid>();
-        WindowsTests.Drag(640f, 360f, 140f, 360f);
-        Assert.Equal("BtnOK apple -500", Log());
+        WindowsTests.Drag(640f, 360f, 440f, 360f);
+        Assert.Equal("BtnOK apple -200", Log());
         Assert.Equal("Buttons", ok.transform.parent.name);
         Assert.Equal(0f, ok.transform.localPosition.x, 3);
     }

@@ -209,7 +209,7 @@ public class WindowsTests : IDisposable
         Mouse(600f, 350f, false);
         Drag(680f, 360f, 580f, 360f);
         Mouse(100f, 100f, false);
-        Assert.Equal("hover true 600,press true 600,press false 600,click 600 350,press true 680,drag -10,drag -10,drag -10,drag -10,drag -10,dragover 580 360,drag -10,press false 580,left,hover false 100",
+        Assert.Equal("hover true 600,press true 600,press false 600,click 600 350,press true 680,drag -50,drag -10,drag -10,drag -10,drag -10,dragover 580 360,drag -10,press false 580,left,hover false 100",
             Lua("return table.concat(log, ',')"));
         Drag(600f, 360f, 700f, 360f);
         Assert.Equal("right", Lua("return log[#log]"));

@@ -41,11 +41,11 @@ public class GKTabManager : MonoBehaviour {
 		foreach ( GameObject content in TabContentList ) {
 			var swipeEventListener = content.GetComponent< SwipeEventListener >();
 			swipeEventListener.AddHorizontalEvent( delegate() {
-				// 往右滑
-				Prev();
-			}, delegate() {
 				// 往左滑
 				Next();
+			}, delegate() {
+				// 往右滑
+				Prev();
 			} );
 		}
 

@@ -145,6 +145,8 @@ public class UICamera : MonoBehaviour
             {
                 t.dragStarted = true;
                 Notify(t.pressed, "OnDragStart", null);
+                // The first drag carries the whole movement so far, so what is dragged stays under the touch.
+                t.delta = t.totalDelta;
             }
             if (t.dragStarted)
             {

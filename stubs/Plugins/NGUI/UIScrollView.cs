@@ -330,13 +330,14 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    // A press on the contents (through UIDragScrollView) starts a drag; the release ends it, springing back within bounds.
+    // A press on the contents (through UIDragScrollView) measures them again and starts a drag; the release ends it, springing back within bounds.
     public void Press(bool pressed)
     {
         if (pressed)
         {
             mPressed = true;
             mDragStarted = false;
+            InvalidateBounds();
             DisableSpring();
             return;
         }
