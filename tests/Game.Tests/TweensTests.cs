@@ -290,6 +290,19 @@ public class TweensTests : IDisposable
     }
 
     [Fact]
+    public void ACaptionTooLongForItsLabelStillWritesItsOwnText()
+    {
+        OpenWindow();
+        UILabel label = windows.Control("title").GetComponent<UILabel>();
+        label.width = 40;
+        label.height = label.fontSize;
+        Lua(@"caption = UILabelWrap.AddLabelEffectOneByOne(wnd, title)
+            caption:Initialize('Hey there', done('start'), done('update'), done('end'), 0.1)
+            caption:ShowAll()");
+        Assert.Equal("Hey there", label.text);
+    }
+
+    [Fact]
     public void ItweenMovesControlsFromLuaAndPutsThemOffScreen()
     {
         OpenWindow();
@@ -361,6 +374,26 @@ public class TweensTests : IDisposable
         top.GetComponent<SlideInFunction>().In(SlideInFunction.TweenType.SlideInFromTop, null);
         PlayerLoop.Step(0.15f);
         Assert.Equal(new Vector3(0f, 350f, 0f), top.transform.localPosition);
+    }
+
+    [Fact]
+    public void SlideInAfterOutComesBackIntoPlace()
+    {
+        GameObject panel = Instantiate(@"{ ""name"": ""Panel"", ""components"": [ { ""type"": ""SlideInFunction"" } ] }");
+        panel.transform.localPosition = new Vector3(10f, 20f, 0f);
+        SlideInFunction slide = panel.GetComponent<SlideInFunction>();
+        slide.In(SlideInFunction.TweenType.SlideInFromLeft, null);
+        Frames(0.35f);
+        slide.Out(null);
+        Frames(0.35f);
+        Assert.Equal(new Vector3(-700f, 0f, 0f), panel.transform.localPosition);
+        bool came = false;
+        slide.In(SlideInFunction.TweenType.SlideInFromRight, () => came = true);
+        PlayerLoop.Step(0.15f);
+        Assert.Equal(new Vector3(355f, 10f, 0f), panel.transform.localPosition);
+        Frames(0.2f);
+        Assert.Equal(new Vector3(10f, 20f, 0f), panel.transform.localPosition);
+        Assert.True(came);
     }
 
     [Fact]

@@ -7,6 +7,8 @@ public class SlideInFunction : MonoBehaviour
     private static readonly float interval = 0.3f; 
 
     private TweenType TweenTypeValue= TweenType.SlideInFromBottom;
+    private Vector3 shownPosition;  // where In slid it to; In after Out goes back there
+    private bool slidOut;
 
     public enum TweenType{
         SlideInFromLeft = 0,
@@ -75,12 +77,15 @@ public class SlideInFunction : MonoBehaviour
     }
 
     private void ShowWithSlideInTween(Vector3 from){
-        var originalPosition = this.gameObject.transform.localPosition; 
+        var originalPosition = slidOut ? shownPosition : this.gameObject.transform.localPosition; 
+        shownPosition = originalPosition;
+        slidOut = false;
         this.gameObject.transform.localPosition = from; 
         TweenXYZ.Add(this.gameObject, interval, originalPosition); 
     }
 
     private void CloseWithSlideInTween(Vector3 to){
+        slidOut = true;
         TweenXYZ.Add(this.gameObject, interval, to); 
     }
 

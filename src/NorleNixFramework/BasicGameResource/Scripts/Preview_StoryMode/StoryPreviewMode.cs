@@ -15,6 +15,7 @@ public class StoryPreviewMode : MonoBehaviour
     private TcpClient client;
     private NetworkStream stream;
     private TcpListener server;
+    private readonly object clientLock = new object();          // client と stream はリスナーのスレッドとコルーチンで共有
 
     SLua.LuaFunction _cmdExecuter;
     SLua.LuaTable _LuaAppObject;
@@ -41,6 +42,12 @@ public class StoryPreviewMode : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        quit_signal = true;
+        if (server != null) server.Stop();
+    }
+
     public void SetCommandExecuter(SLua.LuaFunction func, SLua.LuaTable luaAppObject)
     {
         _cmdExecuter= func;
@@ -55,7 +62,7 @@ public class StoryPreviewMode : MonoBehaviour
         {
             //「13000」ポートでサーバー側の始点を作る
             int port = 13000;
-            IPAddress localIPAdd = IPAddress.Any;
+            IPAddress localIPAdd = IPAddress.Loopback;
 
             server = new TcpListener(localIPAdd, port);
             server.Start(); //始点を開始
@@ -66,10 +73,13 @@ public class StoryPreviewMode : MonoBehaviour
                 TcpClient tempClient = server.AcceptTcpClient();
                 Debug.Log("Connected!");//接続成功
 
-                if (client != null) client.Close();
-                client = tempClient;
+                lock (clientLock)
+                {
+                    if (client != null) client.Close();
+                    client = tempClient;
 
-                stream = client.GetStream();//通信を開始 
+                    stream = client.GetStream();//通信を開始 
+                }
             }
         }
         catch (SocketException e)
@@ -104,19 +114,22 @@ public class StoryPreviewMode : MonoBehaviour
 
         for(;;)
         {
-            while(stream == null || !stream.DataAvailable) { yield return 0; }
-
             int bitelength, i;
-            //接続したクライアントから、データを受け取る
-            i = bitelength = stream.Read(bytes, 0, bytes.Length);
-
-            if (bitelength == 0)
+            lock (clientLock)
             {
-                Debug.LogError("quit");
-                client.Close();
-                client = null;
-                yield break;
+                //接続したクライアントから、データを受け取る（データがなければ -1）
+                i = bitelength = stream != null && stream.DataAvailable ? stream.Read(bytes, 0, bytes.Length) : -1;
+
+                if (bitelength == 0)
+                {
+                    Debug.LogError("quit");
+                    client.Close();
+                    client = null;
+                    stream = null;
+                    byteCount = 0;
+                }
             }
+            if (bitelength <= 0) { yield return 0; continue; }
 
             Debug.Log("Received: " + i);
             int j = 0; 
@@ -132,8 +145,11 @@ public class StoryPreviewMode : MonoBehaviour
                     {
                         Debug.Log("quit signal caught");
                         Debug.LogError("quit");
-                        client.Close();
-                        client = null;
+                        lock (clientLock)
+                        {
+                            client.Close();
+                            client = null;
+                        }
                         server.Stop();
                         yield break;
                     }

@@ -134,7 +134,7 @@ public class CaptionLabelFunction : MonoBehaviour
         string result = string.Empty;
         if (!label.Wrap(text, out result))
         {
-            result = label.text;
+            result = text;
         }
 
         if (result.Equals(text))

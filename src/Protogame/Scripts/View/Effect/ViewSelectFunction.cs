@@ -9,7 +9,7 @@ public class ViewSelectFunction : MonoBehaviour
 
     private void Start()
     {
-        ChangeSelected(false);
+        ChangeSelected(selected);
     }
 
     public bool IsSelected
