@@ -23,6 +23,19 @@ public class ToolsTests
         ArrayPool.ReAllocVector3List(ref other, 5);
         Assert.NotSame(first, other);
         Assert.Equal(8, other.Length);
+
+        // Across the small pools' largest size (260) and back, the array takes the new pool's size.
+        ArrayPool.ReAllocVector3List(ref other, 300);
+        Assert.Equal(384, other.Length);
+        ArrayPool.ReAllocVector3List(ref other, 5);
+        Assert.Equal(8, other.Length);
+        Color32[] colors = null;
+        Vector2[] uvs = null;
+        ArrayPool.ReAllocColor32List(ref colors, 4);
+        ArrayPool.ReAllocColor32List(ref colors, 300);
+        ArrayPool.ReAllocVector2List(ref uvs, 300);
+        ArrayPool.ReAllocVector2List(ref uvs, 4);
+        Assert.Equal(new[] { 384, 4 }, new[] { colors.Length, uvs.Length });
     }
 
     public class Registry : SingletonGameObject<Registry>

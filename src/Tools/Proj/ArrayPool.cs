@@ -56,7 +56,7 @@ public class ArrayPool
             int slotIndex = (len - 1) / _Step;
             //长度初始值
             int eigen = (slotIndex + 1) * _Step;
-            if (len > _Max)
+            if (len > _Max || len < 1)
             {
                 return new T[len];
             }
@@ -77,7 +77,7 @@ public class ArrayPool
 
         public void Free(T[] item)
         {
-            if (item.Length > _Max)
+            if (item.Length > _Max || item.Length < 1)
             {
                 return;
             }
@@ -356,7 +356,9 @@ public class ArrayPool
             }
             else
             {
-                Debug.LogError("ArrayPool.ReAllocMergedIndexList wrong int[]");
+                FreeColor32List(item);
+                item = null;
+                ReAllocColor32List(ref item, len);
             }
         }
         else if (len > _Color32SmallList.maxVal)
@@ -402,7 +404,9 @@ public class ArrayPool
             }
             else
             {
-                Debug.LogError("ArrayPool.ReAllocMergedIndexList wrong int[]");
+                FreeVector3List(item);
+                item = null;
+                ReAllocVector3List(ref item, len);
             }
         }
         else if (len > _Vector3SmallList.maxVal)
@@ -449,7 +453,9 @@ public class ArrayPool
             }
             else
             {
-                Debug.LogError("ArrayPool.ReAllocMergedIndexList wrong int[]");
+                FreeVector2List(item);
+                item = null;
+                ReAllocVector2List(ref item, len);
             }
         }
         else if (len > _Vector2SmallList.maxVal)
