@@ -240,8 +240,10 @@ public class StartTests : IDisposable
         Assert.Equal(new object[] { false, true, true }, lua.doString(Playing));
         lua.doString("AudioManager.StopByKey('voice') AudioManager.PausLayer(AudioLayerType.BGM)");
         Assert.Equal(new object[] { false, false, false }, lua.doString(Playing));
-        lua.doString("AudioManager.ResumeLayer(AudioLayerType.BGM)");
+        // A sound played on the paused layer takes a free source, not the paused one, which resumes with its own clip.
+        lua.doString("AudioManager.PlayOnce('jingle', snd, 'se01', AudioLayerType.BGM, false, 1, 0) AudioManager.ResumeLayer(AudioLayerType.BGM)");
         Assert.Equal(new object[] { false, false, true }, lua.doString(Playing));
+        Assert.Equal("bgm01", bgm.clip.name);
         lua.doString("AudioManager.StopByLayer(AudioLayerType.BGM)");
         Assert.True(bgm.isPlaying);
         AssetsTests.Run(() => !bgm.isPlaying);

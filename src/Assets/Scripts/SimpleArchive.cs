@@ -22,7 +22,7 @@ public class SimpleArchive
         {
             if (!Util.CreateDirectory(targetRootDirPath))
             {
-                return retList;
+                return null;
             }
             if (!targetRootDirPath.EndsWith("/"))
             {
@@ -56,7 +56,7 @@ public class SimpleArchive
                         }
                         if (!Util.CreateDirectory(targetRootDirPath + item.fileName))
                         {
-                            return retList;
+                            return null;
                         }
                     }
                     else
@@ -73,7 +73,7 @@ public class SimpleArchive
 
                             if (!Util.WriteAllBytesToFile(targetRootDirPath + item.fileName, arrayByteData))
                             {
-                                return retList;
+                                return null;
                             }
                         }
                     }
@@ -83,6 +83,7 @@ public class SimpleArchive
         catch (System.Exception e)
         {
             Debug.LogError(e.Message);
+            retList = null;
         }
 
         return retList;

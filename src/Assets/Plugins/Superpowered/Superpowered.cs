@@ -163,7 +163,7 @@ public class Superpowered
 		_LoadingArchiveEntries = SimpleArchive.UnArchive(_ArchiveDirName, oggArchiveData, needSave);
 		_LoadingEntryIndex = 0;
 
-		if (needSave)
+		if (needSave && _LoadingArchiveEntries != null)
 		{
 			try {
 				File.WriteAllText(attrFile, fileSize.ToString());

@@ -370,7 +370,7 @@ public class AudioManager
                 var changeVolume = audioSource.gameObject.GetComponent<CallBackPerInterval>();
                 if (changeVolume != null && changeVolume.Key == fadeOutCallbackKey)
                 {
-                    return false;
+                    continue;
                 }
                 else
                 {
@@ -392,7 +392,7 @@ public class AudioManager
                 var changeVolume = audioSource2.gameObject.GetComponent<CallBackPerInterval>();
                 if (changeVolume != null && changeVolume.Key == fadeOutCallbackKey)
                 {
-                    return false;
+                    continue;
                 }
                 else
                 {
@@ -415,7 +415,7 @@ public class AudioManager
                 var changeVolume = audioSource2.gameObject.GetComponent<CallBackPerInterval>();
                 if(changeVolume != null && changeVolume.Key == fadeOutCallbackKey)
                 {
-                    return false;
+                    continue;
                 }else
                 {
                     return true;
@@ -592,15 +592,16 @@ public class AudioManager
     }
 
     /// <summary>
-    /// 获取到每次调用时，第一个不在播放声音的AudioSource实例
+    /// 获取到每次调用时，第一个不在播放也未暂停声音的AudioSource实例
     /// </summary>
     [DoNotToLua]
     private AudioSource GetFreeAudioSource(AudioLayerType audioLayer)
     {
         List<AudioSource> audioSources = audioSourcesMap[audioLayer];
+        List<AudioSource> pausedSources = GetPauseAudioList(audioLayer, false);
         foreach (AudioSource audioSource in audioSources)
         {
-            if (!audioSource.isPlaying)
+            if (!audioSource.isPlaying && (pausedSources == null || !pausedSources.Contains(audioSource)))
             {
                 return audioSource;
             }
