@@ -56,6 +56,19 @@ namespace UnityEngine
             Debug.Log("Application.OpenURL: " + url);
         }
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        // The engine hands what is logged to this event; here, the exceptions: those Debug.LogException logs, so those a script throws in a frame callback or coroutine.
+        public static event LogCallback logMessageReceived;
+
+        internal static void CallLogCallback(string condition, string stackTrace, LogType type)
+        {
+            if (logMessageReceived != null)
+            {
+                logMessageReceived(condition, stackTrace, type);
+            }
+        }
+
         static string Setting(string name, string fallback)
         {
             return Environment.GetEnvironmentVariable(name) ?? fallback;

@@ -1,4 +1,4 @@
-// UnityEngine stand-in: Debug writes to the console.
+// UnityEngine stand-in: Debug writes to the console; an exception also goes to Application.logMessageReceived.
 using System;
 
 namespace UnityEngine
@@ -28,6 +28,16 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Console.Error.WriteLine("Exception: " + exception);
+            Application.CallLogCallback(exception.GetType().Name + ": " + exception.Message, exception.StackTrace, LogType.Exception);
         }
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception,
     }
 }

@@ -29,7 +29,7 @@ public class StartTests : IDisposable
     }
 
     const string MainLua = @"function Get_LuaApp() return { Start = function(self) started = true bgm = AudioManager.GetVolume(AudioLayerType.BGM) end,
-        Update = function(self) frames = (frames or 0) + 1 end, RunPreviewCommand = function(self, cmd) command = cmd end } end";
+        Update = function(self) frames = (frames or 0) + 1 if fail then error(fail) end end, RunPreviewCommand = function(self, cmd) command = cmd end } end";
 
     static int FreePort()
     {
@@ -56,12 +56,12 @@ public class StartTests : IDisposable
         return "http://127.0.0.1:" + port + "/";
     }
 
-    // app_info.jsp with the given client version (its resource URL written with '|' for ':' as the real one), and an empty version list.
+    // app_info.jsp with the given client version (its resource URL written with '|' for ':' as the real one), error tracking on and an empty version list.
     static void Config(string dir, string url, string version)
     {
         Directory.CreateDirectory(dir);
         File.WriteAllText(Path.Combine(dir, "app_info.jsp"), "{\"static\":\"" + url.Replace(":", "|") + "\",\"server\":\"" + url +
-            "\",\"resource\":\"1\",\"version\":\"" + version + "\",\"apk_url\":\"" + url + "game.apk\"}");
+            "\",\"resource\":\"1\",\"version\":\"" + version + "\",\"apk_url\":\"" + url + "game.apk\",\"error_tracker\":\"true\"}");
         File.WriteAllText(Path.Combine(dir, "version.Android.1.txt"), "");
     }
 
@@ -159,6 +159,9 @@ public class StartTests : IDisposable
         LuaState lua = AppMain.LuaServer.luaState;
         Assert.Equal(true, lua["started"]);
         Assert.Equal((double)AudioManager.GetVolume(AudioLayerType.BGM), lua["bgm"]);
+        lua.doString("fail = 'boom'");
+        Assert.Contains("GspTracker UserTrack: exception, LuaException: Main:2: boom", Console(() => PlayerLoop.Step()));
+        lua.doString("fail = nil");
         lua.doString("AppMain.Instance:SetPauseCallback(function(paused) pausedState = paused end)");
         PlayerLoop.Send("OnApplicationPause", true);
         Assert.Equal(true, lua["pausedState"]);

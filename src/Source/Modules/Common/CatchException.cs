@@ -10,11 +10,13 @@ public class CatchException : MonoBehaviour
     void Awake()
     {
         AppDomain.CurrentDomain.UnhandledException += OnUnhandledException;
+        Application.logMessageReceived += OnLogMessageReceived;
     }
 
     void OnDestroy()
     {
         AppDomain.CurrentDomain.UnhandledException -= OnUnhandledException;
+        Application.logMessageReceived -= OnLogMessageReceived;
     }
 
     public void SetSendErrorStatus(bool send)
@@ -27,6 +29,15 @@ public class CatchException : MonoBehaviour
         if (_SendError)
         {
             GspTracker.UserTrack_101("exception", e.ExceptionObject.GetType().Name, new Hashtable { { "stack", e.ExceptionObject.ToString() } });
+        }
+    }
+
+    // What a script throws in a frame callback or coroutine the engine catches and logs; it reaches the tracker from the log.
+    void OnLogMessageReceived(string condition, string stackTrace, LogType type)
+    {
+        if (_SendError && type == LogType.Exception)
+        {
+            GspTracker.UserTrack_101("exception", condition, new Hashtable { { "stack", stackTrace } });
         }
     }
 }
