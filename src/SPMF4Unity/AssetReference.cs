@@ -922,7 +922,7 @@ public class AssetReference
             }
             int _LoadAssetTipHandle = -1;
             int retryCount = 0;
-            while (isOvertime || (assetRef.www != null && !string.IsNullOrEmpty(assetRef.www.error) && retryCount < 2))
+            while ((isOvertime || (assetRef.www != null && !string.IsNullOrEmpty(assetRef.www.error))) && retryCount < 2)
             {
                 if (assetRef.www != null)
                 {
@@ -1022,7 +1022,7 @@ public class AssetReference
                     }
                 }
             }
-            assetRef.OnLoaded(assetRef.www == null || string.IsNullOrEmpty(assetRef.www.error));
+            assetRef.OnLoaded(!isOvertime && (assetRef.www == null || string.IsNullOrEmpty(assetRef.www.error)));
         }
 
         assetRef.IncAsyncPrecachingCount();

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         readonly string className;
 
@@ -20,6 +20,10 @@ namespace UnityEngine
                 throw new Exception("AndroidJavaClass: no field " + fieldName + " of " + className + " on this device");
             }
             return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

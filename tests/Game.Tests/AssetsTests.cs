@@ -26,7 +26,7 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
             probe.Stop();
             Directory.CreateDirectory(ServerDir);
             File.WriteAllText(Path.Combine(ServerDir, "app_info.jsp"), "{\"static\":\"" + url + "\",\"server\":\"" + url + "\",\"resource\":\"7\",\"version\":\"" + NativeUtils.BundleVersion() + "\",\"apk_url\":\"\"}");
-            File.WriteAllText(Path.Combine(ServerDir, "version.Android.7.txt"), "remote/pack 3\nmissing/pack 2\n");
+            File.WriteAllText(Path.Combine(ServerDir, "version.Android.7.txt"), "remote/pack 3\nmissing/pack 2\nslow/pack 1\n");
             string[] serverArgs = { ServerDir, new Uri(url).Port.ToString() };
             new Thread(() => GameServer.Program.Main(serverArgs)) { IsBackground = true }.Start();
             Environment.SetEnvironmentVariable("GAME_STREAMING_ASSETS_PATH", Path.Combine(Root, "app"));
@@ -152,6 +152,28 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
     }
 
     [Fact]
+    public void ABundleWhoseServerNeverAnswersEndsInTheTimeoutDialogWhoseIgnoreCachesNothing()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        string served = AssetManager.resServerUrl;
+        AssetManager.resServerUrl = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+        AssetReference pack = null;
+        AssetManager.AsyncLoadAssetBundle("slow/pack", r => pack = r);
+        AssetManager.resServerUrl = served;
+        for (int i = 0; i < 50 && !BasicTipWindow.hasAnyOpenDialog; i++)
+        {
+            PlayerLoop.Step(10f);
+        }
+        Assert.True(BasicTipWindow.hasAnyOpenDialog);
+
+        AppMain.Instance.UIRoot.GetComponentInChildren<BasicTipWindow>().OnBtnClickCancel();
+        Run(() => pack != null);
+        Assert.Equal(0, LocalFileManager.Instance.GetCachedVersion("slow/pack"));
+        silent.Stop();
+    }
+
+    [Fact]
     public void AssetCollectionLoadsSeveralBundlesAndCallsBackOnce()
     {
         Bundle(Path.Combine(AppDir, "col/a.unity3d"), Entry("col/a", "a.bytes", "A"));
@@ -167,6 +189,9 @@ public class AssetsTests : IClassFixture<AssetsTests.Booted>
         PlayerLoop.Step(0.05f);
 
         Assert.Equal(1, calls);
+        instance.AsyncLoad(() => calls++);
+        Run(() => calls > 1);
+        PlayerLoop.Step(0.05f);
         Assert.Equal("A", instance.GetAssetReference("first").LoadTextFromAssetBundle("a"));
         AssetReference second = instance.GetAssetReference("second");
         Assert.Equal("B", second.LoadTextFromAssetBundle("b"));

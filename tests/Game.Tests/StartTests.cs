@@ -206,14 +206,19 @@ public class StartTests : IDisposable
         Start(url, false, () => Dialog() != null);
         Assert.Equal(BootStringTable.Get("NetNotAvailable"), Text(Dialog(), "LabelContent"));
 
-        Config(Path.Combine(Root, "later"), url, NativeUtils.BundleVersion());
         Serve(Path.Combine(Root, "later"), port);
+        File.WriteAllText(Path.Combine(Root, "later", "app_info.jsp"), "<html>busy</html>");
         Environment.SetEnvironmentVariable("GAME_NETWORK_REACHABILITY", "NotReachable");
         BasicTipWindow first = Dialog();
         NguiTests.Click(640f, 220f);
         AssetsTests.Run(() => Dialog() != null && Dialog() != first);
         Assert.Equal(0, SDKUtilsWrap.GetNetWorkType());
         Environment.SetEnvironmentVariable("GAME_NETWORK_REACHABILITY", null);
+        // A page that is not the config is the same dialog again.
+        first = Dialog();
+        NguiTests.Click(640f, 220f);
+        AssetsTests.Run(() => Dialog() != null && Dialog() != first);
+        Config(Path.Combine(Root, "later"), url, NativeUtils.BundleVersion());
         NguiTests.Click(640f, 220f);
         AssetsTests.Run(() => AppMain.LuaServer != null);
         Assert.Equal(true, AppMain.LuaServer.luaState["started"]);

@@ -371,7 +371,7 @@ public sealed class AssetManager {
 
     [DoNotToLua]
     static string GetRemoteFileURLByVer(string relPath, int ver) {
-        relPath = relPath + ".Android";
+        relPath = relPath + (Application.platform == RuntimePlatform.IPhonePlayer ? ".iOS" : ".Android");
 
         string remoteURL;
         if (ver == 0) {
@@ -445,6 +445,7 @@ public sealed class AssetManager {
 
     [DoNotToLua]
     public static void OnRemoteAssetWWWFinished(AssetReference assetRef) {
+        _Stats_WorkingRemoteAssetCount--;
         _Stats_CurFinishedRemoteBytesCount += (int)assetRef.www.bytesDownloaded;
 
         float deltaTime = Time.realtimeSinceStartup - _Stats_WWWStartTime;

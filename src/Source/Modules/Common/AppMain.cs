@@ -64,6 +64,7 @@ public class AppMain {
         {
             AndroidJavaClass cls = new AndroidJavaClass("android.os.Build$VERSION");
             _SDKVersion = cls.GetStatic<int>("SDK_INT");
+            cls.Dispose();
         }
         return _SDKVersion;
     }
@@ -234,7 +235,7 @@ public class AppMain {
                     return;
                 });
         }
-        else if (!string.IsNullOrEmpty(www.error))
+        else if (!string.IsNullOrEmpty(www.error) || !(MiniJSON.Json.Deserialize(www.text) is Dictionary<string, object>))
         {
             // 当前资源服务器挂了,直接走检查维护的代码
             string siteMsgUrl = "http://status.example/home/server/json/id/1.html";
@@ -262,6 +263,7 @@ public class AppMain {
                     maintenance = false;
                 }
             }
+            siteWWW.Dispose();
 
             if (maintenance)
             {
@@ -300,6 +302,7 @@ public class AppMain {
 
             OnConfigLoaded(config);
         }
+        www.Dispose();
     }
     
     void OnConfigLoaded (Dictionary<string, string> config)
@@ -424,6 +427,8 @@ public class AppMain {
         if (_LuaAppObject == null)
         {
             Debug.LogError("Can not found Lua/Main.lua or code has error!");
+            _LuaScriptManager.ClearLoader();
+            AssetManager.UnGrabAsset(ref luaRef);
             return;
         }
 

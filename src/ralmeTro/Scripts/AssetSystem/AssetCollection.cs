@@ -54,6 +54,7 @@ public class AssetCollectionInstance {
         //if有 clear 没有初始化
 		if (_LoadQueue != null) {
 			_LoadQueue.Clear();
+			_AssetRefMap.Clear();
 		} else {
 			_LoadQueue = new AssetLoadQueue();
 		}
