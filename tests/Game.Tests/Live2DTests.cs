@@ -105,6 +105,16 @@ draw D_REF.BODY 400 480 880 480 880 1280 400 1280";
         Assert.Equal(new Vector3(10f, 20f, 0f), Avatar.AvatarGameObject.transform.localPosition);
         Assert.Equal(new[] { "blink", "idle", "idle_exit", "wave" }, new System.Collections.Generic.SortedSet<string>(Avatar.Model.Animator.Motions.Keys));
         Assert.Same(Avatar.Model.Animator, Lua("return Live2DService.LoadAnimator(AssetManager.LoadAssetBundle('live2d/hiyori_motion'))"));
+
+        // a model still loading (its bundle arrives late) is built neither over a newer one nor after a clear
+        Lua(@"avatar:AsyncLoadModel('live2d/late') avatar:AsyncLoadModel('live2d/hiyori')
+            other = Live2DAvatar() other:AsyncLoadModel('live2d/late2') other:Clear()");
+        foreach (string late in new[] { "late", "late2" })
+        {
+            AssetsTests.Bundle(Path.Combine(Application.streamingAssetsPath, "unity", "live2d", late + ".unity3d"), AssetsTests.Entry("live2d/" + late, "model.moc.bytes", "canvas 640 640"));
+        }
+        Frames(() => AssetManager.LoadAssetBundle("live2d/late").isReady && AssetManager.LoadAssetBundle("live2d/late2").isReady);
+        Assert.Equal(new object[] { 1280.0, null }, Lua("return avatar:GetCanvasWidth(), other.AvatarGameObject"));
     }
 
     [Fact]

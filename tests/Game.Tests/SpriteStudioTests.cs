@@ -97,6 +97,15 @@ public class SpriteStudioTests : IDisposable
         SSUIWidget widget = Widget();
         Assert.Equal(widget.drawCall.renderQueue, widget.DrawManagerView.OffsetDrawQueue);
         Assert.Equal(widget.DrawManagerView.OffsetDrawQueue + 1, widget.DrawManagerView.ArrayListMeshDraw[1].RenderQueue);
+
+        // a range asked for while a bundle still loads (it arrives late) plays once it has loaded
+        Lua(@"log = {}
+            SSUIWidgetWrap.AsyncLoadAndSetSS(wnd, ss, 'ss/late', 'TestSS', nil)
+            SSUIWidgetWrap.PlayOnceByLabel(wnd, ss, 'idle', function(interrupted) table.insert(log, tostring(interrupted)) end, 'mid', '')");
+        AssetsTests.Bundle(Path.Combine(Application.streamingAssetsPath, "unity", "ss", "late.unity3d"), AssetsTests.Entry("ss/late", "TestSS.prefab", SSPrefab));
+        Until("return SSUIWidgetWrap.IsPlaying(wnd, ss)");
+        Frames(7);
+        Assert.Equal("false", Lua("return table.concat(log, ',')"));
     }
 
     [Fact]
@@ -202,6 +211,13 @@ public class SpriteStudioTests : IDisposable
         Assert.Equal((int)SceneLayerID.UI, widget.PartsRoot.transform.Find("body/arm").gameObject.layer);
         Frames(5);
         Assert.False(widget.IsPlaying());
+        // a list on the prefab's own animation object goes on after a step played once, and plays its range
+        Lua(@"SSUIWidgetWrap.PlayListOnceByLabel(wnd2, GameWindowWrap.GetControlByKey(wnd2, 'Chara'), { 'attack', 'idle' },
+            function() log[2] = 'list' end, { '', '', 'mid', '' })");
+        Frames(10);
+        Assert.Null(Lua("return log[2]"));
+        Frames(1);
+        Assert.Equal("list", Lua("return log[2]"));
         Frames(2); // the input block of the window's loading ends 0.6 s after it showed
     }
 }

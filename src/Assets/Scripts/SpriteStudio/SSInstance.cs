@@ -48,6 +48,8 @@ public class SSInstance
     bool _RequestSetAnimation;
     string _PendingAnimationName;
 	int _PendingAnimationLoopCount =1;
+    string _PendingAnimationLabelStart;
+    string _PendingAnimationLabelEnd;
     Library_SpriteStudio.FunctionCallBackPlayEnd _PendingAnimationEndCallback;
 
     int _LastCoroutineCmd;
@@ -122,6 +124,8 @@ public class SSInstance
             _RequestSetAnimation = true;
             _PendingAnimationName = strResName;
 			_PendingAnimationLoopCount = loopCount;
+            _PendingAnimationLabelStart = labelStart;
+            _PendingAnimationLabelEnd = labelEnd;
             _PendingAnimationEndCallback = endCallBack;
             return;
         }
@@ -186,7 +190,11 @@ public class SSInstance
 
         assetRef.ManualGrab();
 
+        // a play asked for while loading stays for the object set up below
+        bool requestSetAnimation = _RequestSetAnimation;
+        _RequestSetAnimation = false;
         Clear();
+        _RequestSetAnimation = requestSetAnimation;
 
         _AssetRef = assetRef;
         _PrefabName = prefabName;
@@ -207,7 +215,7 @@ public class SSInstance
             if (_RequestSetAnimation)
             {
                 _RequestSetAnimation = false;
-                PlayAnimation(_PendingAnimationName, _PendingAnimationLoopCount, _PendingAnimationEndCallback, string.Empty, string.Empty);
+                PlayAnimation(_PendingAnimationName, _PendingAnimationLoopCount, _PendingAnimationEndCallback, _PendingAnimationLabelStart, _PendingAnimationLabelEnd);
             }
         }
         else

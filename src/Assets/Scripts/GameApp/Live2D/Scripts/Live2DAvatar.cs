@@ -160,6 +160,7 @@ public class Live2DAvatar
 	//--------------------------------------------------------------------------------
 	public void Clear()
 	{
+		++_LastCoroutineCmd;
 		if (_AvatarGameObject != null) {
 			_Model.Clear();
 			Util.DestroyGameObject(_AvatarGameObject);
@@ -184,6 +185,7 @@ public class Live2DAvatar
 	//--------------------------------------------------------------------------------
 	public void BuildModel(AssetReference modelResRef)
 	{
+		++_LastCoroutineCmd;
 		modelResRef.ManualGrab();
 		if (_AssetRef != null) {
 			_AssetRef.UnGrab();

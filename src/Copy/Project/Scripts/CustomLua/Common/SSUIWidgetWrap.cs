@@ -120,6 +120,10 @@ public class SSUIWidgetWrap : UIWidgetWrap
     public static void RegisterTagCallback(int wndHandle, int ctrlHandler, LuaFunction callback)
     {
         GameObject ctrl = GameWindow.GetWindowControl(wndHandle, ctrlHandler);
+        if (ctrl == null)
+        {
+            return;
+        }
 
         var partRoot = ctrl.GetComponentInChildren<Script_SpriteStudio_PartsRoot>();
 
@@ -471,6 +475,7 @@ public class SSUIWidgetWrap : UIWidgetWrap
                 if (rawMaterials[i] == null)
                 {
                     Debug.LogWarning( "Find null material in " + partRoot.name);
+                    partRoot.TableMaterial = rawMaterials;
                     return;
                 }
 

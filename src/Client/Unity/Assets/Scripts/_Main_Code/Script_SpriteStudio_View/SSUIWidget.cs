@@ -395,12 +395,12 @@ public class SSUIWidget : UIWidget
             if (_PartsRoot != null)
             {
                 var indexAnimation = string.IsNullOrEmpty(animName) ? 0 : _PartsRoot.AnimationGetIndexNo(animName);
-                _PartsRoot.AnimationPlay(indexAnimation, 1, -1, RateTime, Script_SpriteStudio_PartsRoot.PlayStyle.NO_CHANGE, string.Empty, int.MinValue, string.Empty, this.MaxDepth);
+                _PartsRoot.AnimationPlay(indexAnimation, 1, -1, RateTime, Script_SpriteStudio_PartsRoot.PlayStyle.NO_CHANGE, labelStart, int.MinValue, labelEnd, this.MaxDepth);
                 if (callback != null)
                 {
                     _PartsRoot.FunctionPlayEnd = (partRoot) =>
                     {
-                        _PartsRoot = null;
+                        _PartsRoot.FunctionPlayEnd = null;
                         callback(partRoot == null);
                         return true;
                     };
