@@ -288,12 +288,23 @@ public class NguiTests
         Assert.Equal(-1, BasicTipWindow.TryShowCoroutineDialog(BasicTipWindowType.Ok, "second"));
         Assert.False(BasicTipWindow.IsOkClicked(h));
         Click(490f, 220f);
+        BasicTipWindow.ShowDialog(BasicTipWindowType.Ok, "Later", null, null, null, null, null);
         Assert.True(BasicTipWindow.IsOkClicked(h));
         Assert.False(BasicTipWindow.IsCancelClicked(h));
         Assert.True(BasicTipWindow.hasAnyOpenDialog);
         BasicTipWindow.HideDialog(ref h);
         Assert.Equal(-1, h);
+        Click(640f, 220f);
         Assert.False(BasicTipWindow.hasAnyOpenDialog);
+
+        // A dialog opened over the coroutine's and closed leaves the coroutine dialog's quit on cancel.
+        h = BasicTipWindow.TryShowCoroutineDialog(BasicTipWindowType.Retry_QuitApp, "Lost");
+        BasicTipWindow.ShowDialog(BasicTipWindowType.Ok, "Later", null, null, null, null, null);
+        Click(640f, 220f);
+        Click(790f, 220f);
+        Assert.True(BasicTipWindow.IsCancelClicked(h) && PlayerLoop.quitRequested);
+        PlayerLoop.quitRequested = false;
+        BasicTipWindow.HideDialog(ref h);
         DropTipUI(root);
     }
 

@@ -188,13 +188,23 @@ public class StartTests : IDisposable
         Assert.Equal(new[] { "Maintenance", "Back at ten" }, new[] { Text(first, "LabelTitle"), Text(first, "LabelContent") });
 
         Assert.Contains("Application.OpenURL: http://portal.example/news", Console(() => NguiTests.Click(490f, 220f)));
+        NguiTests.Click(490f, 220f);
+        Assert.True(BasicTipWindow.hasAnyOpenDialog);
         Assert.Contains("GET /home/server/json/id/1.html 200", Console(() =>
         {
             NguiTests.Click(790f, 220f);
             AssetsTests.Run(() => Dialog() != null && Dialog() != first);
         }));
         Assert.Null(AppMain.LuaServer);
-        Dialog().OnClickOkToClose = true;
+
+        // Maintenance over, the server still down: the network dialog's OK closes it and tries again.
+        File.WriteAllText(StatusFile, "{\"maintenance\": false}");
+        BasicTipWindow second = Dialog();
+        NguiTests.Click(790f, 220f);
+        AssetsTests.Run(() => Dialog() != null && Dialog() != second);
+        BasicTipWindow network = Dialog();
+        NguiTests.Click(640f, 220f);
+        Assert.True(network == null);
     }
 
     [Fact]

@@ -128,6 +128,7 @@ public class WindowsTests : IDisposable
     public void AWindowFromABundleIsShownHiddenShownAgainAndClosedWithItsLuaCallbacks()
     {
         Lua("log = {} Win = { __OnNativeShow = function(self, h) log = { 'show ' .. h } end } wnd = GameWindowWrap.AsyncShowWindow('ui/testwindow', 'TestWindow', Win, false)");
+        Lua("GameWindowWrap.Hide(wnd) GameWindowWrap.Show(wnd)");
         Frames();
         double wnd = (double)Lua("return wnd");
         Assert.Equal("show " + wnd, Lua("return table.concat(log, ',')"));

@@ -16,8 +16,8 @@ public class BasicTipWindow : MonoBehaviour
 
     public Action OnClick;
     public Action OnCancel;
-    private static bool _OnClickOkToClose = true;
-    private static bool _OnClickCancelToClose = true;
+    private bool _OnClickOkToClose = true;
+    private bool _OnClickCancelToClose = true;
 
     public bool OnClickOkToClose
     {
@@ -109,8 +109,11 @@ public class BasicTipWindow : MonoBehaviour
         _OpenWindowCount++;
         _OpenForCoroutine = openForCoroutine;
         UICamera.IncRaycastForceEnableCount();
-        _OKButtonHasClicked = false;
-        _CancelButtonHasClicked = false;
+        if (openForCoroutine)
+        {
+            _OKButtonHasClicked = false;
+            _CancelButtonHasClicked = false;
+        }
         _LastWindowType = windowType;
         LabelContent.text = content;
         if (!string.IsNullOrEmpty(title))
@@ -188,13 +191,16 @@ public class BasicTipWindow : MonoBehaviour
 
     public void OnButtonClick()
     {
-        UICamera.DecRaycastForceEnableCount();
+        if (this.OnClickOkToClose)
+        {
+            UICamera.DecRaycastForceEnableCount();
+        }
 
         if (_OpenForCoroutine)
         {
             _OKButtonHasClicked = true;
         }
-        else
+        else if (this.OnClickOkToClose)
         {
             _OpenWindowCount--;
         }
@@ -212,13 +218,16 @@ public class BasicTipWindow : MonoBehaviour
 
     public void OnBtnClickCancel()
     {
-        UICamera.DecRaycastForceEnableCount();
+        if (this.OnClickCancelToClose)
+        {
+            UICamera.DecRaycastForceEnableCount();
+        }
 
         if (_OpenForCoroutine)
         {
             _CancelButtonHasClicked = true;
         }
-        else
+        else if (this.OnClickCancelToClose)
         {
             _OpenWindowCount--;
         }
@@ -253,5 +262,5 @@ public class BasicTipWindow : MonoBehaviour
     private static bool _CancelButtonHasClicked = false; 
     private static BasicTipWindow _NetTipWindow;    
     private static int _LastTipWindowHandle = 0;   
-    private static BasicTipWindowType _LastWindowType;
+    private BasicTipWindowType _LastWindowType;
 }

@@ -304,6 +304,10 @@ public class UIControlWrap
 	{
 		GameObject srcGo = GameWindow.GetWindowControl(srcWndHandle, srcCtrl);
 		GameObject targetGo = GameWindow.GetWindowControl(targetWndHandle, targetCtrl);
+		if( srcGo == null || targetGo == null || srcGo.GetComponent<TransformBinder>() == null )
+		{
+			return;
+		}
 		srcGo.GetComponent<TransformBinder>().Bind(targetGo);
 	}
 	
@@ -584,6 +588,10 @@ public class UIControlWrap
 		GameWindow window = GameWindow.GetGameWindow(wndHandle);
 		GameObject obj = GameWindow.GetWindowControl( wndHandle, ctrlHandle );
 		
+		if( window == null || obj == null )
+		{
+			return -1;
+		}
 		
 		Transform[] children = obj.GetComponentsInChildren<Transform>( false );
 		

@@ -134,7 +134,7 @@ public class UILabelWrap : UIWidgetWrap
         tweenValue.Easing = UTweenEraseHelper.GetErasings(easeType);
         tweenValue.OnComplete += delegate()
         {
-            callback.call();
+            if (null != callback) callback.call();
         };
     }
 

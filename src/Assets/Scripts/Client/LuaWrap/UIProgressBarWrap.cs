@@ -44,7 +44,7 @@ public class UIProgressBarWrap : UIWidgetContainerWrap
         tweenValue.from = from;
         tweenValue.Easing = UTweenEraseHelper.GetErasings(easeType);
         tweenValue.OnComplete += delegate() {
-            callback.call();
+            if (null != callback) callback.call();
         };
     }
 

@@ -136,7 +136,7 @@ namespace GameKit
 		
 		public static void SetActiveWithAllChild(GameObject parent, bool value)
 		{
-			parent.SetActive(true);
+			parent.SetActive(value);
 			foreach(Transform t in parent.transform)
 			{
 				t.gameObject.SetActive(value);

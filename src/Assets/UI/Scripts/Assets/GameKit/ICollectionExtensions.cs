@@ -47,7 +47,7 @@ namespace GameKit
 		{
 			object result = value;
 			
-			Type type = value.GetType();
+			Type type = value == null ? null : value.GetType();
 			if (type == typeof(long) || type == typeof(UInt32))
 			{
 				result = Convert.ToInt32(value);
@@ -71,6 +71,10 @@ namespace GameKit
 				return null;
 			}
 			catch (FormatException)
+			{
+				return null;
+			}
+			catch (ArgumentNullException)
 			{
 				return null;
 			}

@@ -96,7 +96,7 @@ public class GameWindow
 		{
 			_GameObjectHandleMap.Remove(obj);
 		}
-		if (handle > 0 && _GameObjectMap.ContainsKey(handle))
+		if (_GameObjectMap.ContainsKey(handle) && _GameObjectMap[handle] == obj)
 		{
 			_GameObjectMap.Remove(handle);
 			ChildControllerTableMap.Remove(handle);
@@ -121,7 +121,7 @@ public class GameWindow
 			{
 				_GameObjectHandleMap.Remove(childObj);
 			}
-			if (objectHandle > 0 && _GameObjectMap.ContainsKey(objectHandle))
+			if (_GameObjectMap.ContainsKey(objectHandle) && _GameObjectMap[objectHandle] == childObj)
 			{
 				_GameObjectMap.Remove(objectHandle);
 			}
@@ -185,11 +185,19 @@ public class GameWindow
 		{
 			LuaMethodCallV("__OnNativeHide");
 		}
-		Panel.gameObject.SetActive(false);
+		if (panel != null)
+		{
+			Panel.gameObject.SetActive(false);
+		}
 	}
 
 	public void Show()
 	{
+		if (panel == null)
+		{
+			showStatus = ShowStatus.Showing; // still loading: DoShowForAssetReference shows it when its prefab is ready
+			return;
+		}
 		showStatus = ShowStatus.Shown;
 		if (luaObject != null)
 		{
@@ -481,6 +489,7 @@ public class GameWindow
 				yield return null;
 			}
 		}
+		UICamera.IncRaycastDepressCount();
 		AssetReference resReferencer = AssetManager.LoadAssetBundle(uiResPath, AssetResourceType.UIGameObject);
 		AppMain.Instance.StartCoroutine(AssetReference.CoroutineLoadAssetBundle(resReferencer,
 		             BasicTipWindowType.Retry_QuitApp,
@@ -580,6 +589,7 @@ public class GameWindow
 				null, null, null,
 				()=>{ Application.Quit(); },
 				null);
+			Util.DestroyGameObject(go);
 			Close();
 		}
 	}
