@@ -210,7 +210,7 @@ public class ListsTests : IDisposable
     [Fact]
     public void ACustomTreeExpandsAndCollapsesItsNodesAndRelaysTheRest()
     {
-        string a = Node("A", "GKUICustomTreeNodeExpand", 40, Node("A1", "GKUICustomTreeNode", 30, "") + "," + Node("A2", "GKUICustomTreeNode", 30, ""));
+        string a = Node("A", "GKUICustomTreeNodeExpand", 40, Node("A1", "GKUICustomTreeNode", 30, "") + "," + Node("A2", "GKUICustomTreeNodeExpand", 30, Node("A2a", "GKUICustomTreeNode", 30, "")));
         string b = Node("B", "GKUICustomTreeNodeSlideIn", 40, Node("B1", "GKUICustomTreeNode", 30, "") + "," + Node("B2", "GKUICustomTreeNode", 30, "")
             + @", { ""name"": ""Background"", ""components"": [ { ""type"": ""UISprite"", ""mPivot"": ""Top"", ""mWidth"": 300, ""mHeight"": 40 } ] }");
         GameObject go = Make(@"{ ""name"": ""Tree"", ""components"": [ { ""type"": ""UIWidget"", ""mWidth"": 400, ""mHeight"": 300 }, { ""type"": ""GKUICustomTree"" } ],
@@ -222,13 +222,13 @@ public class ListsTests : IDisposable
         Transform root = go.transform.Find("GKUICustomTreeScrollPanel/GKUICustomTreeNodeRoot");
         Func<string, float> y = path => root.Find(path).localPosition.y;
         tree.RebuildTree();
-        Assert.Equal(new[] { -4f, -114f, -156f }, new[] { y("A"), y("B"), y("C") });
+        Assert.Equal(new[] { -4f, -150f, -192f, -34f }, new[] { y("A"), y("B"), y("C"), y("A/A2/A2a") });
         Assert.False(root.Find("A/A1").gameObject.activeSelf);
 
         NguiTests.Click(640f, 336f);
         Frames(40);
         Assert.True(root.Find("A/A1").gameObject.activeSelf);
-        Assert.Equal(new[] { -44f, -76f, -114f }, new[] { y("A/A1"), y("A/A2"), y("B") });
+        Assert.Equal(new[] { -44f, -76f, -150f }, new[] { y("A/A1"), y("A/A2"), y("B") });
         root.Find("A").GetComponent<GKUICustomTreeNode>().SetCollapsed(true, false);
         Assert.False(root.Find("A/A2").gameObject.activeSelf);
 
@@ -237,10 +237,10 @@ public class ListsTests : IDisposable
         Assert.Equal(420f, root.Find("B/B1").localPosition.x);
         Frames(60);
         Assert.Equal(new Vector3(0f, -42f, 0f), root.Find("B/B1").localPosition);
-        Assert.Equal(new[] { -74f, -226f }, new[] { y("B/B2"), y("C") });
+        Assert.Equal(new[] { -74f, -262f }, new[] { y("B/B2"), y("C") });
         Assert.Equal(108, root.Find("B/Background").GetComponent<UIWidget>().height);
         nodeB.SetCollapsed(true, false);
-        Assert.Equal(-156f, y("C"));
+        Assert.Equal(-192f, y("C"));
         Assert.Equal(40, root.Find("B/Background").GetComponent<UIWidget>().height);
     }
 
@@ -328,7 +328,7 @@ public class ListsTests : IDisposable
         items[1].IsSelected = true;
         items[4].SwitchSelected();
         LuaTable selected = list.GetSelectedData();
-        Assert.Equal("2,5", ((LuaFunction)lua.doString("return function(t) return t[0] .. ',' .. t[1] end")).call(selected));
+        Assert.Equal("2,5", ((LuaFunction)lua.doString("return function(t) return table.concat(t, ',') end")).call(selected));
 
         ScrollViewItem removed = list.RemoveItem(3);
         Object.Destroy(removed.gameObject);
@@ -449,6 +449,14 @@ public class ListsTests : IDisposable
         wrap.WrapContent();
         Assert.Equal(new[] { false, true, false }, items.ConvertAll(i => i.gameObject.activeSelf));
         Assert.True(list.ScrollView.restrictWithinPanel);
+
+        // Lua's table of sort keys by item id orders the slots along y.
+        list.ResetPosition((LuaTable)lua.doString("return { 300, 100, 200 }"));
+        Assert.Equal(new[] { 330f, 110f, 220f }, items.ConvertAll(i => i.transform.localPosition.y));
+        list.ResetPositionAnimate((LuaTable)lua.doString("return { 200, 300, 100 }"));
+        Assert.Equal(new[] { 220f, 330f, 110f }, items.ConvertAll(i => i.transform.localPosition.y));
+        list.ResetPositionToOld((LuaTable)lua.doString("return { 100, 300, 200 }"));
+        Assert.Equal(new[] { 110f, 330f, 220f }, items.ConvertAll(i => i.transform.localPosition.y));
     }
 
     [Fact]
@@ -473,6 +481,27 @@ public class ListsTests : IDisposable
         Assert.Equal(1, Focused(list));
         Assert.Null(list.RemoveItem(2));
         Assert.Equal(3, list.Items.Count);
+
+        // A single item: a drag leaves no item beyond the centre on either side, and the list springs back to it.
+        Object.Destroy(list.transform.parent.gameObject);
+        GKUIScrollView one = MakeList("EX_ScrollViewReadyMade", @", ""mGrid"": { ""ref"": ""View/Grid"" }",
+            viewChildren: @"{ ""name"": ""Grid"", ""components"": [ { ""type"": ""UIGrid"" } ], ""children"": [ { ""name"": ""I1"", ""components"": [
+                { ""type"": ""UISprite"", ""mWidth"": 200, ""mHeight"": 100 }, { ""type"": ""BoxCollider"", ""size"": [ 200, 100, 0 ] }, { ""type"": ""UIDragScrollView"" },
+                { ""type"": ""ScrollViewItem"", ""itemId"": 1 } ] } ] }");
+        StringWriter errors = new StringWriter();
+        TextWriter console = Console.Error;
+        Console.SetError(errors);
+        try
+        {
+            WindowsTests.Drag(640f, 360f, 560f, 360f);
+            Frames(60);
+        }
+        finally
+        {
+            Console.SetError(console);
+        }
+        Assert.Equal(0f, one.GetComponent<UIPanel>().clipOffset.x, 3);
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 
     [Fact]

@@ -88,7 +88,8 @@ public abstract class EX_ScrollView : MonoBehaviour
 		if (CenterOnChild != null)
 		{
 			CenterOnChild.Recenter();
-			CenterOnChild.CenterOn(item.gameObject.transform);
+			if (item != null)
+				CenterOnChild.CenterOn(item.gameObject.transform);
 		}
 	}
 	
@@ -182,7 +183,7 @@ public abstract class EX_ScrollView : MonoBehaviour
         }
 
         UICenterOnChild coc = getCenterOnChild();
-		if ((nearestItem.ItemId > coc.maxIndex) && (coc.maxIndex != -1) )
+		if ((nearestItem != null) && (nearestItem.ItemId > coc.maxIndex) && (coc.maxIndex != -1) )
         {
 			foreach( ScrollViewItem item in mItems ) {
                 if ((item.ItemId - 1) == coc.maxIndex)

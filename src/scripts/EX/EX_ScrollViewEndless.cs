@@ -118,7 +118,7 @@ public class EX_ScrollViewEndless : EX_ScrollView
 			object val = table[item.ItemId];
 			float pos = (val != null) ? float.Parse(val.ToString()) : 0f;
 			
-			item.transform.localPosition = Vector3.right * pos;
+			item.transform.localPosition = (this.ScrollView.movement == UIScrollView.Movement.Vertical ? Vector3.up : Vector3.right) * pos;
 			item.Refresh();
 		}
 		mWrapContent.SortBasedOnScrollMovement();
@@ -136,7 +136,7 @@ public class EX_ScrollViewEndless : EX_ScrollView
 			object val = table[item.ItemId];
 			float pos = (val != null) ? float.Parse(val.ToString()) : 0f;
 			
-			item.transform.localPosition = Vector3.right * pos;
+			item.transform.localPosition = (this.ScrollView.movement == UIScrollView.Movement.Vertical ? Vector3.up : Vector3.right) * pos;
 			item.Refresh();
 		}
 		mWrapContent.SortBasedOnScrollMovement();
@@ -154,7 +154,7 @@ public class EX_ScrollViewEndless : EX_ScrollView
 			object val = table[item.ItemId];
 			float pos = (val != null) ? float.Parse(val.ToString()) : 0f;
 			
-			item.transform.localPosition = Vector3.right * pos;
+			item.transform.localPosition = (this.ScrollView.movement == UIScrollView.Movement.Vertical ? Vector3.up : Vector3.right) * pos;
 			item.Refresh();
 		}
 		mWrapContent.SortBasedOnScrollMovement();

@@ -19,9 +19,8 @@ public class GKUICustomTreeNodeExpand : GKUICustomTreeNode {
             foreach ( var child in Children ) {
                 _RealSize.y += Tree.Space;
 
-                child.PreLayout();
-
                 child.PosInTree = new Vector2( PosInTree.x, PosInTree.y - _RealSize.y );
+                child.PreLayout();
 
                 _RealSize.y += child.RealSize.y;
             }

@@ -145,7 +145,7 @@ namespace GameKit
 			LuaTable result = new LuaTable(AppMain.LuaServer.luaState);
 			for (int i = 0; i < selectedDataList.Count; i++)
 			{
-				result[i] = selectedDataList[i];
+				result[i + 1] = selectedDataList[i];
 			}
 			return result;
 		}
