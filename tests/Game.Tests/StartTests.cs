@@ -348,19 +348,12 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void InStoryPreviewModeThePortListensOnLoopbackOnly()
+    public void InStoryPreviewModeThePortListensOnLoopbackOnlyAndIsLetGoWhenThePreviewGoes()
     {
         Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null, true);
         AssetsTests.Run(() => Listens(13000));
         Assert.All(Array.FindAll(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners(), e => e.Port == 13000),
             e => Assert.True(IPAddress.IsLoopback(e.Address)));
-    }
-
-    [Fact]
-    public void InStoryPreviewModeThePortIsLetGoWhenThePreviewGoes()
-    {
-        Boot(NativeUtils.BundleVersion(), () => AppMain.LuaServer != null, true);
-        AssetsTests.Run(() => Listens(13000));
         WindowsTests.ClearScene();
         AssetsTests.Run(() => !Listens(13000));
     }
