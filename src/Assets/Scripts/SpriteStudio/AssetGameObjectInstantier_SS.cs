@@ -31,7 +31,7 @@ public class AssetGameObjectInstantier_SS : AssetGameObjectInstantiater
         {
             _PartsRoot.SpriteStudioDataReferenced = null;
         }
-        GameObject goSS = GameObject.Instantiate(GoRes) as GameObject;
+        GameObject goSS = GameObject.Instantiate(GoRes);
         Script_SpriteStudio_PartsRoot ssPartsRoot = goSS.GetComponent<Script_SpriteStudio_PartsRoot>();
         if (null != ssPartsRoot)
         {

@@ -194,7 +194,7 @@ public class SSUIWidget : UIWidget
 
             if (ResSS != null)
             {
-                SetGameObject(GameObject.Instantiate(ResSS)as GameObject, true);
+                SetGameObject(GameObject.Instantiate(ResSS), true);
             }
         }
     }
@@ -512,7 +512,7 @@ public class SSUIWidget : UIWidget
             Clear();
             _SSInstance = null;
 
-            SetGameObject(GameObject.Instantiate(ResSS) as GameObject, true);
+            SetGameObject(GameObject.Instantiate(ResSS), true);
 
             PlayOnce(null, (Action<bool>)null, string.Empty, string.Empty);
         }
