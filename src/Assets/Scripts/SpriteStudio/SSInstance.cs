@@ -107,11 +107,11 @@ public class SSInstance
         // 当灵宠在攻击动作状态下播放就换了新的灵宠播放闲置动作时
         if (_PartsRoot != null)
         {
-            var cc = _PartsRoot.FunctionPlayEnd;
-            if (cc != null)
+            var playEndFn = _PartsRoot.FunctionPlayEnd;
+            if (playEndFn != null)
             {
                 _PartsRoot.FunctionPlayEnd = null;
-                cc(null);
+                playEndFn(null);
             }
         }
     }

@@ -14,34 +14,34 @@ public class SSUIWidgetWrap : UIWidgetWrap
 
     public static void SetDepressMeshCache(int wndHandle, int ctrlHandle)
     {
-        SSUIWidget p = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
+        SSUIWidget ui = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
 
-        if (p != null)
+        if (ui != null)
         {
-            p.SetDepressMeshCache();
+            ui.SetDepressMeshCache();
         }
     }
 
     public static void SetDrawManagerView(int wndHandle, int ctrlHandle, int drawViewHandle)
     {
-        SSUIWidget p = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
+        SSUIWidget ui = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
         Script_SpriteStudio_DrawManagerView drawView = GameWindow.GetWindowControl<Script_SpriteStudio_DrawManagerView>(wndHandle, drawViewHandle);
 
-        if (p != null && drawView != null )
+        if (ui != null && drawView != null )
         {
-            p.SetDrawManagerView( drawView );
+            ui.SetDrawManagerView( drawView );
         }
     }
 
     public static void SetRenderIdOffset(int wndHandle, int ctrlHandle, int baseCtrlHandle, int renderIdOffset)
     {
-        SSUIWidget p = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
+        SSUIWidget ui = GameWindow.GetWindowControl<SSUIWidget>(wndHandle, ctrlHandle);
         UIWidget baseWdget = GameWindow.GetWindowControl<UIWidget>(wndHandle, baseCtrlHandle);
 
-        if (p != null)
+        if (ui != null)
         {
-            p.RenderOffsetBaseUI = baseWdget;
-            p.sRenderIdOffset = renderIdOffset;
+            ui.RenderOffsetBaseUI = baseWdget;
+            ui.sRenderIdOffset = renderIdOffset;
         }
     }
 
