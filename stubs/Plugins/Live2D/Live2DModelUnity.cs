@@ -30,27 +30,27 @@ namespace live2d
             Live2DModelUnity model = new Live2DModelUnity();
             foreach (string line in Encoding.UTF8.GetString(buf).Split('\n'))
             {
-                string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (w.Length == 0 || w[0].StartsWith("#"))
+                string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#"))
                 {
                     continue;
                 }
-                switch (w[0])
+                switch (words[0])
                 {
                     case "canvas":
-                        model.canvasWidth = Number(w[1]);
-                        model.canvasHeight = Number(w[2]);
+                        model.canvasWidth = Number(words[1]);
+                        model.canvasHeight = Number(words[2]);
                         break;
                     case "param":
-                        model.parameters[w[1]] = new Param { min = Number(w[2]), max = Number(w[3]), value = Number(w[4]) };
+                        model.parameters[words[1]] = new Param { min = Number(words[2]), max = Number(words[3]), value = Number(words[4]) };
                         break;
                     case "draw":
-                        float[] points = new float[w.Length - 2];
+                        float[] points = new float[words.Length - 2];
                         for (int i = 0; i < points.Length; i++)
                         {
-                            points[i] = Number(w[i + 2]);
+                            points[i] = Number(words[i + 2]);
                         }
-                        model.drawIDs.Add(w[1]);
+                        model.drawIDs.Add(words[1]);
                         model.drawPoints.Add(points);
                         break;
                 }
