@@ -267,7 +267,7 @@ public class Lua_UIControlWrap : SLua.LuaObject {
             SLua.LuaFunction a4;
             SLua.LuaObject.checkType(l, 4, out a4);
             System.Collections.IEnumerator o = UIControlWrap.CoroutineDestoryGameObjectLater(a1, a2, a3, a4);
-            SLua.LuaObject.pushValue(l,(object)o);
+            SLua.LuaObject.pushValue(l,o);
 			return 1;
 		}
         catch (System.Exception e)
@@ -1407,7 +1407,7 @@ public class Lua_UIControlWrap : SLua.LuaObject {
             string a2;
             SLua.LuaObject.checkType(l, 2, out a2);
             ActionChain o = UIControlWrap.CreateActionChainN(a1, a2);
-            SLua.LuaObject.pushValue(l,(object)o);
+            SLua.LuaObject.pushValue(l,o);
 			return 1;
 		}
         catch (System.Exception e)
@@ -1427,7 +1427,7 @@ public class Lua_UIControlWrap : SLua.LuaObject {
             int a2;
             SLua.LuaObject.checkType(l, 2, out a2);
             ActionChain o = UIControlWrap.CreateActionChain(a1, a2);
-            SLua.LuaObject.pushValue(l,(object)o);
+            SLua.LuaObject.pushValue(l,o);
 			return 1;
 		}
         catch (System.Exception e)
@@ -1987,7 +1987,7 @@ public class Lua_UIControlWrap : SLua.LuaObject {
             int a2;
             SLua.LuaObject.checkType(l, 2, out a2);
             UnityEngine.Vector3[] o = UIControlWrap.GetLocalCorners(a1, a2);
-            SLua.LuaObject.pushValue(l,(object)o);
+            SLua.LuaObject.pushValue(l,o);
 			return 1;
 		}
         catch (System.Exception e)
