@@ -61,12 +61,12 @@ namespace LuaInterface
 
         public static LuaTypes lua_type(IntPtr l, int index)
         {
-            return (LuaTypes)(int)Lua.FromIntPtr(l).Type(index);
+            return (LuaTypes)Lua.FromIntPtr(l).Type(index);
         }
 
         public static int lua_gc(IntPtr l, LuaGCOptions what, int data)
         {
-            return Lua.FromIntPtr(l).GarbageCollector((LuaGC)(int)what, data);
+            return Lua.FromIntPtr(l).GarbageCollector((LuaGC)what, data);
         }
     }
 }
