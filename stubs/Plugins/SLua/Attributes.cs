@@ -1,7 +1,7 @@
 // SLua stand-in (written from the project's calls): the attributes the scripts and binders use.
 using System;
 
-// In the global namespace: 13 files use [CustomLuaClass] without `using SLua`.
+// In the global namespace: the project's scripts use [CustomLuaClass] without `using SLua`.
 [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface)]
 public class CustomLuaClassAttribute : Attribute
 {
