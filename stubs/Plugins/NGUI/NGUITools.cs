@@ -11,7 +11,7 @@ public static class NGUITools
     // A copy of the prefab placed at the parent's origin, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null)
         {
             Transform t = go.transform;

@@ -49,7 +49,7 @@ public class UIWidgetWrap : UIControlWrap
     public static Vector2 GetSize(int wndHandle, int ctrlHandle) {
         UIWidget uiWidget = GameWindow.GetWindowControl<UIWidget>(wndHandle, ctrlHandle);
         if(uiWidget == null) return Vector2.zero;
-        return new Vector2((float)uiWidget.width, (float)uiWidget.height);
+        return new Vector2(uiWidget.width, uiWidget.height);
     }
     
     public static void SetSizeN(int wndHandle, string ctrlName, int width, int height) { SetSize(wndHandle, GameWindowWrap.GetControlByKey(wndHandle, ctrlName), width, height); }

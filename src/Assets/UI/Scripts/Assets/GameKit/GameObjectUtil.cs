@@ -21,11 +21,11 @@ namespace GameKit
 			
 			if(parent!=null)
 			{
-				go = (GameObject)NGUITools.AddChild(parent, prefab);
+				go = NGUITools.AddChild(parent, prefab);
 			}
 			else
 			{
-				go = (GameObject)Object.Instantiate(prefab);
+				go = Object.Instantiate(prefab);
 			}
 			go.transform.localPosition = prefab.transform.localPosition;
 			go.transform.localScale = prefab.transform.localScale;
@@ -61,7 +61,7 @@ namespace GameKit
 		
 		public static GameObject CreateGameObject(GameObject prefab, Vector3 localPosition)
 		{
-			GameObject go = (GameObject)Object.Instantiate(prefab);
+			GameObject go = Object.Instantiate(prefab);
 			go.transform.localPosition = localPosition;
 			go.transform.localScale = prefab.transform.localScale;
 			go.transform.localRotation = prefab.transform.localRotation;
@@ -70,7 +70,7 @@ namespace GameKit
 		
 		public static GameObject CreateGameObject(string prefabPath)
 		{
-			GameObject prefab = (GameObject) Resources.Load<GameObject>(prefabPath);
+			GameObject prefab = Resources.Load<GameObject>(prefabPath);
 			return CreateGameObject(prefab);
 		}
 
@@ -86,7 +86,7 @@ namespace GameKit
 		
 		public static T CreateGameObject<T>(GameObject parent, string name) where T : Component
 		{
-			GameObject go = (GameObject)new GameObject();
+			GameObject go = new GameObject();
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale = Vector3.one;
 			T c = go.AddComponent(typeof(T)) as T;

@@ -104,7 +104,7 @@ namespace GameKit
 			{
 				foreach (var value in list)
 				{
-					result.Add((T)value.Cast<T>());
+					result.Add(value.Cast<T>());
 				}
 			}
 			return result;

@@ -340,7 +340,7 @@ public class GameWindow
 		if (templat == null || parent == null)
 			return -1;
 
-		GameObject go = GameObject.Instantiate(templat) as GameObject;
+		GameObject go = GameObject.Instantiate(templat);
 		go.SetActive(active);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = Vector3.zero;
@@ -379,7 +379,7 @@ public class GameWindow
 		if (templat == null || parent == null)
 			return -1;
 
-		GameObject go = GameObject.Instantiate(templat) as GameObject;
+		GameObject go = GameObject.Instantiate(templat);
 		go.SetActive(active);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = Vector3.zero;
@@ -573,7 +573,7 @@ public class GameWindow
 				null);
 			return;
 		}
-		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+		GameObject go = UnityEngine.Object.Instantiate(prefab);
 		go.name = prefabName; // 把同名加括号删去
 		bool ret = AttachToGameObject(go);
 		if (ret)
