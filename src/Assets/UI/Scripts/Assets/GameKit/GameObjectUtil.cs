@@ -31,7 +31,7 @@ namespace GameKit
 			go.transform.localScale = prefab.transform.localScale;
 			go.transform.localRotation = prefab.transform.localRotation;
 			go.SetActive(isActive);
-			go.layer = 26;
+			go.layer = (int)SceneLayerID.UI;
 			return go;
 		}
 		

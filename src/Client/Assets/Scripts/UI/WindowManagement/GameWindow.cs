@@ -434,7 +434,7 @@ public class GameWindow
 		{
 			// create background modality
 			GameObject goNewRoot = new GameObject("__ModalRoot");
-			goNewRoot.layer = 26;
+			goNewRoot.layer = (int)SceneLayerID.UI;
 			_ModalBackgroundTexture = goNewRoot.AddComponent<UITexture>();
 			_ModalBackgroundTexture.MoveToUnderTopmost(20000);
 			Vector3 screenSize = new Vector3(AppMain.Instance.UIRoot.manualWidth * 1.5f, AppMain.Instance.UIRoot.manualHeight * 1.5f, 0.0f);
