@@ -233,15 +233,15 @@ public abstract class EX_ScrollView : MonoBehaviour
 	}
 
 	public ScrollViewItem previousItem() {
-		ScrollViewItem nextItem = null;
+		ScrollViewItem previousItem = null;
 
 		Vector3[] corners = this.GetComponent<UIPanel>().localCorners;
 		Vector3 screenCenter = (corners[2] + corners[0]) * 0.5f;
 
 		foreach( ScrollViewItem item in mItems ) {
 			Transform curTr = null;
-			if ( nextItem != null ) {
-				curTr = nextItem.transform;
+			if ( previousItem != null ) {
+				curTr = previousItem.transform;
 			}
 			Transform itemTr = item.transform;
 			
@@ -251,21 +251,21 @@ public abstract class EX_ScrollView : MonoBehaviour
 				if (itemTr.localPosition.x <= screenCenter.x - (item.ItemWidth * 0.5f))
 				{
 					if (curTr == null || curTr.localPosition.x < itemTr.localPosition.x)
-					nextItem = item;
+					previousItem = item;
 				}
 				break;
 			case UIScrollView.Movement.Vertical:
 				if (itemTr.localPosition.y >= screenCenter.y + (item.ItemHeight * 0.5f))
 				{
 					if (curTr == null || curTr.localPosition.y > itemTr.localPosition.y)
-					nextItem = item;
+					previousItem = item;
 				}
 				break;
 			default: break;
 			}
 		}
 
-		return nextItem;
+		return previousItem;
 	}
 
 	public List<int> GetSelectedData() {
