@@ -110,9 +110,7 @@ public class UIControlWrap
         trans.localPosition = Vector3.zero;
 		
         GameWindow window = GameWindow.GetGameWindow(wndHandle);
-        int handle = window.AddObject(result);
-	
-        return handle;
+        return window.AddObject(result);
 	}
 
     public static void DestoryChildren(int wndHandle, int ctrlHandle)
@@ -156,9 +154,7 @@ public class UIControlWrap
 		}
 		
 		GameWindow window = GameWindow.GetGameWindow(wndHandle);
-		int handle = window.GetObjectHandle( parent.gameObject );
-		
-		return handle;
+		return window.GetObjectHandle( parent.gameObject );
 	}
 	
 
@@ -187,8 +183,7 @@ public class UIControlWrap
 
             wnd.Panel.OnRenderIDDirty(0);
 
-			int handle = wnd.AddObject( result );
-			return handle;
+			return wnd.AddObject( result );
 		}
 	
 		return 0;

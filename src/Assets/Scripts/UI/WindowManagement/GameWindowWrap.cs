@@ -170,8 +170,7 @@ public class GameWindowWrap
         GameWindow wnd = GameWindow.GetGameWindow(wndHandle);
         if (wnd != null)
         {
-            int ctrlHandle = wnd.GetControlByKey(key);
-            return ctrlHandle;
+            return wnd.GetControlByKey(key);
         }
         return -1;
     }
@@ -190,13 +189,11 @@ public class GameWindowWrap
         {
             if (ctrlHandle < 1)
             {
-                int ret =  wnd.GetControlByKey(key);
-                return ret;
+                return wnd.GetControlByKey(key);
             }
             else
             {
-                int ret = wnd.GetControlChildByKey(ctrlHandle, key);
-                return ret;
+                return wnd.GetControlChildByKey(ctrlHandle, key);
             }
         }
         return -1;
