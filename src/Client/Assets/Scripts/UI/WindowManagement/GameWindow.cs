@@ -267,7 +267,7 @@ public class GameWindow
 		{
 			ctrlHandle = gameWindowHandle;
 		}
-		GameObject obj = GetObject(ctrlHandle); ;
+		GameObject obj = GetObject(ctrlHandle);
 		if (obj != null)
 		{
 			return obj.GetComponent<T>();
