@@ -20,72 +20,72 @@ internal class UIAnimTypeHelper {
                     break;
                 }
             case UIAnimType.ShakeOnce: {
-                    var blink = go.GetComponent<ShakeOnceFunction>();
-                    if (blink != null) {
-                        NGUITools.DestroyImmediate(blink);
+                    var shake = go.GetComponent<ShakeOnceFunction>();
+                    if (shake != null) {
+                        NGUITools.DestroyImmediate(shake);
                     }
                     break;
                 }
             case UIAnimType.ShakeUpDown: {
-                    var blink = go.GetComponent<ShakeUpDownFunction>();
-                    if (blink != null) {
-                        NGUITools.DestroyImmediate(blink);
+                    var shake = go.GetComponent<ShakeUpDownFunction>();
+                    if (shake != null) {
+                        NGUITools.DestroyImmediate(shake);
                     }
                     break;
                 }
             case UIAnimType.CallBackInterval: {
-                    var scaleFunc = go.GetComponent<GameKit.CallBackPerInterval>();
-                    if (scaleFunc != null) {
-                        NGUITools.DestroyImmediate(scaleFunc);
+                    var callBack = go.GetComponent<GameKit.CallBackPerInterval>();
+                    if (callBack != null) {
+                        NGUITools.DestroyImmediate(callBack);
                     }
                     break;
                 }
             case UIAnimType.UTweenA: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenA>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenA>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenC: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenC>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenC>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenCA: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenCA>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenCA>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenX: {
-                    var scaleFunc = go.GetComponent<TweenX>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<TweenX>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenValF: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenValF>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenValF>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenFillAmount: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenFillAmount>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenFillAmount>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
             case UIAnimType.UTweenLabelIntValue: {
-                    var scaleFunc = go.GetComponent<GameKit.TweenLabelIntValue>();
-                    if (scaleFunc != null) {
-                        scaleFunc.enabled = false;
+                    var tween = go.GetComponent<GameKit.TweenLabelIntValue>();
+                    if (tween != null) {
+                        tween.enabled = false;
                     }
                     break;
                 }
