@@ -267,7 +267,7 @@ public class GameWindow
 		{
 			ctrlHandle = gameWindowHandle;
 		}
-		GameObject obj = GetObject(ctrlHandle); ;
+		GameObject obj = GetObject(ctrlHandle);
 		if (obj != null)
 		{
 			return obj.GetComponent<T>();
@@ -340,7 +340,7 @@ public class GameWindow
 		if (templat == null || parent == null)
 			return -1;
 
-		GameObject go = GameObject.Instantiate(templat) as GameObject;
+		GameObject go = GameObject.Instantiate(templat);
 		go.SetActive(active);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = Vector3.zero;
@@ -379,7 +379,7 @@ public class GameWindow
 		if (templat == null || parent == null)
 			return -1;
 
-		GameObject go = GameObject.Instantiate(templat) as GameObject;
+		GameObject go = GameObject.Instantiate(templat);
 		go.SetActive(active);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = Vector3.zero;
@@ -434,7 +434,7 @@ public class GameWindow
 		{
 			// create background modality
 			GameObject goNewRoot = new GameObject("__ModalRoot");
-			goNewRoot.layer = 26;
+			goNewRoot.layer = (int)SceneLayerID.UI;
 			_ModalBackgroundTexture = goNewRoot.AddComponent<UITexture>();
 			_ModalBackgroundTexture.MoveToUnderTopmost(20000);
 			Vector3 screenSize = new Vector3(AppMain.Instance.UIRoot.manualWidth * 1.5f, AppMain.Instance.UIRoot.manualHeight * 1.5f, 0.0f);
@@ -573,7 +573,7 @@ public class GameWindow
 				null);
 			return;
 		}
-		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+		GameObject go = UnityEngine.Object.Instantiate(prefab);
 		go.name = prefabName; // 把同名加括号删去
 		bool ret = AttachToGameObject(go);
 		if (ret)
