@@ -177,7 +177,7 @@ public class AppMain {
         }
         Transform camTransform = uiRoot.transform.FindChild("Camera");
         _UICamera = camTransform.GetComponent<Camera>();
-        _UICamera.cullingMask = 1 << 26;
+        _UICamera.cullingMask = 1 << (int)SceneLayerID.UI;
         _UICamera.clearFlags = CameraClearFlags.SolidColor;
         _UICamera.backgroundColor = new Color(0, 0, 0);
 
@@ -537,7 +537,7 @@ public class AppMain {
                 _PreviewCamera.gameObject.SetActive(false);
                 _PreviewCamera.clearFlags = CameraClearFlags.SolidColor;
                 _PreviewCamera.backgroundColor = c;
-                _PreviewCamera.cullingMask = 1 << 29;
+                _PreviewCamera.cullingMask = 1 << (int)SceneLayerID.Preview;
                 _PreviewCamera.orthographicSize = 1;
                 _PreviewCamera.nearClipPlane = -1;
                 _PreviewCamera.farClipPlane = 5000;
