@@ -139,7 +139,7 @@ public class Superpowered
 	{
 		_ActiveSuperpowereds.Add(this);
 		
-		uint fileSize = GameKit.Crc32.CalCRC32(oggArchiveData, 0, oggArchiveData.Length);
+		uint archiveCrc = GameKit.Crc32.CalCRC32(oggArchiveData, 0, oggArchiveData.Length);
 		_ArchiveDirName = AssetManager.persistDir + assetPath + "_archive";
 
 		string attrFile = _ArchiveDirName + "/__archive_ver.attr";
@@ -150,7 +150,7 @@ public class Superpowered
 				string attrText = File.ReadAllText(attrFile);
 				if (!string.IsNullOrEmpty(attrText))
 				{
-					needSave = (fileSize != System.Convert.ToUInt32(attrText));
+					needSave = (archiveCrc != System.Convert.ToUInt32(attrText));
 					if (needSave)
 					{
 						Directory.Delete(_ArchiveDirName, true);
@@ -166,7 +166,7 @@ public class Superpowered
 		if (needSave && _LoadingArchiveEntries != null)
 		{
 			try {
-				File.WriteAllText(attrFile, fileSize.ToString());
+				File.WriteAllText(attrFile, archiveCrc.ToString());
 			}catch(Exception){
 			}
 		}
