@@ -26,7 +26,7 @@ public class TweensTests : IDisposable
         PlayerLoop.Step();
     }
 
-    // The booted app with the windows part's test window open (wnd; its sprite button ok, its label title).
+    // The booted app with WindowsTests' test window open (wnd; its sprite button ok, its label title).
     void OpenWindow()
     {
         windows = new WindowsTests();
