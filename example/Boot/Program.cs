@@ -41,11 +41,11 @@ static class Program
     static void BuildScene()
     {
         GameObject uiRoot = new GameObject("UI Root");
-        uiRoot.layer = 26;
+        uiRoot.layer = (int)SceneLayerID.UI;
         uiRoot.AddComponent<UIRoot>();
         uiRoot.AddComponent<UIPanel>();
         GameObject cameraObject = new GameObject("Camera");
-        cameraObject.layer = 26;
+        cameraObject.layer = (int)SceneLayerID.UI;
         cameraObject.transform.parent = uiRoot.transform;
         Camera camera = cameraObject.AddComponent<Camera>();
         camera.orthographic = true;
@@ -55,10 +55,10 @@ static class Program
         cameraObject.AddComponent<UICamera>();
 
         GameObject preloader = new GameObject("PreloaderWindow");
-        preloader.layer = 26;
+        preloader.layer = (int)SceneLayerID.UI;
         preloader.transform.parent = uiRoot.transform;
         GameObject bg = new GameObject("Bg");
-        bg.layer = 26;
+        bg.layer = (int)SceneLayerID.UI;
         bg.transform.parent = preloader.transform;
         UITexture texture = bg.AddComponent<UITexture>();
         texture.mainTexture = new Texture2D(Screen.width, Screen.height);

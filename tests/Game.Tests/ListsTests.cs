@@ -37,7 +37,7 @@ public class ListsTests : IDisposable
         GameObject go = NGUITools.AddChild(AppMain.Instance.UIRoot.gameObject, (GameObject)bundle.LoadAsset("Test"));
         foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
         {
-            t.gameObject.layer = 26;
+            t.gameObject.layer = (int)SceneLayerID.UI;
         }
         PlayerLoop.Step();
         return go;

@@ -197,7 +197,7 @@ public class NguiTests
     public void GameKitUtilitiesCreateFindAndSet()
     {
         GameObject parent = new GameObject("Parent");
-        parent.layer = 26;
+        parent.layer = (int)SceneLayerID.UI;
         GameObject prefab = new GameObject("Item");
         prefab.transform.localPosition = new Vector3(5f, 6f, 0f);
         Child(prefab, "Deep").AddComponent<UILabel>();
