@@ -446,7 +446,7 @@ public sealed class AssetManager {
     [DoNotToLua]
     public static void OnRemoteAssetWWWFinished(AssetReference assetRef) {
         _Stats_WorkingRemoteAssetCount--;
-        _Stats_CurFinishedRemoteBytesCount += (int)assetRef.www.bytesDownloaded;
+        _Stats_CurFinishedRemoteBytesCount += assetRef.www.bytesDownloaded;
 
         float deltaTime = Time.realtimeSinceStartup - _Stats_WWWStartTime;
 
