@@ -10,7 +10,6 @@ namespace LitJson
     {
         public static void Deserialize(IntPtr l, string json)
         {
-            Lua L = Lua.FromIntPtr(l);
             using (JsonDocument doc = JsonDocument.Parse(json))
             {
                 Push(l, doc.RootElement);
