@@ -83,7 +83,7 @@ public class UITweenWrap
         {
 			return;
 		}
-        ShakeOnceFunction imp = ComponentUtil.GetComponent<ShakeOnceFunction>(obj);	
+        ComponentUtil.GetComponent<ShakeOnceFunction>(obj);	
 	}
     
     public static void ShakeUpDown(int wndHandle, int ctrlHandle)
@@ -93,7 +93,7 @@ public class UITweenWrap
         {
 			return;
 		}
-        ShakeUpDownFunction imp = ComponentUtil.GetComponent<ShakeUpDownFunction>(obj);
+        ComponentUtil.GetComponent<ShakeUpDownFunction>(obj);
 	}
 
 
@@ -751,7 +751,7 @@ public class UITweenWrap
             return;
         }
 		
-		var components = obj.GetComponents<Tween>() as Tween[];
+		var components = obj.GetComponents<Tween>();
 		foreach(Tween tw in components){
 			if(tw.enabled){
 				tw.Skip();
