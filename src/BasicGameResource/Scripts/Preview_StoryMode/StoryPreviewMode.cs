@@ -114,13 +114,13 @@ public class StoryPreviewMode : MonoBehaviour
 
         for(;;)
         {
-            int bitelength, i;
+            int bytesRead;
             lock (clientLock)
             {
                 //接続したクライアントから、データを受け取る（データがなければ -1）
-                i = bitelength = stream != null && stream.DataAvailable ? stream.Read(bytes, 0, bytes.Length) : -1;
+                bytesRead = stream != null && stream.DataAvailable ? stream.Read(bytes, 0, bytes.Length) : -1;
 
-                if (bitelength == 0)
+                if (bytesRead == 0)
                 {
                     Debug.LogError("quit");
                     client.Close();
@@ -129,11 +129,11 @@ public class StoryPreviewMode : MonoBehaviour
                     byteCount = 0;
                 }
             }
-            if (bitelength <= 0) { yield return 0; continue; }
+            if (bytesRead <= 0) { yield return 0; continue; }
 
-            Debug.Log("Received: " + i);
+            Debug.Log("Received: " + bytesRead);
             int j = 0; 
-            while (j < bitelength)
+            while (j < bytesRead)
             {
                 byte b = bytes[j];
                 //'`'が来るまでがコマンドの文字列
