@@ -11,11 +11,11 @@ namespace GameKit
 
         private float tmpTime = 0;
 
-        public void Reset(Action callback, float intevl)
+        public void Reset(Action callback, float interval)
         {
             tmpTime = 0;
             Callback = callback;
-            Interval = intevl;
+            Interval = interval;
         }
 
         void Update()

@@ -19,12 +19,12 @@ namespace GameKit
 
         }
 
-        public void Reset(Action callback, float intevl)
+        public void Reset(Action callback, float interval)
         {
             Doing = true;
             tmpTime = 0;
             Callback = callback;
-            Interval = intevl;
+            Interval = interval;
         }
 
         // Update is called once per frame

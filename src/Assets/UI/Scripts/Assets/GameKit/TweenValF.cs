@@ -24,8 +24,8 @@ namespace GameKit
 
 		override public float value
 		{
-			get { var cc = GetWidget(); return cc == null ? 0 : GetWidget().valueF; }
-			set { var cc = GetWidget(); if (cc != null) cc.valueF = value; }
+			get { var container = GetWidget(); return container == null ? 0 : GetWidget().valueF; }
+			set { var container = GetWidget(); if (container != null) container.valueF = value; }
 		}
 	}
 }
