@@ -223,6 +223,7 @@ public class AppMain {
             }
         }
         
+        Dictionary<string, object> json = null;
         if (isOvertime)
         {
             BasicTipWindow.ShowDialog(BasicTipWindowType.Ok, BootStringTable.Get("NetOvertime"), BootStringTable.Get("ErrorTitle"), null, null,
@@ -235,7 +236,7 @@ public class AppMain {
                     return;
                 });
         }
-        else if (!string.IsNullOrEmpty(www.error) || !(MiniJSON.Json.Deserialize(www.text) is Dictionary<string, object>))
+        else if (!string.IsNullOrEmpty(www.error) || (json = MiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>) == null)
         {
             // 当前资源服务器挂了,直接走检查维护的代码
             string siteMsgUrl = "http://status.example/home/server/json/id/1.html";
@@ -293,7 +294,6 @@ public class AppMain {
         else
         {
             Dictionary<string, string> config = new Dictionary<string, string>();
-            Dictionary<string, object> json = MiniJSON.Json.Deserialize(www.text) as Dictionary<string, object>;
 
             foreach (KeyValuePair<string, object> pair in json)
             {
